@@ -8,6 +8,7 @@ using System.Net.Http;
 using System.ServiceProcess;
 using System.Windows.Forms;
 using ReadService.Class;
+using BioMetrixCore;
 
 namespace ReadService
 {

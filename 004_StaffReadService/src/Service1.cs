@@ -1,4 +1,5 @@
 using StaffReadService.Class;
+using BioMetrixCore;
 using System;
 using System.ComponentModel;
 using System.Data;

@@ -1,0 +1,6 @@
+namespace BioMetrixCore
+{
+    public class DeviceManipulator
+    {
+    }
+}
