@@ -232,9 +232,6 @@ namespace StaffReadService
             int idwMinute = 0;
             int idwSecond = 0;
             int idwWorkcode = 0;
-            // Each call clears every row in the temp table, not just this machine's.
-            SqlCommand cmdClear = new SqlCommand("DELETE FROM BioTMPStaffAttendance", Class.clsStaffReadConnection.conSchool, transaction);
-            cmdClear.ExecuteNonQuery();
             // Loads the whole log into the SDK's buffer; the loop below then reads one entry per
             // call until it returns false.
             objZkeeper.ReadAllGLogData(machineNumber);

@@ -307,7 +307,7 @@ namespace StaffReadService.Class {
         }
 
         public static DateTime getFNEndtime(int staffId, SqlTransaction tranObj = null) {
-            string qry = " SELECT FNEndLimit FROM " +
+            string qry = " SELECT FNEndTime FROM " +
                 " BioStaffSessionSetting INNER JOIN " +
                 " StaffAttendanceGroup ON BioStaffSessionSetting.StaffAttendanceGroupId = StaffAttendanceGroup.StaffAttendanceGroupId INNER JOIN " +
                 " StaffAttendanceGroupDetails ON StaffAttendanceGroup.StaffAttendanceGroupId = StaffAttendanceGroupDetails.StaffAttendanceGroupId WHERE StaffAttendanceGroupDetails.StaffID = " + staffId.ToString() + "";

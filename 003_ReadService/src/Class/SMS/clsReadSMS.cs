@@ -368,11 +368,6 @@ namespace ReadService.Class.SMS
                         if (!FLAG)
                         {
                             Service1.AppendLine("flag == false : ");
-                            // The no-header path switches Date to the slash form dd/MMM/yyyy, and
-                            // the new BioStudentAttendance row is written with that same text. The
-                            // date that reaches the SMS template therefore depends on which path
-                            // ran.
-                            Date = Convert.ToDateTime(clsReadConnection.getServerDate(tranObj)).ToString("dd/MMM/yyyy");
                             // The new id comes from getNewId inside the same transaction, so the
                             // header and detail inserts commit or roll back together.
                             long newAttId = clsReadConnection.getNewId("AttendanceId", "BioStudentAttendance", clsReadConnection.conSchool, tranObj);
