@@ -528,7 +528,7 @@ namespace Biometric.Forms
 
         private void mnuStaffSystemSettings_Click(object sender, EventArgs e)
         {
-            if (isFormOpened("frmSetting") == false)
+            if (isFormOpened("frmSettings") == false)
             {
                 var childForm = new frmSettings();
                 childForm.MdiParent = ActiveForm;

@@ -285,10 +285,10 @@ namespace Biometric.Forms
         /// </summary>
         private void save(DateTime readDate,SqlTransaction transaction)
         {
-            SqlDataAdapter da = new SqlDataAdapter(" SELECT   StaffAttendanceGroupDetails.StaffID, StaffAttendanceGroupDetails.StaffOrder "+
+            SqlDataAdapter da = new SqlDataAdapter(new SqlCommand(" SELECT   StaffAttendanceGroupDetails.StaffID, StaffAttendanceGroupDetails.StaffOrder "+
                 " FROM StaffAttendanceGroup "+
                 " INNER JOIN  StaffAttendanceGroupDetails ON StaffAttendanceGroup.StaffAttendanceGroupId = StaffAttendanceGroupDetails.StaffAttendanceGroupId "+
-                " ORDER BY StaffAttendanceGroup.GroupOrder, StaffAttendanceGroupDetails.StaffOrder ", ClsConnection.conSchool,transaction);
+                " ORDER BY StaffAttendanceGroup.GroupOrder, StaffAttendanceGroupDetails.StaffOrder ", ClsConnection.conSchool,transaction));
             long AttendanceId, CalendarAttendanceId;
             string staffConfList;
             string fHrsMethod;
@@ -380,8 +380,8 @@ namespace Biometric.Forms
 
                             // The LEFT JOIN always keeps the check-in side. A staff member with no
                             // punches gets no row here and no BioStaffAttendanceDet row.
-                            SqlDataAdapter ds1 = new SqlDataAdapter(" SELECT CheckinQry.StaffID,CheckinQry.MachineId AS CheckinMachineId,CheckinQry.MinTime AS CheckinTime,CheckoutQry.StaffID,CheckoutQry.MachineId AS CheckoutMachineId,CheckoutQry.MaxTime AS CheckoutTime " +
-                            "FROM ( " + staffConfList + " )  AS CheckinQry LEFT JOIN  ( " + fHrsMethod + " ) AS CheckoutQry  ON CheckinQry.StaffID=CheckoutQry.StaffID", ClsConnection.conSchool, transaction);
+                            SqlDataAdapter ds1 = new SqlDataAdapter(new SqlCommand(" SELECT CheckinQry.StaffID,CheckinQry.MachineId AS CheckinMachineId,CheckinQry.MinTime AS CheckinTime,CheckoutQry.StaffID,CheckoutQry.MachineId AS CheckoutMachineId,CheckoutQry.MaxTime AS CheckoutTime " +
+                            "FROM ( " + staffConfList + " )  AS CheckinQry LEFT JOIN  ( " + fHrsMethod + " ) AS CheckoutQry  ON CheckinQry.StaffID=CheckoutQry.StaffID", ClsConnection.conSchool, transaction));
                             DataSet ds11 = new DataSet();
                             ds1.Fill(ds11);
                             if ((ds11.Tables.Count > 0) && (ds11.Tables[0].Rows.Count > 0))
@@ -402,11 +402,11 @@ namespace Biometric.Forms
                     }
                 }
 
-                // Removes the previous day's student detail rows where both sessions are 'P'.
+                // Removes the previous day's staff detail rows where both sessions are 'P'.
                 // Example: for a readDate of 14/Jan, the rows for 13/Jan are deleted.
-                new SqlCommand(" DELETE FROM StudentAttendanceDetails " +
-            " FROM StudentAttendanceDetails " +
-            " INNER JOIN  StudentAttendanceMaster ON StudentAttendanceDetails.AttendanceId = StudentAttendanceMaster.AttendanceId " +
+                new SqlCommand(" DELETE FROM StaffAttendanceDetails " +
+            " FROM StaffAttendanceDetails " +
+            " INNER JOIN  StaffAttendanceMaster ON StaffAttendanceDetails.AttendanceId = StaffAttendanceMaster.AttendanceId " +
             " WHERE ForNoon = 'P' AND AfterNoon = 'P' AND AttDate = '" + Convert.ToDateTime(readDate).AddDays(-1).ToString("dd/MMM/yyyy") + "'", ClsConnection.conSchool,transaction).ExecuteNonQuery();
                 
             }
@@ -421,7 +421,7 @@ namespace Biometric.Forms
         private void AttendanceUpdate(DateTime readDateFN, SqlTransaction tranObj)
         {
 
-            SqlDataAdapter da = new SqlDataAdapter("SELECT DISTINCT StaffId FROM BioTMPStaffAttendance", ClsConnection.conSchool, tranObj);
+            SqlDataAdapter da = new SqlDataAdapter(new SqlCommand("SELECT DISTINCT StaffId FROM BioTMPStaffAttendance", ClsConnection.conSchool, tranObj));
             DataSet ds = new DataSet();
             da.Fill(ds);
             da.Dispose();
@@ -430,7 +430,7 @@ namespace Biometric.Forms
 
                 for (int k = 0; k < ds.Tables[0].Rows.Count; k++)
                 {
-                    SqlDataAdapter da1 = new SqlDataAdapter("  SELECT 1 FROM BioTMPStaffAttendance WHERE StaffId = " + Convert.ToInt32(ds.Tables[0].Rows[k]["StaffId"]).ToString() + "  AND CAST(PunchTime AS time) < CAST('" + getFNEndtime(Convert.ToInt32(ds.Tables[0].Rows[k]["StaffId"]),tranObj).ToString("HH:mm:ss") + "' AS time)", ClsConnection.conSchool,tranObj);
+                    SqlDataAdapter da1 = new SqlDataAdapter(new SqlCommand("  SELECT 1 FROM BioTMPStaffAttendance WHERE StaffId = " + Convert.ToInt32(ds.Tables[0].Rows[k]["StaffId"]).ToString() + "  AND CAST(PunchTime AS time) < CAST('" + getFNEndtime(Convert.ToInt32(ds.Tables[0].Rows[k]["StaffId"]),tranObj).ToString("HH:mm:ss") + "' AS time)", ClsConnection.conSchool,tranObj));
                     DataSet ds1 = new DataSet();
                     da1.Fill(ds1);
                     da1.Dispose();
@@ -443,7 +443,7 @@ namespace Biometric.Forms
                             " WHERE AttDate = '" + Convert.ToDateTime(readDateFN).ToString("dd/MMM/yyyy") + "' AND StaffAttendanceDetails.StaffID = " + Convert.ToInt32(ds.Tables[0].Rows[k]["StaffId"]).ToString(), ClsConnection.conSchool,tranObj).ExecuteNonQuery();
                     }
 
-                    SqlDataAdapter da2 = new SqlDataAdapter("  SELECT 1 FROM BioTMPStaffAttendance WHERE StaffId = " + Convert.ToInt32(ds.Tables[0].Rows[k]["StaffId"]).ToString() + "  AND CAST(PunchTime AS time) >= CAST('" + getFNEndtime(Convert.ToInt32(ds.Tables[0].Rows[k]["StaffId"]), tranObj).ToString("HH:mm:ss") + "' AS time)", ClsConnection.conSchool, tranObj);
+                    SqlDataAdapter da2 = new SqlDataAdapter(new SqlCommand("  SELECT 1 FROM BioTMPStaffAttendance WHERE StaffId = " + Convert.ToInt32(ds.Tables[0].Rows[k]["StaffId"]).ToString() + "  AND CAST(PunchTime AS time) >= CAST('" + getFNEndtime(Convert.ToInt32(ds.Tables[0].Rows[k]["StaffId"]), tranObj).ToString("HH:mm:ss") + "' AS time)", ClsConnection.conSchool, tranObj));
                     DataSet ds2 = new DataSet();
                     da2.Fill(ds2);
                     da2.Dispose();
@@ -537,9 +537,9 @@ namespace Biometric.Forms
             }
             calRs.Close();
 
-            SqlDataAdapter da = new SqlDataAdapter("SELECT Holiday FROM StaffCalendarDetails " +
+            SqlDataAdapter da = new SqlDataAdapter(new SqlCommand("SELECT Holiday FROM StaffCalendarDetails " +
             " WHERE StaffId = " + staffId.ToString() + "" +
-            " AND Calendardate = '" + Convert.ToDateTime(readDate).ToString("dd/MMM/yyyy") + "'",ClsConnection.conSchool,tranObj);
+            " AND Calendardate = '" + Convert.ToDateTime(readDate).ToString("dd/MMM/yyyy") + "'",ClsConnection.conSchool,tranObj));
             ds = new DataSet();
             da.Fill(ds);
             da.Dispose();
@@ -1028,7 +1028,7 @@ namespace Biometric.Forms
         /// </summary>
         private void FNUpdate(DateTime readDate,SqlTransaction tranObj)
         {
-            SqlDataAdapter da = new SqlDataAdapter("SELECT DISTINCT StaffId FROM BioTMPStaffAttendance",ClsConnection.conSchool,tranObj);
+            SqlDataAdapter da = new SqlDataAdapter(new SqlCommand("SELECT DISTINCT StaffId FROM BioTMPStaffAttendance",ClsConnection.conSchool,tranObj));
             DataSet ds = new DataSet();
             da.Fill(ds);
             da.Dispose();
@@ -1129,7 +1129,7 @@ namespace Biometric.Forms
         /// </summary>
         private void ANUpdate(DateTime readDate,SqlTransaction tranObj)
         {
-            SqlDataAdapter da = new SqlDataAdapter("SELECT DISTINCT StaffId FROM BioTMPStaffAttendance",ClsConnection.conSchool,tranObj);
+            SqlDataAdapter da = new SqlDataAdapter(new SqlCommand("SELECT DISTINCT StaffId FROM BioTMPStaffAttendance",ClsConnection.conSchool,tranObj));
             DataSet ds = new DataSet();
             da.Fill(ds);
             da.Dispose();

@@ -1,0 +1,201 @@
+// Stand-in for the Windows service control manager as the Biometric program uses it
+// (System.ServiceProcess.ServiceController and ServiceControllerStatus). Mono's own ServiceController
+// throws NotImplementedException for every member. Here a service is the program that services.conf
+// (beside this assembly) names for the service name; Start runs it under mono-service with a lock file
+// in the temp folder, Stop ends the process whose id mono-service wrote to that lock file, and Status
+// tells whether that process runs. Only the members MDIBioMetric uses.
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+
+namespace System.ServiceProcess
+{
+    public enum ServiceControllerStatus
+    {
+        Stopped = 1,
+        StartPending = 2,
+        StopPending = 3,
+        Running = 4
+    }
+
+    public class ServiceController
+    {
+        private readonly string serviceName;
+        private ServiceControllerStatus? status;
+        private bool startRequested;
+        private bool stopRequested;
+
+        public ServiceController(string name)
+        {
+            serviceName = name;
+        }
+
+        public ServiceControllerStatus Status
+        {
+            get
+            {
+                if (status == null)
+                {
+                    status = ReadStatus();
+                }
+                return status.Value;
+            }
+        }
+
+        public void Refresh()
+        {
+            status = null;
+        }
+
+        public void Start()
+        {
+            string program = ProgramPath();
+            if (Status != ServiceControllerStatus.Stopped)
+            {
+                throw new InvalidOperationException("An instance of the service is already running.");
+            }
+            if (File.Exists(LockFile))
+            {
+                File.Delete(LockFile);
+            }
+            var info = new ProcessStartInfo("mono-service",
+                "-l:\"" + LockFile + "\" -d:\"" + Environment.CurrentDirectory + "\" \"" + program + "\"");
+            info.UseShellExecute = false;
+            using (Process.Start(info))
+            {
+            }
+            startRequested = true;
+            stopRequested = false;
+            status = null;
+        }
+
+        public void Stop()
+        {
+            int pid = LockedPid();
+            if (pid <= 0 || !IsAlive(pid))
+            {
+                throw new InvalidOperationException("The service has not been started.");
+            }
+            using (Process kill = Process.Start(new ProcessStartInfo("kill", "-TERM " + pid) { UseShellExecute = false }))
+            {
+                kill.WaitForExit();
+            }
+            stopRequested = true;
+            startRequested = false;
+            status = null;
+        }
+
+        private string LockFile
+        {
+            get { return Path.Combine(Path.GetTempPath(), serviceName + ".lock"); }
+        }
+
+        private ServiceControllerStatus ReadStatus()
+        {
+            ProgramPath();
+            int pid = LockedPid();
+            bool alive = pid > 0 && IsAlive(pid);
+            if (alive)
+            {
+                return stopRequested ? ServiceControllerStatus.StopPending : ServiceControllerStatus.Running;
+            }
+            if (startRequested && StartRunning())
+            {
+                return ServiceControllerStatus.StartPending;
+            }
+            startRequested = false;
+            stopRequested = false;
+            return ServiceControllerStatus.Stopped;
+        }
+
+        // mono-service forks and writes the service's process id to the lock file once it runs; until
+        // then a mono-service process for this lock file is still starting.
+        private bool StartRunning()
+        {
+            foreach (string dir in Directory.GetDirectories("/proc"))
+            {
+                string cmdline = Path.Combine(dir, "cmdline");
+                try
+                {
+                    if (File.Exists(cmdline) && File.ReadAllText(cmdline).Contains("-l:" + LockFile))
+                    {
+                        return true;
+                    }
+                }
+                catch (IOException)
+                {
+                }
+                catch (UnauthorizedAccessException)
+                {
+                }
+            }
+            return false;
+        }
+
+        private int LockedPid()
+        {
+            int pid;
+            try
+            {
+                if (File.Exists(LockFile) && int.TryParse(File.ReadAllText(LockFile).Trim(), out pid))
+                {
+                    return pid;
+                }
+            }
+            catch (IOException)
+            {
+            }
+            return 0;
+        }
+
+        private static bool IsAlive(int pid)
+        {
+            string stat = "/proc/" + pid + "/stat";
+            if (!File.Exists(stat))
+            {
+                return false;
+            }
+            // A process that has ended but is not yet reaped shows state Z.
+            string text = File.ReadAllText(stat);
+            int close = text.LastIndexOf(')');
+            return close < 0 || close + 2 >= text.Length || text[close + 2] != 'Z';
+        }
+
+        private string ProgramPath()
+        {
+            string baseDir = Path.GetDirectoryName(typeof(ServiceController).Assembly.Location);
+            string settings = Path.Combine(baseDir, "services.conf");
+            var programs = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+            if (File.Exists(settings))
+            {
+                foreach (string line in File.ReadAllLines(settings))
+                {
+                    int eq = line.IndexOf('=');
+                    if (line.TrimStart().StartsWith("#") || eq <= 0)
+                    {
+                        continue;
+                    }
+                    programs[line.Substring(0, eq).Trim()] = line.Substring(eq + 1).Trim();
+                }
+            }
+            string program;
+            if (!programs.TryGetValue(serviceName, out program))
+            {
+                throw new InvalidOperationException("Service " + serviceName + " was not found on computer '.'.");
+            }
+            if (Path.IsPathRooted(program))
+            {
+                return program;
+            }
+            for (string dir = baseDir; dir != null; dir = Path.GetDirectoryName(dir))
+            {
+                string candidate = Path.Combine(dir, program);
+                if (File.Exists(candidate))
+                {
+                    return Path.GetFullPath(candidate);
+                }
+            }
+            throw new InvalidOperationException("Cannot open " + serviceName + " service on computer '.'.");
+        }
+    }
+}
