@@ -9,6 +9,7 @@ class Token
 {
     public K Kind;
     public string Text;
+    public bool Keep; // a string kept as written (not trimmed): values assigned by UPDATE ... SET
     public Token(K kind, string text) { Kind = kind; Text = text; }
     public bool Is(string w) => (Kind == K.Word) && string.Equals(Text, w, StringComparison.OrdinalIgnoreCase);
     public bool IsOp(string o) => Kind == K.Op && Text == o;
@@ -176,7 +177,7 @@ class Translator
         {
             if ((t[i - 1].Is("SET") || t[i - 1].IsOp(",")) && t[i].IsName && i + 3 < setEnd && t[i + 1].IsOp(".") && t[i + 2].IsName && t[i + 3].IsOp("="))
             { i += 1; continue; }
-            r.Add(t[i]);
+            if (t[i].Kind == K.Str) r.Add(new Token(K.Str, t[i].Text) { Keep = true }); else r.Add(t[i]);
         }
         if (from < 0) { if (where >= 0) r.AddRange(t.GetRange(where, t.Count - where)); return r; }
         // UPDATE t SET ... FROM t INNER JOIN m ON c WHERE w  ->  UPDATE t SET ... FROM m WHERE c AND (w)
@@ -402,7 +403,7 @@ class Translator
             {
                 case K.Str:
                     if (i > from && t[i - 1].Is("AS")) { Sp(sb).Append(Q(k.Text)); Names[k.Text.ToLowerInvariant()] = k.Text; }
-                    else if (i > from && (t[i - 1].IsOp("=") || t[i - 1].IsOp("<>") || t[i - 1].IsOp("!="))) Sp(sb).Append(Lit(k.Text.TrimEnd(' ')));
+                    else if (!k.Keep && i > from && (t[i - 1].IsOp("=") || t[i - 1].IsOp("<>") || t[i - 1].IsOp("!="))) Sp(sb).Append(Lit(k.Text.TrimEnd(' ')));
                     else Sp(sb).Append(Lit(k.Text));
                     break;
                 case K.Ident:
