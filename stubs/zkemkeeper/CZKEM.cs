@@ -2,11 +2,14 @@
 // A device is a folder named "<ip>_<port>" under the root folder that the environment setting
 // BIO_DEVICE_ROOT names (default: the folder "Devices" below the working folder). Its attendance log is
 // the text file attlog.txt, one punch a line: enroll number, date and time (yyyy-MM-dd HH:mm:ss),
-// verify mode and in/out mode, separated by tabs. Only the members that BioMetrixCore.ZkemClient calls.
+// verify mode and in/out mode, separated by tabs. Its users are the text file users.txt, one user a line:
+// enroll number, name, password, privilege and enabled (1 or 0), separated by tabs; SSR_SetUserInfo writes
+// the line of an enroll number anew. Only the members that BioMetrixCore.ZkemClient calls.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 
 namespace zkemkeeper
 {
@@ -81,6 +84,23 @@ namespace zkemkeeper
             dwHour = punch.Hour;
             dwMinute = punch.Minute;
             dwSecond = punch.Second;
+            return true;
+        }
+
+        /// <summary>Stores one user on the device, replacing the user of the same enroll number.</summary>
+        public bool SSR_SetUserInfo(int dwMachineNumber, string dwEnrollNumber, string Name, string Password, int Privilege, bool Enabled)
+        {
+            if (deviceFolder == null || !Directory.Exists(deviceFolder))
+            {
+                LoseConnection();
+                return false;
+            }
+            string usersFile = Path.Combine(deviceFolder, "users.txt");
+            List<string> users = File.Exists(usersFile)
+                ? File.ReadAllLines(usersFile).Where(line => line.Split('\t')[0] != dwEnrollNumber).ToList()
+                : new List<string>();
+            users.Add(string.Join("\t", dwEnrollNumber, Name, Password, Privilege, Enabled ? 1 : 0));
+            File.WriteAllLines(usersFile, users);
             return true;
         }
 
