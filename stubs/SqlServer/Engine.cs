@@ -87,7 +87,7 @@ class Engine : IDisposable
         var toks = Lexer.Lex(sql);
         var vars = new Dictionary<string, Var>(StringComparer.OrdinalIgnoreCase);
         if (prms != null)
-            foreach (var p in prms) vars[p.Key] = new Var { Type = TypeOf(p.Value), Value = p.Value, Size = 8000 };
+            foreach (var p in prms) vars[p.Key] = new Var { Type = p.Value == null ? "null" : TypeOf(p.Value), Value = p.Value, Size = int.MaxValue };
         var results = new List<Result>();
         Block(toks, 0, toks.Count, vars, results);
         return results;
