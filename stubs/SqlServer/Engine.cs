@@ -568,8 +568,24 @@ class Engine : IDisposable
         catch (PostgresException e)
         {
             if (sp) tx.Rollback("tsql_stmt");
-            throw new TsqlError(Number(e), e.MessageText + (Environment.GetEnvironmentVariable("SQLSTANDIN_TRACE") != null ? " [" + pg + "]" : ""));
+            throw new TsqlError(Number(e), Message(e));
         }
+    }
+
+    // SQL Server's wording for the errors a caller may show
+    string Message(PostgresException e)
+    {
+        var m = System.Text.RegularExpressions.Regex.Match(e.MessageText, "\"([^\"]*)\"");
+        string name = m.Success ? m.Groups[1].Value : "";
+        lock (initLock) if (names.TryGetValue(name, out var written)) name = written;
+        return e.SqlState switch
+        {
+            "42P01" => "Invalid object name '" + name + "'.",
+            "42703" => "Invalid column name '" + name + "'.",
+            "42P07" => "There is already an object named '" + name + "' in the database.",
+            "42601" => "Incorrect syntax: " + e.MessageText + ".",
+            _ => e.MessageText
+        };
     }
 
     static int Number(PostgresException e) => e.SqlState switch

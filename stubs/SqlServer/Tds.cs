@@ -180,6 +180,7 @@ class TdsConnection
         }
         catch (TsqlError e)
         {
+            Console.Error.WriteLine("error " + e.Number + ": " + e.Message + " | " + sql);
             w.Error(e.Number, e.Message, e.Class);
             w.Done(0x0002, 0, 0xFD);
         }
@@ -230,6 +231,7 @@ class TdsConnection
         }
         catch (TsqlError e)
         {
+            Console.Error.WriteLine("error " + e.Number + ": " + e.Message + " | " + proc + " " + (values.Count > 0 ? values[0] : ""));
             w.Error(e.Number, e.Message, e.Class);
             w.Done(0x0002, 0, 0xFE);
         }
