@@ -94,6 +94,13 @@ SELECT CASE WHEN q = '''' THEN '''' || replace(s, '''', '''''') || ''''
 $f$;
 
 DO $d$ BEGIN
+  CREATE AGGREGATE public.tsql_sum(int) (SFUNC = int4pl, STYPE = int);
+  CREATE AGGREGATE public.tsql_sum(bigint) (SFUNC = int8pl, STYPE = bigint);
+  CREATE AGGREGATE public.tsql_sum(numeric) (SFUNC = numeric_add, STYPE = numeric);
+  CREATE AGGREGATE public.tsql_sum(double precision) (SFUNC = float8pl, STYPE = double precision);
+EXCEPTION WHEN duplicate_function THEN NULL; END $d$;
+
+DO $d$ BEGIN
   CREATE OPERATOR public.+ (LEFTARG = text, RIGHTARG = text, FUNCTION = textcat);
 EXCEPTION WHEN duplicate_function THEN NULL; END $d$;
 

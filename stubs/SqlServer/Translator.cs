@@ -334,7 +334,7 @@ class Translator
     }
 
     static readonly HashSet<string> Funcs = new HashSet<string>(StringComparer.OrdinalIgnoreCase)
-        { "GETDATE", "ISNULL", "CONVERT", "CAST", "DATEDIFF", "QUOTENAME", "OBJECT_ID", "LEN", "DATEADD", "YEAR", "MONTH", "DAY" };
+        { "GETDATE", "ISNULL", "CONVERT", "CAST", "DATEDIFF", "QUOTENAME", "OBJECT_ID", "LEN", "DATEADD", "YEAR", "MONTH", "DAY", "COUNT", "SUM" };
 
     // translates t[from..to) to PostgreSQL text
     public string Emit(List<Token> t, int from, int to)
@@ -355,6 +355,8 @@ class Translator
                 {
                     case "GETDATE": Sp(sb).Append("localtimestamp(3)"); break;
                     case "ISNULL": Sp(sb).Append("coalesce(" + e(0) + ", " + e(1) + ")"); break;
+                    case "COUNT": Sp(sb).Append("(count(" + Emit(t, i + 2, close) + ")::int)"); break; // INT, as on SQL Server
+                    case "SUM": Sp(sb).Append("tsql_sum(" + Emit(t, i + 2, close) + ")"); break;
                     case "LEN": Sp(sb).Append("length(rtrim(" + e(0) + "))"); break;
                     case "YEAR": case "MONTH": case "DAY": Sp(sb).Append("extract(" + up + " from " + e(0) + ")::int"); break;
                     case "QUOTENAME": Sp(sb).Append("tsql_quotename(" + e(0) + (a.Count > 1 ? ", " + e(1) : "") + ")"); break;
