@@ -31,7 +31,7 @@ fi
 
 # Mono
 export MONO_IOMAP=all
-export MONO_REGISTRY_PATH="$PWD/stubs/Registry"
+export MONO_REGISTRY_PATH="${TMPDIR:-/tmp}/biometric-registry"; mkdir -p "$MONO_REGISTRY_PATH" && cp -r stubs/Registry/. "$MONO_REGISTRY_PATH"/  # Mono writes into it
 
 # the SMS gateways and internet check stand-in (stubs/SmsGateway): ReadService's http_proxy, exports SMS_GATEWAY_PORT, SMS_OUTBOX
 . stubs/SmsGateway/start.sh
