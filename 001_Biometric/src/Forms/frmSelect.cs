@@ -84,11 +84,13 @@ namespace Biometric.Forms
         {
             string[] captions = { currCapName1, currCapName2, currCapName3, currCapName4, currCapName5,
                 currCapName6, currCapName7, currCapName8, currCapName9, currCapName10 };
+            // The display columns come first and the id column last, hidden.
             List<string> cols = new List<string>();
-            for (int i = 0; i <= currCols; i++)
+            for (int i = 1; i <= currCols; i++)
             {
                 cols.Add(selectCols[i]);
             }
+            cols.Add(selectCols[0]);
             string strSql = "SELECT " + ClsProject.strCSV(cols.ToArray()) + " FROM " + currTable + " WHERE " + currWhere;
             if (currOrderBy != "")
             {
@@ -99,13 +101,14 @@ namespace Biometric.Forms
             da.Fill(dtSelect);
             dgvSelect.DataSource = dtSelect;
 
-            // The id column is hidden (width 0); the others share the grid by their weights.
-            List<double> widths = new List<double> { 0 };
-            for (int i = 1; i <= currCols; i++)
+            // The display columns share the grid by their weights.
+            List<double> widths = new List<double>();
+            for (int i = 0; i < currCols; i++)
             {
-                dgvSelect.Columns[i].HeaderText = captions[i - 1];
-                widths.Add(colWidths[i - 1]);
+                dgvSelect.Columns[i].HeaderText = captions[i];
+                widths.Add(colWidths[i]);
             }
+            dgvSelect.Columns[currCols].Visible = false;
             ClsProject.uDgdSetColumnWidthAuto(dgvSelect, widths);
         }
 
@@ -113,7 +116,7 @@ namespace Biometric.Forms
         {
             string text = txtSearch.Text.Replace("'", "''").Replace("[", "[[]").Replace("*", "[*]").Replace("%", "[%]");
             List<string> filters = new List<string>();
-            for (int i = 1; i < dtSelect.Columns.Count; i++)
+            for (int i = 0; i < currCols; i++)
             {
                 filters.Add("Convert([" + dtSelect.Columns[i].ColumnName + "], 'System.String') LIKE '%" + text + "%'");
             }
@@ -127,7 +130,7 @@ namespace Biometric.Forms
                 MessageBox.Show("Select a Row", cnstFormCaption, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return;
             }
-            ClsGeneral.gSelectReturnId = Convert.ToInt32(dgvSelect.CurrentRow.Cells[0].Value);
+            ClsGeneral.gSelectReturnId = Convert.ToInt32(dgvSelect.CurrentRow.Cells[currCols].Value);
             Close();
         }
 
