@@ -7,7 +7,7 @@
 # PostgreSQL: start the cluster, a role for this user, the database the stand-in uses
 if [ "$(id -u)" = 0 ]; then _pgsu() { su postgres -c "$*"; }; else _pgsu() { eval "$*"; }; fi
 if command -v pg_lsclusters > /dev/null; then
-    pg_lsclusters -h | while read -r _v _c _rest; do pg_ctlcluster "$_v" "$_c" start > /dev/null 2>&1; done
+    pg_lsclusters -h | while read -r _v _c _rest; do pg_ctlcluster "$_v" "$_c" start > /dev/null 2>&1 || true; done
 fi
 _pgsu "psql -qtAc \"SELECT 1 FROM pg_roles WHERE rolname = '$(id -un)'\" | grep -q 1 || createuser -s $(id -un)"
 psql -qtAc "SELECT 1" biometric > /dev/null 2>&1 || createdb biometric
@@ -15,7 +15,7 @@ psql -qtAc "SELECT 1" biometric > /dev/null 2>&1 || createdb biometric
 psql -qtA biometric -c "SET client_min_messages = warning" -c "CREATE EXTENSION IF NOT EXISTS citext" \
     -c "SELECT 'DROP SCHEMA \"' || nspname || '\" CASCADE;' FROM pg_namespace WHERE nspname NOT LIKE 'pg\_%' AND nspname NOT IN ('public', 'information_schema')" \
     | psql -q biometric > /dev/null 2>&1
-psql -qtA biometric -c "DELETE FROM public.tsql_procs" > /dev/null 2>&1
+psql -qtA biometric -c "DELETE FROM public.tsql_procs" > /dev/null 2>&1 || true
 
 # the SQL Server stand-in
 dotnet build -v q -nologo stubs/SqlServer/SqlServer.csproj > /tmp/sqlserver-build.txt || { cat /tmp/sqlserver-build.txt; return 1 2> /dev/null || exit 1; }
@@ -24,10 +24,13 @@ if ! (echo > /dev/tcp/127.0.0.1/1433) 2> /dev/null; then
     nohup $_sqlserver >> /tmp/sqlserver.log 2>&1 &
     for _i in $(seq 1 100); do (echo > /dev/tcp/127.0.0.1/1433) 2> /dev/null && break; sleep 0.2; done
 fi
-[ -f 001_Biometric/src/Database/REGISTER.sql ] && $_sqlserver --exec REGISTER 001_Biometric/src/Database/REGISTER.sql \
-    $(ls stubs/SampleData/REGISTER.sql 2> /dev/null)
-[ -f 001_Biometric/src/Database/SCHOOL.sql ] && $_sqlserver --exec SCHOOL2627 001_Biometric/src/Database/SCHOOL.sql \
-    $(ls stubs/SampleData/SCHOOL2627.sql 2> /dev/null)
+# the catalogs: the tables the programs expect, then the sample school (errors are shown, not fatal)
+if [ -f 001_Biometric/src/Database/REGISTER.sql ]; then
+    $_sqlserver --exec REGISTER 001_Biometric/src/Database/REGISTER.sql $(ls stubs/SampleData/REGISTER.sql 2> /dev/null) || true
+fi
+if [ -f 001_Biometric/src/Database/SCHOOL.sql ]; then
+    $_sqlserver --exec SCHOOL2627 001_Biometric/src/Database/SCHOOL.sql $(ls stubs/SampleData/SCHOOL2627.sql 2> /dev/null) || true
+fi
 
 # Mono
 export MONO_IOMAP=all
