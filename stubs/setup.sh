@@ -20,8 +20,13 @@ psql -qtA biometric -c "DELETE FROM public.tsql_procs" > /dev/null 2>&1 || true
 # the SQL Server stand-in
 dotnet build -v q -nologo stubs/SqlServer/SqlServer.csproj > /tmp/sqlserver-build.txt || { cat /tmp/sqlserver-build.txt; return 1 2> /dev/null || exit 1; }
 _sqlserver="dotnet stubs/SqlServer/bin/Debug/net10.0/SqlServer.dll"
+# a stand-in started before the last change of its code is replaced
+if [ -f /tmp/sqlserver.pid ] && [ stubs/SqlServer/bin/Debug/net10.0/SqlServer.dll -nt /tmp/sqlserver.pid ]; then
+    kill "$(cat /tmp/sqlserver.pid)" 2> /dev/null && sleep 1 || true
+fi
 if ! (echo > /dev/tcp/127.0.0.1/1433) 2> /dev/null; then
     nohup $_sqlserver >> /tmp/sqlserver.log 2>&1 &
+    echo $! > /tmp/sqlserver.pid
     for _i in $(seq 1 100); do (echo > /dev/tcp/127.0.0.1/1433) 2> /dev/null && break; sleep 0.2; done
 fi
 # the catalogs: the tables the programs expect, then the sample school (errors are shown, not fatal)
