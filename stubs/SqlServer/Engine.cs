@@ -485,31 +485,40 @@ class Engine : IDisposable
 
     void RememberNames(List<string> defined)
     {
-        foreach (var n in defined)
+        foreach (var d in defined)
         {
-            using (var cmd = new NpgsqlCommand("INSERT INTO public.tsql_names VALUES (@l, @n) ON CONFLICT DO NOTHING", con, tx))
+            // "Table" or "Table.Column": the lower-case key keeps the spelling after the dot
+            string n = d.Substring(d.IndexOf('.') + 1), l = d.ToLowerInvariant();
+            using (var cmd = new NpgsqlCommand("INSERT INTO public.tsql_names VALUES (@l, @n) ON CONFLICT (lname) DO UPDATE SET name = EXCLUDED.name WHERE tsql_names.lname LIKE '%.%'", con, tx))
             {
-                cmd.Parameters.AddWithValue("l", n.ToLowerInvariant());
+                cmd.Parameters.AddWithValue("l", l);
                 cmd.Parameters.AddWithValue("n", n);
                 cmd.ExecuteNonQuery();
             }
-            lock (initLock) if (!names.ContainsKey(n.ToLowerInvariant())) names[n.ToLowerInvariant()] = n;
+            lock (initLock) if (!names.ContainsKey(l) || l.Contains('.')) names[l] = n;
         }
     }
 
-    string NameOf(string pgName, Dictionary<string, string> written)
+    // a result column's name: as the statement writes it, else as its table's DDL wrote it, else none
+    string NameOf(string pgName, Dictionary<string, string> written, string table)
     {
-        if (written != null && written.TryGetValue(pgName, out var w)) return w;
-        lock (initLock)
+        if (written.TryGetValue(pgName, out var w)) return w;
+        string qualified = (table ?? "") + "." + pgName;
+        for (int pass = 0; pass < 2; pass++)
         {
-            if (names.TryGetValue(pgName, out var n)) return n;
+            lock (initLock)
+            {
+                if (names.TryGetValue(qualified, out var q)) return q;
+                if (names.TryGetValue(pgName, out var n)) return n;
+            }
+            if (pass == 1) break;
+            var map = new Dictionary<string, string>();
+            using (var cmd = new NpgsqlCommand("SELECT lname, name FROM public.tsql_names", con, tx))
+            using (var rd = cmd.ExecuteReader())
+                while (rd.Read()) map[rd.GetString(0)] = rd.GetString(1);
+            lock (initLock) names = map;
         }
-        var map = new Dictionary<string, string>();
-        using (var cmd = new NpgsqlCommand("SELECT lname, name FROM public.tsql_names", con, tx))
-        using (var rd = cmd.ExecuteReader())
-            while (rd.Read()) map[rd.GetString(0)] = rd.GetString(1);
-        lock (initLock) names = map;
-        return map.TryGetValue(pgName, out var m) ? m : written == null ? pgName : "";
+        return "";
     }
 
     Result Query(string pg, Dictionary<string, string> written = null)
@@ -543,6 +552,12 @@ class Engine : IDisposable
                         };
                         r.Columns.Add(new Column { Name = rd.GetName(c), Kind = kind });
                     }
+                    if (written != null)
+                    {
+                        System.Collections.ObjectModel.ReadOnlyCollection<Npgsql.Schema.NpgsqlDbColumn> schema = null;
+                        for (int c = 0; c < rd.FieldCount; c++)
+                            if (!written.ContainsKey(r.Columns[c].Name)) { schema ??= rd.GetColumnSchema(); r.Columns[c].Table = schema[c].TableOID.ToString(); }
+                    }
                     while (rd.Read())
                     {
                         var row = new object[rd.FieldCount];
@@ -560,8 +575,14 @@ class Engine : IDisposable
                 }
                 r.Count = rd.RecordsAffected;
             }
-            if (r.Columns != null)
-                foreach (var c in r.Columns) c.Name = NameOf(c.Name, written ?? new Dictionary<string, string>());
+            if (r.Columns != null && written != null)
+                foreach (var c in r.Columns)
+                {
+                    if (c.Table != null && c.Table != "0")
+                        using (var cmd = new NpgsqlCommand("SELECT relname FROM pg_class WHERE oid = " + c.Table, con, tx))
+                            c.Table = cmd.ExecuteScalar() as string;
+                    c.Name = NameOf(c.Name, written, c.Table);
+                }
             if (sp) tx.Release("tsql_stmt");
             return r;
         }
@@ -569,6 +590,12 @@ class Engine : IDisposable
         {
             if (sp) tx.Rollback("tsql_stmt");
             throw new TsqlError(Number(e), Message(e));
+        }
+        catch (Exception e) when (!(e is TsqlError))
+        {
+            Console.Error.WriteLine(e);
+            try { if (sp) tx.Rollback("tsql_stmt"); } catch { }
+            throw new TsqlError(50000, e.Message);
         }
     }
 

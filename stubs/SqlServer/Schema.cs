@@ -3,6 +3,7 @@
 static class Schema
 {
     public const string Sql = @"
+SELECT pg_advisory_xact_lock(14330);
 CREATE EXTENSION IF NOT EXISTS citext;
 CREATE TABLE IF NOT EXISTS public.tsql_names(lname text PRIMARY KEY, name text NOT NULL);
 CREATE TABLE IF NOT EXISTS public.tsql_procs(id serial, schema text NOT NULL, name citext NOT NULL, body text NOT NULL, PRIMARY KEY(schema, name));
@@ -111,16 +112,18 @@ CREATE OR REPLACE VIEW public.sysobjects AS
   UNION ALL
   SELECT p.id + 1000000000, p.name, 'P'::citext, 'P'::citext FROM public.tsql_procs p WHERE p.schema = current_schema();
 CREATE OR REPLACE VIEW public.syscolumns AS
-  SELECT a.attrelid::int AS id, coalesce(n.name, a.attname)::citext AS name, a.attnum::int AS colid
+  SELECT a.attrelid::int AS id, coalesce(q.name, n.name, a.attname)::citext AS name, a.attnum::int AS colid
     FROM pg_attribute a JOIN pg_class c ON c.oid = a.attrelid LEFT JOIN public.tsql_names n ON n.lname = a.attname
+    LEFT JOIN public.tsql_names q ON q.lname = c.relname || '.' || a.attname
    WHERE a.attnum > 0 AND NOT a.attisdropped AND c.relkind = 'r'
      AND c.relnamespace = (SELECT oid FROM pg_namespace WHERE nspname = current_schema());
 CREATE OR REPLACE VIEW public.tsql_columns AS
   SELECT upper(current_schema())::citext AS table_catalog, 'dbo'::citext AS table_schema,
-         coalesce(tn.name, c.relname)::citext AS table_name, coalesce(cn.name, a.attname)::citext AS column_name,
+         coalesce(tn.name, c.relname)::citext AS table_name, coalesce(q.name, cn.name, a.attname)::citext AS column_name,
          a.attnum::int AS ordinal_position
     FROM pg_attribute a JOIN pg_class c ON c.oid = a.attrelid
     LEFT JOIN public.tsql_names tn ON tn.lname = c.relname LEFT JOIN public.tsql_names cn ON cn.lname = a.attname
+    LEFT JOIN public.tsql_names q ON q.lname = c.relname || '.' || a.attname
    WHERE a.attnum > 0 AND NOT a.attisdropped AND c.relkind = 'r'
      AND c.relnamespace = (SELECT oid FROM pg_namespace WHERE nspname = current_schema());
 CREATE OR REPLACE FUNCTION public.tsql_object_id(s text) RETURNS int LANGUAGE sql STABLE AS $f$

@@ -7,6 +7,7 @@ class Column
 {
     public string Name;
     public string Kind; // int, bigint, smallint, bit, float, datetime, date, time, nvarchar
+    public string Table; // the PostgreSQL table a column comes from, when the statement does not name it
 }
 
 class Result
@@ -409,7 +410,7 @@ class Tok
 
     public void Result(Result r, int more, byte doneToken)
     {
-        if (r.Columns == null) { Done(0x10 | more, r.Count, doneToken); return; }
+        if (r.Columns == null) { Done((r.Count >= 0 ? 0x10 : 0) | more, Math.Max(r.Count, 0), doneToken); return; }
         var plp = new bool[r.Columns.Count];
         for (int c = 0; c < plp.Length; c++)
             if (r.Columns[c].Kind == "nvarchar")

@@ -258,7 +258,7 @@ class Translator
         }
     }
 
-    string ColumnDefs(List<Token> t, int from, int to)
+    string ColumnDefs(List<Token> t, int from, int to, string table)
     {
         var sb = new StringBuilder();
         foreach (var (a, b) in ArgsRange(t, from, to))
@@ -268,6 +268,7 @@ class Translator
             if (t[i].Is("CONSTRAINT") || t[i].Is("PRIMARY") || t[i].Is("FOREIGN") || t[i].Is("UNIQUE"))
             { sb.Append(Emit(t, a, b)); continue; }
             Defined.Add(t[i].Text);
+            Defined.Add(table + "." + t[i].Text);
             sb.Append(Q(t[i].Text)).Append(' ');
             i++;
             sb.Append(Type(t, ref i));
@@ -294,7 +295,7 @@ class Translator
     {
         Defined.Add(t[2].Text);
         int open = 3, close = Match(t, open);
-        return "CREATE TABLE " + Q(t[2].Text) + " (" + ColumnDefs(t, open + 1, close) + ")";
+        return "CREATE TABLE " + Q(t[2].Text) + " (" + ColumnDefs(t, open + 1, close, t[2].Text) + ")";
     }
 
     string AlterTable(List<Token> t)
@@ -309,7 +310,7 @@ class Translator
                 return "ALTER TABLE " + table + " ADD CONSTRAINT " + Q(name) + " " + Emit(t, i + 3, t.Count);
             }
             if (t[i + 1].Is("COLUMN")) i++;
-            return "ALTER TABLE " + table + " ADD " + ColumnDefs(t, i + 1, t.Count);
+            return "ALTER TABLE " + table + " ADD " + ColumnDefs(t, i + 1, t.Count, t[2].Text);
         }
         if (t[i].Is("DROP"))
         {
