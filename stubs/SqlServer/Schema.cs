@@ -101,6 +101,13 @@ DO $d$ BEGIN
   CREATE AGGREGATE public.tsql_sum(double precision) (SFUNC = float8pl, STYPE = double precision);
 EXCEPTION WHEN duplicate_function THEN NULL; END $d$;
 
+CREATE OR REPLACE FUNCTION public.tsql_add_days(timestamp, int) RETURNS timestamp LANGUAGE sql IMMUTABLE AS 'SELECT $1 + $2 * interval ''1 day''';
+CREATE OR REPLACE FUNCTION public.tsql_sub_days(timestamp, int) RETURNS timestamp LANGUAGE sql IMMUTABLE AS 'SELECT $1 - $2 * interval ''1 day''';
+DO $d$ BEGIN
+  CREATE OPERATOR public.+ (LEFTARG = timestamp, RIGHTARG = int, FUNCTION = public.tsql_add_days);
+  CREATE OPERATOR public.- (LEFTARG = timestamp, RIGHTARG = int, FUNCTION = public.tsql_sub_days);
+EXCEPTION WHEN duplicate_function THEN NULL; END $d$;
+
 DO $d$ BEGIN
   CREATE OPERATOR public.+ (LEFTARG = text, RIGHTARG = text, FUNCTION = textcat);
 EXCEPTION WHEN duplicate_function THEN NULL; END $d$;
