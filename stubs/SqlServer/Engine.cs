@@ -118,7 +118,7 @@ class Engine : IDisposable
     static int StatementEnd(List<Token> t, int i, int to)
     {
         var first = t[i];
-        if (first.Is("BEGIN"))
+        if (first.Is("BEGIN") && !(i + 1 < to && (t[i + 1].Is("TRAN") || t[i + 1].Is("TRANSACTION"))))
         {
             int d = 0, cs = 0;
             for (int j = i; j < to; j++)
