@@ -247,7 +247,7 @@ class Engine : IDisposable
             return new Token(K.Num, v.Type == "str" ? "NULL::citext" : v.Type == "int" ? "NULL::int" : v.Type == "datetime" ? "NULL::timestamp" : "NULL");
         switch (x)
         {
-            case string s: return v.Type == "str" ? new Token(K.Str, s) : new Token(K.Str, s);
+            case string s: return new Token(K.Str, s);
             case DateTime d: return new Token(K.Num, "timestamp '" + d.ToString("yyyy-MM-dd HH:mm:ss.fff", CultureInfo.InvariantCulture) + "'");
             case TimeSpan ts: return new Token(K.Num, "time '" + ts.ToString("c", CultureInfo.InvariantCulture) + "'");
             case bool b: return new Token(K.Num, b ? "1" : "0");
@@ -259,11 +259,23 @@ class Engine : IDisposable
         }
     }
 
+    // an expression of variables: string variables take part as citext, so that = ignores case
+    List<Token> Expression(List<Token> t, int from, int to, Dictionary<string, Var> vars)
+    {
+        var toks = new List<Token>();
+        for (int i = from; i < to; i++)
+        {
+            if (t[i].Kind == K.Var && vars.TryGetValue(t[i].Text, out var v) && v.Type == "str" && v.Value is string s)
+                toks.Add(new Token(K.Num, Lit(s) + "::citext"));
+            else toks.Add(t[i]);
+        }
+        return Substitute(toks, 0, toks.Count, vars);
+    }
+
     Var Eval(List<Token> t, int from, int to, Dictionary<string, Var> vars)
     {
         var tr = new Translator();
-        var toks = Substitute(t, from, to, vars);
-        // string variables take part as citext so = compares without case
+        var toks = Expression(t, from, to, vars);
         string sql = "SELECT " + tr.Emit(toks, 0, toks.Count);
         var r = Query(sql);
         object v = r.Rows.Count > 0 ? r.Rows[0][0] : null;
@@ -273,14 +285,7 @@ class Engine : IDisposable
     bool Condition(List<Token> t, int from, int to, Dictionary<string, Var> vars)
     {
         var tr = new Translator();
-        var toks = new List<Token>();
-        for (int i = from; i < to; i++)
-        {
-            if (t[i].Kind == K.Var && vars.TryGetValue(t[i].Text, out var v) && v.Type == "str" && v.Value is string s)
-                toks.Add(new Token(K.Num, Lit(s) + "::citext"));
-            else toks.Add(t[i]);
-        }
-        toks = Substitute(toks, 0, toks.Count, vars);
+        var toks = Expression(t, from, to, vars);
         var r = Query("SELECT CASE WHEN " + tr.Emit(toks, 0, toks.Count) + " THEN 1 ELSE 0 END");
         return Convert.ToInt32(r.Rows[0][0]) == 1;
     }
@@ -396,8 +401,7 @@ class Engine : IDisposable
     {
         var results = new List<Result>();
         var t = Lexer.Lex(name);
-        Dictionary<string, object> p = prms;
-        RunProcedure(ProcName(t, 0, out _), p, null, results);
+        RunProcedure(ProcName(t, 0, out _), prms, null, results);
         return results;
     }
 
