@@ -163,7 +163,8 @@ namespace System.ServiceProcess
 
         private string ProgramPath()
         {
-            string baseDir = Path.GetDirectoryName(typeof(ServiceController).Assembly.Location);
+            // CodeBase is where the assembly was loaded from, also when a test runner shadow-copies it.
+            string baseDir = Path.GetDirectoryName(new Uri(typeof(ServiceController).Assembly.CodeBase).LocalPath);
             string settings = Path.Combine(baseDir, "services.conf");
             var programs = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
             if (File.Exists(settings))
