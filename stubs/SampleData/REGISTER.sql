@@ -6,9 +6,9 @@
 -- SMS token smstoken. Run after 001_Biometric/src/Database/REGISTER.sql, in REGISTER.
 INSERT INTO AcademicYear (AcademicYearID, Description) VALUES (1, '2026-2027')
 GO
-INSERT INTO School (FirstName, SecondName, Place) VALUES (N'~©œœ¥W„œ˜›¦®', N'‡¬™£ šWŠšŸ¦¦£', N'Š˜¤§£œ«¦®¥')
+INSERT INTO School (FirstName, SecondName, Place) VALUES (N'~©œœ¥W„œ˜›¦®', N'‡¬™£ šWŠšŸ¦¦£', N'Š˜¤§£œ«¦®¥')
 GO
-INSERT INTO Users (UserId, UserName, Password, UserPowerId) VALUES (1, 'admin', N'˜›¤ ¥', 1)
+INSERT INTO Users (UserId, UserName, Password, UserPowerId) VALUES (1, 'admin', N'˜›¤ ¥', 1)
 GO
 INSERT INTO Users (UserId, UserName, Password, UserPowerId) VALUES (2, 'teacher', N'«œ˜šŸœ©', 2)
 GO
