@@ -17,7 +17,7 @@ connection.GetMethod("initConnection").Invoke(null, null);
 var patch = Activator.CreateInstance(program.GetType("Biometric.Forms.frmPatch"));
 patch.GetType().GetMethod("patch", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(patch, null);
 CSX
-    if [ -n "$DISPLAY" ]; then csharp "${TMPDIR:-/tmp}/biometric-patch.csx"; else xvfb-run -a csharp "${TMPDIR:-/tmp}/biometric-patch.csx"; fi > /dev/null
+    if [ -n "$DISPLAY" ]; then timeout 300 csharp "${TMPDIR:-/tmp}/biometric-patch.csx"; else timeout 300 xvfb-run -a csharp "${TMPDIR:-/tmp}/biometric-patch.csx"; fi > /dev/null
     dotnet stubs/SqlServer/bin/Debug/net10.0/SqlServer.dll --exec REGISTER stubs/SampleData/REGISTER-bio.sql
     dotnet stubs/SqlServer/bin/Debug/net10.0/SqlServer.dll --exec SCHOOL2627 stubs/SampleData/SCHOOL2627-bio.sql
 fi
