@@ -11,7 +11,7 @@ namespace Biometric.Tests
         [Fact]
         public void OnStartSchedulesBothReadsOneIntervalAheadBeforeTheSessionsStart()
         {
-            SetStarts(70);
+            SetStarts(13);
             var service = new MainService.Service1();
             try
             {
@@ -31,7 +31,7 @@ namespace Biometric.Tests
         [Fact]
         public void OnStartReachesTheServiceControllerWhenAReadIsDue()
         {
-            SetStarts(-60);
+            SetStarts(-5);
 
             string log = ServiceRun.Start(new MainService.Service1(), "Mainlog.txt");
 
@@ -39,13 +39,13 @@ namespace Biometric.Tests
             Assert.DoesNotContain("scheduled to run after", log);
         }
 
-        /// <summary>Read interval 10 minutes; every forenoon and afternoon start the given minutes from now.</summary>
+        /// <summary>Read interval 10 minutes; every forenoon start the given minutes from now, every afternoon start a minute later.</summary>
         private static void SetStarts(int minutes)
         {
             ServiceRun.Ready();
             clsMainConnection.GetRegistry();
             clsMainConnection.initConnection();
-            object[] start = ServiceRun.Times(DateTime.Now, minutes, minutes + 60);
+            object[] start = ServiceRun.Times(DateTime.Now, minutes, minutes + 1);
             ServiceRun.Exec(clsMainConnection.conSchool, "UPDATE BioSchoolSessionSetting SET FNStartTime = @p0, ANStartTime = @p1, ReadInterval = 10", start);
             ServiceRun.Exec(clsMainConnection.conSchool, "UPDATE BioStaffSessionSetting SET FNStartTime = @p0, ANStartTime = @p1", start);
         }

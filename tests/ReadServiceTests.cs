@@ -24,15 +24,15 @@ namespace Biometric.Tests
             Read.initConnection();
             DateTime now = DateTime.Now;
             ServiceRun.Exec(Read.conSchool, "UPDATE BioSchoolSessionSetting SET FNStartTime = @p0, FNStartLimit = @p1, FNEndTime = @p2, FNEndLimit = @p3, " +
-                "ANStartTime = @p4, ANStartLimit = @p5, ANEndTime = @p6, ANEndLimit = @p7, MinGap = 10", ServiceRun.Times(now, -60, -30, 60, 30, 60, 90, 180, 150));
+                "ANStartTime = @p4, ANStartLimit = @p5, ANEndTime = @p6, ANEndLimit = @p7, MinGap = 10", ServiceRun.Times(now, -5, -1, 4, 3, 4, 5, 7, 6));
             ServiceRun.Exec(Read.conReg, "UPDATE BioSMSSetting SET EnableAutoSMS = 'Y', EnableAutoInSMS = 'Y', EnbleAutoAbsentSMS = 'N'");
             string today = " FROM BioStudentAttendanceDet INNER JOIN BioStudentAttendance ON BioStudentAttendanceDet.AttendanceId = BioStudentAttendance.AttendanceId WHERE AttDate = @p0";
             ServiceRun.Exec(Read.conSchool, "DELETE FROM BioStudentAttendanceDet" + today, now.Date);
             ServiceRun.Exec(Read.conSchool, "DELETE FROM BioStudentAttendance WHERE AttDate = @p0", now.Date);
             DataRow[] machines = ServiceRun.Machines(Read.conSchool, "MemberType <> 'E'");
             ServiceRun.Devices(new[] {
-                new KeyValuePair<DataRow, string[]>(machines[0], new[] { ServiceRun.Punch(101, now.AddMinutes(-40)), ServiceRun.Punch(102, now.AddMinutes(-35)) }),
-                new KeyValuePair<DataRow, string[]>(machines[1], new[] { ServiceRun.Punch(104, now.AddMinutes(-38)) }) });
+                new KeyValuePair<DataRow, string[]>(machines[0], new[] { ServiceRun.Punch(101, now.AddMinutes(-4)), ServiceRun.Punch(102, now.AddMinutes(-2)) }),
+                new KeyValuePair<DataRow, string[]>(machines[1], new[] { ServiceRun.Punch(104, now.AddMinutes(-3)) }) });
             long outbox = ServiceRun.Size(ServiceRun.Outbox);
 
             string log = ServiceRun.Start(new ReadService::ReadService.Service1(), "Readlog.txt");

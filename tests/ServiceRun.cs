@@ -93,7 +93,8 @@ namespace Biometric.Tests
             return enroll + "\t" + time.ToString("yyyy-MM-dd HH:mm:ss") + "\t1\t0";
         }
 
-        /// <summary>Session texts as the session forms save them (ToShortTimeString), minutes from now.</summary>
+        /// <summary>Session texts as the session forms save them (ToShortTimeString), minutes from now. The services read them
+        /// as times of today, so the tests keep them within minutes of now: only a run that close to midnight sees them cross it.</summary>
         internal static object[] Times(DateTime now, params int[] minutes)
         {
             return minutes.Select(m => (object)now.AddMinutes(m).ToShortTimeString()).ToArray();

@@ -14,11 +14,11 @@ namespace Biometric.Tests
         [Fact]
         public void OnStartKeepsThePunchesOfEveryAnsweringStaffMachine()
         {
-            DataRow[] machines = Open(-60, -30, 60, 90, 60, 120, 240, 200);
+            DataRow[] machines = Open(-5, -1, 4, 5, 4, 6, 8, 7);
             DateTime now = DateTime.Now;
             ServiceRun.Devices(new[] {
-                new KeyValuePair<DataRow, string[]>(machines[0], new[] { ServiceRun.Punch(Enroll(machines[0], 1), now.AddMinutes(-40)) }),
-                new KeyValuePair<DataRow, string[]>(machines[1], new[] { ServiceRun.Punch(Enroll(machines[1], 2), now.AddMinutes(-35)) }) });
+                new KeyValuePair<DataRow, string[]>(machines[0], new[] { ServiceRun.Punch(Enroll(machines[0], 1), now.AddMinutes(-4)) }),
+                new KeyValuePair<DataRow, string[]>(machines[1], new[] { ServiceRun.Punch(Enroll(machines[1], 2), now.AddMinutes(-3)) }) });
 
             string log = ServiceRun.Start(new StaffReadService::StaffReadService.Service1(), "StaffReadlog.txt");
 
@@ -35,8 +35,8 @@ namespace Biometric.Tests
         [Fact]
         public void AfterTheForenoonEndTimeTheAfternoonRulesApply()
         {
-            DataRow[] machines = Open(-60, -10, -5, 30, -5, 10, 180, 120);
-            ServiceRun.Devices(new[] { new KeyValuePair<DataRow, string[]>(machines[0], new[] { ServiceRun.Punch(Enroll(machines[0], 1), DateTime.Now.AddMinutes(-20)) }) });
+            DataRow[] machines = Open(-6, -3, -2, 4, -2, 3, 6, 5);
+            ServiceRun.Devices(new[] { new KeyValuePair<DataRow, string[]>(machines[0], new[] { ServiceRun.Punch(Enroll(machines[0], 1), DateTime.Now.AddMinutes(-5)) }) });
 
             ServiceRun.Start(new StaffReadService::StaffReadService.Service1(), "StaffReadlog.txt");
 
