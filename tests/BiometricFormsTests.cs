@@ -8,6 +8,7 @@ using Biometric::Biometric.Class;
 using Biometric::Biometric.Forms;
 using Xunit;
 using static Biometric.Tests.BiometricUi;
+using static Biometric.Tests.ServiceRun;
 
 namespace Biometric.Tests
 {

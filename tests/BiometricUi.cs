@@ -150,7 +150,7 @@ namespace Biometric.Tests
         internal static void Admin()
         {
             Login("admin", "admin");
-            if (Scalar(ClsConnection.conSchool, "SELECT OBJECT_ID('[dbo].[BioAttendanceMachineConfig]')") == DBNull.Value)
+            if (ServiceRun.Scalar(ClsConnection.conSchool, "SELECT OBJECT_ID('[dbo].[BioAttendanceMachineConfig]')") == DBNull.Value)
             {
                 Click(Show(new frmPatch()), "btnPatch");
                 Script(ClsConnection.conSchool, "SCHOOL2627-bio.sql");
@@ -166,31 +166,6 @@ namespace Biometric.Tests
             foreach (string batch in Regex.Split(File.ReadAllText(Path.Combine(dir, "stubs", "SampleData", name)), @"^GO\s*$", RegexOptions.Multiline))
                 if (batch.Trim() != "" && !batch.Split('\n').All(l => l.Trim() == "" || l.TrimStart().StartsWith("--")))
                     new SqlCommand(batch, con).ExecuteNonQuery();
-        }
-
-        internal static int Exec(SqlConnection con, string sql, params object[] values)
-        {
-            return Command(con, sql, values).ExecuteNonQuery();
-        }
-
-        internal static object Scalar(SqlConnection con, string sql, params object[] values)
-        {
-            return Command(con, sql, values).ExecuteScalar();
-        }
-
-        internal static DataTable Table(SqlConnection con, string sql, params object[] values)
-        {
-            var table = new DataTable();
-            new SqlDataAdapter(Command(con, sql, values)).Fill(table);
-            return table;
-        }
-
-        private static SqlCommand Command(SqlConnection con, string sql, object[] values)
-        {
-            var cmd = new SqlCommand(sql, con);
-            for (int i = 0; i < values.Length; i++)
-                cmd.Parameters.AddWithValue("@p" + i, values[i]);
-            return cmd;
         }
     }
 }

@@ -10,6 +10,7 @@ using Biometric::Biometric.Forms;
 using Microsoft.Reporting.WinForms;
 using Xunit;
 using static Biometric.Tests.BiometricUi;
+using static Biometric.Tests.ServiceRun;
 
 namespace Biometric.Tests
 {

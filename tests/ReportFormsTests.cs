@@ -7,6 +7,7 @@ using Biometric::Biometric.Forms.SMS.Reports;
 using Microsoft.Reporting.WinForms;
 using Xunit;
 using static Biometric.Tests.BiometricUi;
+using static Biometric.Tests.ServiceRun;
 
 namespace Biometric.Tests
 {
