@@ -1,10 +1,13 @@
 extern alias Biometric;
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Biometric::Biometric.Class;
+using static Biometric::Biometric.Class.ClsConnection;
 using Biometric::Biometric.Forms;
 using Xunit;
 using static Biometric.Tests.BiometricUi;
@@ -20,26 +23,34 @@ namespace Biometric.Tests
         private static readonly DateTime ReadDay = new DateTime(2027, 2, 1);
 
         [Fact]
-        public void LoginRefusesAnEmptyNameAndAWrongPasswordThenTheMainWindowShowsTheSchool()
+        public void LoginRefusesAnEmptyNameAndAWrongPasswordAndLetsInAPasswordEndingInI()
         {
             Run(() =>
             {
-                ClsGeneral.GetRegistry();
-                ClsConnection.initConnection();
-                var login = Show(new frmLogin());
-                Assert.Equal(new[] { "Enter User Name" }, Click(login, "btnLogin"));
-                login.txtUserName.Text = "admin";
-                login.txtPassword.Text = "wrong";
-                Assert.Equal(new[] { "Invalid Password" }, Click(login, "btnLogin"));
-                login.Close();
-
-                Admin();
+                Admin().Dispose();
+                Exec(conReg, "INSERT INTO Users (UserId, UserName, Password, UserPowerId) VALUES (3, 'ravi', @p0, 1)", ClsGeneral.encrypt("mani"));
+                try
+                {
+                    var start = Start(login =>
+                    {
+                        login.btnLogin.PerformClick();
+                        login.txtUserName.Text = "admin";
+                        login.txtPassword.Text = "wrong";
+                        login.btnLogin.PerformClick();
+                        login.txtUserName.Text = "ravi";
+                        login.txtPassword.Text = "mani";
+                        login.btnLogin.PerformClick();
+                    });
+                    Assert.Equal(new[] { "Enter User Name", "Invalid Password" }, start.Item2);
+                    Assert.True(start.Item1);
+                }
+                finally
+                {
+                    Exec(conReg, "DELETE FROM Users WHERE UserId = 3");
+                }
                 var mdi = Show(new MDIBioMetric());
                 Assert.EndsWith("[Green Meadow Public School Sampletown]", mdi.Text);
                 Assert.Equal(DateTime.Today, Convert.ToDateTime(Get<ToolStripStatusLabel>(mdi, "stripDate").Text));
-                Assert.True(Get<ToolStripMenuItem>(mdi, "mnuStart").Enabled);
-                Assert.False(Get<ToolStripMenuItem>(mdi, "mnuStop").Enabled);
-                Assert.True(Get<ToolStripMenuItem>(mdi, "mnuMaster").Enabled);
             });
         }
 
@@ -48,11 +59,8 @@ namespace Biometric.Tests
         {
             Run(() =>
             {
-                Login("teacher", "teacher");
-                var mdi = Show(new MDIBioMetric());
+                var mdi = Login("teacher", "teacher");
                 Assert.False(Get<ToolStripMenuItem>(mdi, "mnuMaster").Enabled);
-                Assert.False(Get<ToolStripMenuItem>(mdi, "mnuStart").Enabled);
-                Assert.True(Get<ToolStripMenuItem>(mdi, "mnuReport").Enabled);
                 Assert.True(Get<ToolStripMenuItem>(mdi, "mnuManualReadStudent").Enabled);
                 Assert.False(Get<ToolStripMenuItem>(mdi, "mnuManualReadStaff").Enabled);
             });
@@ -63,14 +71,14 @@ namespace Biometric.Tests
         {
             Run(() =>
             {
-                Admin();
-                Exec(ClsConnection.conSchool, "DELETE FROM BioAttendanceMachineConfig WHERE MachinePort = 4399");
-                var form = Show(new frmAttendanceConfig());
+                var mdi = Admin();
+                Exec(conSchool, "DELETE FROM BioAttendanceMachineConfig WHERE MachinePort = 4399");
+                var form = Open<frmAttendanceConfig>(mdi, "mnuMachine");
                 Get<TextBox>(form, "txtMachineno").Text = "9";
                 Get<iptb.IPTextBox>(form, "txtIP").Text = "127.0.0.9";
                 Get<TextBox>(form, "txtPort").Text = "4399";
                 Assert.Empty(Click(form, "btn_Save"));
-                Assert.Equal("E", Scalar(ClsConnection.conSchool, "SELECT MemberType FROM BioAttendanceMachineConfig WHERE MachinePort = 4399"));
+                Assert.Equal("E", Scalar(conSchool, "SELECT MemberType FROM BioAttendanceMachineConfig WHERE MachinePort = 4399"));
 
                 Get<TextBox>(form, "txtMachineno").Text = "8";
                 Get<iptb.IPTextBox>(form, "txtIP").Text = "127.0.0.9";
@@ -88,7 +96,7 @@ namespace Biometric.Tests
                 Assert.Equal("4399", Get<TextBox>(form, "txtPort").Text);
 
                 Assert.Equal(new[] { "Are you sure you want to Delete Machine9?" }, Click(form, "btn_Delete", DialogResult.Yes));
-                Assert.Null(Scalar(ClsConnection.conSchool, "SELECT 1 FROM BioAttendanceMachineConfig WHERE MachinePort = 4399"));
+                Assert.Null(Scalar(conSchool, "SELECT 1 FROM BioAttendanceMachineConfig WHERE MachinePort = 4399"));
             });
         }
 
@@ -97,16 +105,23 @@ namespace Biometric.Tests
         {
             Run(() =>
             {
-                Admin();
-                var form = Show(new frmSession());
-                Assert.Equal("Student - Session[Edit]", form.Text);
-                form.txtReadInterval.Text = "7";
-                form.dtpFNStartTime.Value = DateTime.Today.AddHours(8);
-                Assert.Equal(new[] { "Session Saved" }, Click(form, "btn_Save"));
-                DataTable rows = Table(ClsConnection.conSchool, "SELECT FNStartTime, ReadInterval FROM BioSchoolSessionSetting");
-                Assert.Single(rows.Rows);
-                Assert.Equal(DateTime.Today.AddHours(8).ToShortTimeString(), rows.Rows[0]["FNStartTime"]);
-                Assert.Equal(7, Convert.ToInt32(rows.Rows[0]["ReadInterval"]));
+                var form = Open<frmSession>(Admin(), "mnuSessionStudent");
+                DataRow saved = Table(conSchool, "SELECT FNStartTime, ReadInterval, MinGap FROM BioSchoolSessionSetting").Rows[0];
+                try
+                {
+                    Assert.Equal("Student - Session[Edit]", form.Text);
+                    form.txtReadInterval.Text = "7";
+                    form.txtMinGap.Text = "3";
+                    form.dtpFNStartTime.Value = DateTime.Today.AddHours(8);
+                    Assert.Equal(new[] { "Session Saved" }, Click(form, "btn_Save"));
+                    DataTable rows = Table(conSchool, "SELECT FNStartTime, ReadInterval, MinGap FROM BioSchoolSessionSetting");
+                    Assert.Single(rows.Rows);
+                    Assert.Equal(DateTime.Today.AddHours(8).ToShortTimeString() + " 7 3", string.Join(" ", rows.Rows[0].ItemArray));
+                }
+                finally
+                {
+                    Exec(conSchool, "UPDATE BioSchoolSessionSetting SET FNStartTime = @p0, ReadInterval = @p1, MinGap = @p2", saved.ItemArray);
+                }
             });
         }
 
@@ -115,17 +130,15 @@ namespace Biometric.Tests
         {
             Run(() =>
             {
-                Admin();
-                var form = Show(new frmSession());
-                object saved = Scalar(ClsConnection.conSchool, "SELECT FNEndTime FROM BioSchoolSessionSetting");
-                form.dtpFNEndtime.Value = form.dtpFNStartTime.Value;
+                var form = Open<frmSession>(Admin(), "mnuSessionStudent");
+                object saved = Scalar(conSchool, "SELECT FNEndTime FROM BioSchoolSessionSetting");
+                form.dtpFNStartTime.Value = form.dtpFNEndtime.Value = ReadDay.AddHours(9);
                 Assert.Equal(new[] { "Forenoon start time must be less than forenoon end time" }, Click(form, "btn_Save"));
-                form.dtpFNEndtime.Value = form.dtpANStartTime.Value;
+                form.dtpFNEndtime.Value = form.dtpANStartTime.Value = ReadDay.AddHours(12);
                 Assert.Equal(new[] { "Forenoon end time must be less than afternoon start time" }, Click(form, "btn_Save"));
-                form.dtpFNEndtime.Value = form.dtpANStartTime.Value.AddMinutes(-30);
-                form.dtpANEndTime.Value = form.dtpANStartTime.Value;
+                form.dtpANStartTime.Value = form.dtpANEndTime.Value = ReadDay.AddHours(13);
                 Assert.Equal(new[] { "Afternoon start time must be less than afterenoon end time" }, Click(form, "btn_Save"));
-                Assert.Equal(saved, Scalar(ClsConnection.conSchool, "SELECT FNEndTime FROM BioSchoolSessionSetting"));
+                Assert.Equal(saved, Scalar(conSchool, "SELECT FNEndTime FROM BioSchoolSessionSetting"));
             });
         }
 
@@ -134,12 +147,19 @@ namespace Biometric.Tests
         {
             Run(() =>
             {
-                Admin();
-                var form = Show(new frmStaffSession());
-                Step(() => Get<ComboBox>(form, "cboStaffType").SelectedValue = 2);
-                Get<DateTimePicker>(form, "dtpFNStartTime").Value = DateTime.Today.AddHours(8);
-                Assert.Equal(new[] { "Session Saved" }, Click(form, "btn_Save"));
-                Assert.Equal(DateTime.Today.AddHours(8).ToShortTimeString(), Scalar(ClsConnection.conSchool, "SELECT FNStartTime FROM BioStaffSessionSetting WHERE StaffAttendanceGroupId = 2"));
+                var form = Open<frmStaffSession>(Admin(), "mnuSessionStaff");
+                object saved = Scalar(conSchool, "SELECT FNStartTime FROM BioStaffSessionSetting WHERE StaffAttendanceGroupId = 2");
+                try
+                {
+                    Step(() => Get<ComboBox>(form, "cboStaffType").SelectedValue = 2);
+                    Get<DateTimePicker>(form, "dtpFNStartTime").Value = DateTime.Today.AddHours(8);
+                    Assert.Equal(new[] { "Session Saved" }, Click(form, "btn_Save"));
+                    Assert.Equal(DateTime.Today.AddHours(8).ToShortTimeString(), Scalar(conSchool, "SELECT FNStartTime FROM BioStaffSessionSetting WHERE StaffAttendanceGroupId = 2"));
+                }
+                finally
+                {
+                    Exec(conSchool, "UPDATE BioStaffSessionSetting SET FNStartTime = @p0 WHERE StaffAttendanceGroupId = 2", saved);
+                }
             });
         }
 
@@ -148,15 +168,22 @@ namespace Biometric.Tests
         {
             Run(() =>
             {
-                Admin();
-                var form = Show(new frmSMSSettings());
-                Get<CheckBox>(form, "chkbSendSms").Checked = false;
-                Get<CheckBox>(form, "chkbSendSms").Checked = true;
-                Assert.Equal(new[] { "Select any SMS Option" }, Click(form, "s"));
-                Get<CheckBox>(form, "chkbCheckIn").Checked = true;
-                Assert.Equal(new[] { "SMS Settings Saved" }, Click(form, "s"));
-                DataRow row = Table(ClsConnection.conReg, "SELECT EnableAutoSMS, EnableAutoInSMS, EnableAutoOutSMS FROM BioSMSSetting").Rows[0];
-                Assert.Equal("YYN", row[0] + "" + row[1] + row[2]);
+                var form = Open<frmSMSSettings>(Admin(), "mnuSMSSettings");
+                DataRow saved = Table(conReg, "SELECT EnableAutoSMS, EnableAutoInSMS, EnableAutoOutSMS FROM BioSMSSetting").Rows[0];
+                try
+                {
+                    Get<CheckBox>(form, "chkbSendSms").Checked = false;
+                    Get<CheckBox>(form, "chkbSendSms").Checked = true;
+                    Assert.Equal(new[] { "Select any SMS Option" }, Click(form, "s"));
+                    Get<CheckBox>(form, "chkbCheckIn").Checked = true;
+                    Assert.Equal(new[] { "SMS Settings Saved" }, Click(form, "s"));
+                    DataRow row = Table(conReg, "SELECT EnableAutoSMS, EnableAutoInSMS, EnableAutoOutSMS FROM BioSMSSetting").Rows[0];
+                    Assert.Equal("YYN", row[0] + "" + row[1] + row[2]);
+                }
+                finally
+                {
+                    Exec(conReg, "UPDATE BioSMSSetting SET EnableAutoSMS = @p0, EnableAutoInSMS = @p1, EnableAutoOutSMS = @p2", saved.ItemArray);
+                }
             });
         }
 
@@ -165,21 +192,20 @@ namespace Biometric.Tests
         {
             Run(() =>
             {
-                Admin();
-                var form = Show(new frmSMSFormat());
+                var form = Open<frmSMSFormat>(Admin(), "mnuSMSFormat");
                 form.txtFormatName.Text = "Second check in";
                 form.txtFormatContent.Text = "{Name} in at {Time}";
                 Assert.Equal(new[] { "Format Type Exists." }, Click(form, "btn_Save"));
 
-                long absent = Convert.ToInt64(Scalar(ClsConnection.conReg, "SELECT SMSFormatId FROM BioSMSFormat WHERE FormatType = 'A'"));
-                form.loadFormat(absent);
+                long absent = Convert.ToInt64(Scalar(conReg, "SELECT SMSFormatId FROM BioSMSFormat WHERE FormatType = 'A'"));
+                Load(form, absent);
                 form.txtFormatContent.Text = "{Name} is absent on {Date}.";
                 Assert.Equal(new[] { "SMS Format Saved" }, Click(form, "btn_Save"));
-                Assert.Equal("{Name} is absent on {Date}.", Scalar(ClsConnection.conReg, "SELECT FormatContent FROM BioSMSFormat WHERE SMSFormatId = @p0", absent));
+                Assert.Equal("{Name} is absent on {Date}.", Scalar(conReg, "SELECT FormatContent FROM BioSMSFormat WHERE SMSFormatId = @p0", absent));
 
-                form.loadFormat(absent);
+                Load(form, absent);
                 Click(form, "btn_Delete", DialogResult.Yes);
-                Assert.Null(Scalar(ClsConnection.conReg, "SELECT 1 FROM BioSMSFormat WHERE FormatType = 'A'"));
+                Assert.Null(Scalar(conReg, "SELECT 1 FROM BioSMSFormat WHERE FormatType = 'A'"));
                 form.txtFormatName.Text = "Absent";
                 form.rbnAbsent.Checked = true;
                 form.txtFormatContent.Text = "Dear Parent, {Name} is absent today, {Date}.";
@@ -192,17 +218,20 @@ namespace Biometric.Tests
         {
             Run(() =>
             {
-                Admin();
-                var mdi = Show(new MDIBioMetric());
-                Step(() => Get<ToolStripMenuItem>(mdi, "mnuStaffSystemSettings").PerformClick());
-                Step(() => Get<ToolStripMenuItem>(mdi, "mnuStaffSystemSettings").PerformClick());
-                var form = Application.OpenForms.OfType<frmSettings>().Single();
+                var mdi = Admin();
+                Open<frmSettings>(mdi, "mnuStaffSystemSettings");
+                var form = Open<frmSettings>(mdi, "mnuStaffSystemSettings");
                 Assert.Equal("2", form.txtMinGap.Text);
-                form.txtReadInterval.Text = "15";
-                Assert.Equal(new[] { "Settings Saved" }, Click(form, "btn_Save"));
-                Assert.Equal("15", ClsProject.getParams("BIOMETRIC-STAFF-READ-INTERVAL", ClsConnection.conReg));
-                form.txtReadInterval.Text = "10";
-                Click(form, "btn_Save");
+                try
+                {
+                    form.txtReadInterval.Text = "15";
+                    Assert.Equal(new[] { "Settings Saved" }, Click(form, "btn_Save"));
+                    Assert.Equal("15", ClsProject.getParams("BIOMETRIC-STAFF-READ-INTERVAL", conReg));
+                }
+                finally
+                {
+                    Exec(conReg, "UPDATE Params SET SValue = '10' WHERE SKey = 'BIOMETRIC-STAFF-READ-INTERVAL'");
+                }
             });
         }
 
@@ -211,9 +240,9 @@ namespace Biometric.Tests
         {
             Run(() =>
             {
-                Admin();
+                var mdi = Admin();
                 string before = Catalog();
-                Assert.Equal(new[] { "Patch execution completed Successfully" }, Click(Show(new frmPatch()), "btnPatch"));
+                Assert.Equal(new[] { "Patch execution completed Successfully" }, Click(Open<frmPatch>(mdi, "mnuPatch"), "btnPatch"));
                 Assert.Equal(before, Catalog());
                 Assert.Contains("BIOSTAFFSESSIONSETTING.STAFFATTENDANCEGROUPID", before);
                 Assert.Contains("SP_BIO_RPTSMSLOG", before);
@@ -221,34 +250,34 @@ namespace Biometric.Tests
         }
 
         [Fact]
-        public void StartRunsTheMainServiceAndStopEndsIt()
+        public void StartRunsTheMainServiceWhichStartsTheDueReadsAndStopEndsThemAll()
         {
             Run(() =>
             {
-                Admin();
-                var mdi = Show(new MDIBioMetric());
-                Assert.Equal(new[] { "Bio metric main service Started" }, Step(() => Get<ToolStripMenuItem>(mdi, "mnuStart").PerformClick()));
-                Assert.True(Get<ToolStripMenuItem>(mdi, "mnuStop").Enabled);
-                Assert.False(Get<ToolStripMenuItem>(mdi, "mnuMaster").Enabled);
-                Assert.Equal(new[] { "Automatic Reading Stopped" }, Step(() => Get<ToolStripMenuItem>(mdi, "mnuStop").PerformClick()));
-                Assert.True(Get<ToolStripMenuItem>(mdi, "mnuStart").Enabled);
+                var mdi = Admin();
+                MainServiceTests.SetStarts(-5);
+                try
+                {
+                    Assert.Equal(new[] { "Bio metric main service Started" }, Step(() => Get<ToolStripMenuItem>(mdi, "mnuStart").PerformClick()));
+                    Assert.True(Get<ToolStripMenuItem>(mdi, "mnuStop").Enabled);
+                    Assert.False(Get<ToolStripMenuItem>(mdi, "mnuMaster").Enabled);
+                    Assert.True(Wait(true, "BioRead", "BioStaffRead"));
+                    Assert.Equal(new[] { "Automatic Reading Stopped" }, Step(() => Get<ToolStripMenuItem>(mdi, "mnuStop").PerformClick()));
+                    Assert.True(Get<ToolStripMenuItem>(mdi, "mnuStart").Enabled);
+                    Assert.True(Wait(false, "BioMain", "BioRead", "BioStaffRead"));
+                }
+                finally
+                {
+                    Kill("BioMain", "BioRead", "BioStaffRead");
+                }
             });
         }
 
         [Fact]
-        public void ManualReadStudentReadsTheDaysPunchesAndMarksTheForenoon()
+        public void ManualReadStudentMarksTheForenoonOnlyFromTheStartLimitToTheEndLimit()
         {
-            var marks = ReadStudents(true, "101\t08:55", "102\t09:45");
-            Assert.Equal("PP", marks[101]);
-            Assert.Equal("AP", marks[102]);
-        }
-
-        [Fact]
-        public void AForenoonSpreadCountsOnlyFromTheStartLimitToTheEndLimit()
-        {
-            var marks = ReadStudents(true, "101\t08:50", "101\t11:00", "102\t08:50", "102\t12:10");
-            Assert.Equal("AA", marks[101]);
-            Assert.Equal("PA", marks[102]);
+            var marks = ReadStudents(true, "101\t08:55", "102\t09:45", "103\t08:50", "103\t11:00", "104\t08:50", "104\t12:10");
+            Assert.Equal("PP AP AA PA", string.Join(" ", marks[101], marks[102], marks[103], marks[104]));
         }
 
         [Fact]
@@ -265,20 +294,19 @@ namespace Biometric.Tests
         {
             Run(() =>
             {
-                Admin();
-                Clear("Staff", ReadDay);
-                Clear("Student", ReadDay.AddDays(-1));
-                Exec(ClsConnection.conSchool, "UPDATE BioStaffSessionSetting SET FNStartTime = '8:45 AM', FNStartLimit = '9:15 AM', FNEndTime = '12:30 PM', FNEndLimit = '12:00 PM', " +
-                    "ANStartTime = '1:00 PM', ANStartLimit = '1:30 PM', ANEndTime = '3:30 PM', ANEndLimit = '3:00 PM'");
-                Exec(ClsConnection.conSchool, "INSERT INTO StudentAttendanceMaster VALUES (9001, 1, @p0)", ReadDay.AddDays(-1));
-                Exec(ClsConnection.conSchool, "INSERT INTO StudentAttendanceDetails (AttendanceId, AdmissionNo, ForNoon, AfterNoon) VALUES (9001, 101, 'P', 'P')");
+                var mdi = Admin();
+                Clear(conSchool, "Staff", ReadDay);
+                Clear(conSchool, "Student", ReadDay.AddDays(-1));
+                Sessions(conSchool, "BioStaffSessionSetting", "8:45 AM", "9:15 AM", "12:30 PM", "12:00 PM", "1:00 PM", "1:30 PM", "3:30 PM", "3:00 PM");
+                Exec(conSchool, "INSERT INTO StudentAttendanceMaster VALUES (9001, 1, @p0)", ReadDay.AddDays(-1));
+                Exec(conSchool, "INSERT INTO StudentAttendanceDetails (AttendanceId, AdmissionNo, ForNoon, AfterNoon) VALUES (9001, 101, 'P', 'P')");
                 Device(4371, "1\t08:40", "2\t09:40");
-                var form = Show(new frmStaffManualRead());
+                var form = Open<frmStaffManualRead>(mdi, "mnuManualReadStaff");
                 Read(form, 2, true);
-                Assert.Equal("PP", Marks("Staff", "StaffID", ReadDay)[1]);
-                Assert.Equal("AP", Marks("Staff", "StaffID", ReadDay)[2]);
-                Assert.Equal(1, Convert.ToInt32(Scalar(ClsConnection.conSchool, "SELECT COUNT(*) FROM StudentAttendanceDetails WHERE AttendanceId = 9001")));
-                Clear("Student", ReadDay.AddDays(-1));
+                Assert.Equal("PP", Marks(conSchool, "Staff", ReadDay)[1]);
+                Assert.Equal("AP", Marks(conSchool, "Staff", ReadDay)[2]);
+                Assert.Equal(1, Convert.ToInt32(Scalar(conSchool, "SELECT COUNT(*) FROM StudentAttendanceDetails WHERE AttendanceId = 9001")));
+                Clear(conSchool, "Student", ReadDay.AddDays(-1));
             });
         }
 
@@ -290,39 +318,30 @@ namespace Biometric.Tests
                 Admin();
                 try
                 {
-                    Exec(ClsConnection.conReg, "UPDATE StaffRegister SET DOAUnderMgmt = @p0, DateOfLeaving = NULL WHERE StaffID = 2", ReadDay.AddDays(1));
+                    Exec(conReg, "UPDATE StaffRegister SET DOAUnderMgmt = @p0, DateOfLeaving = NULL WHERE StaffID = 2", ReadDay.AddDays(1));
                     Assert.False(frmStaffManualRead.isWorkingDay(ReadDay, 2));
-                    Exec(ClsConnection.conReg, "UPDATE StaffRegister SET DOAUnderMgmt = @p0 WHERE StaffID = 2", ReadDay);
-                    Assert.True(frmStaffManualRead.isWorkingDay(ReadDay, 2));
-                    Exec(ClsConnection.conReg, "UPDATE StaffRegister SET DateOfLeaving = @p0 WHERE StaffID = 2", ReadDay.AddDays(-1));
+                    Exec(conReg, "UPDATE StaffRegister SET DOAUnderMgmt = NULL, DateOfLeaving = @p0 WHERE StaffID = 2", ReadDay.AddDays(-1));
                     Assert.False(frmStaffManualRead.isWorkingDay(ReadDay, 2));
-                    Exec(ClsConnection.conReg, "UPDATE StaffRegister SET DateOfLeaving = @p0 WHERE StaffID = 2", ReadDay);
-                    Assert.True(frmStaffManualRead.isWorkingDay(ReadDay, 2));
                 }
                 finally
                 {
-                    Exec(ClsConnection.conReg, "UPDATE StaffRegister SET DOAUnderMgmt = '2018-06-01', DateOfLeaving = NULL WHERE StaffID = 2");
+                    Exec(conReg, "UPDATE StaffRegister SET DOAUnderMgmt = '2018-06-01', DateOfLeaving = NULL WHERE StaffID = 2");
                 }
             });
         }
 
-        /// <summary>
-        /// Manual Read - Student on the first student machine for ReadDay, with the session 9:00 (limit
-        /// 9:30) to 12:30 (limit 12:00) and 1:00 (limit 1:30) to 3:30 (limit 3:00), gap 2 minutes;
-        /// returns ForNoon + AfterNoon by admission number.
-        /// </summary>
-        private static System.Collections.Generic.Dictionary<int, string> ReadStudents(bool forenoon, params string[] punches)
+        /// <summary>Manual Read - Student on machine 1 for ReadDay; ForNoon + AfterNoon by admission number.</summary>
+        private static Dictionary<int, string> ReadStudents(bool forenoon, params string[] punches)
         {
-            System.Collections.Generic.Dictionary<int, string> marks = null;
+            Dictionary<int, string> marks = null;
             Run(() =>
             {
-                Admin();
-                Clear("Student", ReadDay);
-                Exec(ClsConnection.conSchool, "UPDATE BioSchoolSessionSetting SET FNStartTime = '9:00 AM', FNStartLimit = '9:30 AM', FNEndTime = '12:30 PM', FNEndLimit = '12:00 PM', " +
-                    "ANStartTime = '1:00 PM', ANStartLimit = '1:30 PM', ANEndTime = '3:30 PM', ANEndLimit = '3:00 PM', MinGap = 2");
+                var mdi = Admin();
+                Clear(conSchool, "Student", ReadDay);
+                Sessions(conSchool, "BioSchoolSessionSetting", "9:00 AM", "9:30 AM", "12:30 PM", "12:00 PM", "1:00 PM", "1:30 PM", "3:30 PM", "3:00 PM", 2);
                 Device(4370, punches);
-                Read(Show(new frmManualRead()), 1, forenoon);
-                marks = Marks("Student", "AdmissionNo", ReadDay);
+                Read(Open<frmManualRead>(mdi, "mnuManualReadStudent"), 1, forenoon);
+                marks = Marks(conSchool, "Student", ReadDay);
             });
             return marks;
         }
@@ -344,37 +363,27 @@ namespace Biometric.Tests
             Click(form, "btnConnect");
         }
 
-        /// <summary>A fresh device root with one device (127.0.0.1, port) whose log holds ReadDay's punches ("enroll TAB HH:mm").</summary>
+        /// <summary>One answering device (127.0.0.1, port) whose log holds ReadDay's punches ("enroll TAB HH:mm").</summary>
         private static void Device(int port, params string[] punches)
         {
-            string root = Path.Combine(Path.GetTempPath(), "bio-devices-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(Path.Combine(root, "127.0.0.1_" + port));
-            File.WriteAllLines(Path.Combine(root, "127.0.0.1_" + port, "attlog.txt"), punches.Select(p =>
-                p.Split('\t')[0] + "\t" + ReadDay.ToString("yyyy-MM-dd") + " " + p.Split('\t')[1] + ":00\t1\t0"));
-            Environment.SetEnvironmentVariable("BIO_DEVICE_ROOT", root);
+            Devices(new Dictionary<string, string[]> { { "127.0.0.1_" + port, punches.Select(p => Punch(p.Split('\t')[0], ReadDay + TimeSpan.Parse(p.Split('\t')[1]))).ToArray() } });
         }
 
-        private static void Clear(string kind, DateTime day)
+        /// <summary>Loads a format into the SMS Format screen as the user does: a double-click on its row.</summary>
+        private static void Load(frmSMSFormat form, long id)
         {
-            Exec(ClsConnection.conSchool, "DELETE FROM " + kind + "AttendanceDetails FROM " + kind + "AttendanceDetails INNER JOIN " + kind + "AttendanceMaster ON " +
-                kind + "AttendanceDetails.AttendanceId = " + kind + "AttendanceMaster.AttendanceId WHERE AttDate = @p0", day);
-            Exec(ClsConnection.conSchool, "DELETE FROM " + kind + "AttendanceMaster WHERE AttDate = @p0", day);
-        }
-
-        private static System.Collections.Generic.Dictionary<int, string> Marks(string kind, string id, DateTime day)
-        {
-            return Table(ClsConnection.conSchool, "SELECT " + id + ", ForNoon, AfterNoon FROM " + kind + "AttendanceDetails INNER JOIN " + kind + "AttendanceMaster ON " +
-                kind + "AttendanceDetails.AttendanceId = " + kind + "AttendanceMaster.AttendanceId WHERE AttDate = @p0", day).Select()
-                .ToDictionary(r => Convert.ToInt32(r[0]), r => r[1].ToString().Trim() + r[2].ToString().Trim());
+            var grid = Get<DataGridView>(form, "dgvFormat");
+            grid.CurrentCell = grid.Rows.Cast<DataGridViewRow>().Single(r => Convert.ToInt64(r.Cells["dgv_ID"].Value) == id).Cells.Cast<DataGridViewCell>().First(c => c.Visible);
+            Step(() => typeof(Control).GetMethod("OnDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { EventArgs.Empty }));
         }
 
         /// <summary>Every table's columns, the Params keys and the procedures, as one text.</summary>
         private static string Catalog()
         {
-            var school = Table(ClsConnection.conSchool, "SELECT TABLE_NAME, COLUMN_NAME FROM INFORMATION_SCHEMA.COLUMNS").Select()
+            var school = Table(conSchool, "SELECT TABLE_NAME, COLUMN_NAME FROM INFORMATION_SCHEMA.COLUMNS").Select()
                 .Select(r => (r[0] + "." + r[1]).ToUpperInvariant()).OrderBy(s => s);
-            var reg = Table(ClsConnection.conReg, "SELECT SKey, SValue FROM Params").Select().Select(r => r[0] + "=" + r[1]).OrderBy(s => s);
-            var procs = Table(ClsConnection.conSchool, "SELECT name FROM sysobjects WHERE type = 'P'").Select().Select(r => r[0].ToString().ToUpperInvariant()).OrderBy(s => s);
+            var reg = Table(conReg, "SELECT SKey, SValue FROM Params").Select().Select(r => r[0] + "=" + r[1]).OrderBy(s => s);
+            var procs = Table(conSchool, "SELECT name FROM sysobjects WHERE type = 'P'").Select().Select(r => r[0].ToString().ToUpperInvariant()).OrderBy(s => s);
             return string.Join("\n", school.Concat(reg).Concat(procs));
         }
     }

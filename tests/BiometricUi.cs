@@ -8,10 +8,12 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
+using System.Runtime.InteropServices;
 using System.Text.RegularExpressions;
 using System.Threading;
 using System.Windows.Forms;
 using Biometric::Biometric.Class;
+using static Biometric::Biometric.Class.ClsConnection;
 using Biometric::Biometric.Forms;
 
 namespace Biometric.Tests
@@ -23,6 +25,12 @@ namespace Biometric.Tests
     internal static class BiometricUi
     {
         private static readonly BlockingCollection<Action> queue = new BlockingCollection<Action>();
+
+        // No window manager gives the main window the focus that makes it Form.ActiveForm (the menus' MdiParent): Open does.
+        [DllImport("libX11")] private static extern IntPtr XOpenDisplay(IntPtr name);
+        [DllImport("libX11")] private static extern int XSetInputFocus(IntPtr display, IntPtr window, int revertTo, IntPtr time);
+        [DllImport("libX11")] private static extern int XSync(IntPtr display, bool discard);
+        private static readonly IntPtr display = XOpenDisplay(IntPtr.Zero);
 
         static BiometricUi()
         {
@@ -125,37 +133,54 @@ namespace Biometric.Tests
             return Step(() => Get<Button>(form, button).PerformClick(), answer, modal);
         }
 
-        /// <summary>The program's start (Program.Start) with the login dialog filled in and sent.</summary>
-        internal static void Login(string user, string password)
+        /// <summary>Program.Start with its login dialog handed to the action; whether it went through, and the messages.</summary>
+        internal static Tuple<bool, List<string>> Start(Action<frmLogin> use)
         {
             bool started = false;
-            Step(() => started = (bool)typeof(frmLogin).Assembly.GetType("Biometric.Program")
+            List<string> seen = Step(() => started = (bool)typeof(frmLogin).Assembly.GetType("Biometric.Program")
                 .GetMethod("Start", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null), DialogResult.OK, f =>
             {
                 var login = (frmLogin)f;
-                login.txtUserName.Text = user;
-                login.txtPassword.Text = password;
-                login.btnLogin.PerformClick();
+                use(login);
                 if (login.Visible)
                     login.btnCancel.PerformClick();
             });
-            if (!started)
-                throw new InvalidOperationException("The login did not go through.");
+            return Tuple.Create(started, seen);
         }
 
-        /// <summary>
-        /// Logs in as the sample administrator; on the first call the program's Patch makes the Bio*
-        /// tables and the sample devices, sessions and SMS rows are loaded.
-        /// </summary>
-        internal static void Admin()
+        /// <summary>Logs in through the program's start and shows the main window, as Program.Main does.</summary>
+        internal static MDIBioMetric Login(string user, string password)
         {
-            Login("admin", "admin");
-            if (ServiceRun.Scalar(ClsConnection.conSchool, "SELECT OBJECT_ID('[dbo].[BioAttendanceMachineConfig]')") == DBNull.Value)
+            if (!Start(login =>
             {
-                Click(Show(new frmPatch()), "btnPatch");
-                Script(ClsConnection.conSchool, "SCHOOL2627-bio.sql");
-                Script(ClsConnection.conReg, "REGISTER-bio.sql");
+                login.txtUserName.Text = user;
+                login.txtPassword.Text = password;
+                login.btnLogin.PerformClick();
+            }).Item1)
+                throw new InvalidOperationException("The login did not go through.");
+            return Show(new MDIBioMetric());
+        }
+
+        /// <summary>Logs in as the administrator; first, System Admin -> Patch and the sample rows of its tables.</summary>
+        internal static MDIBioMetric Admin()
+        {
+            MDIBioMetric mdi = Login("admin", "admin");
+            if (ServiceRun.Scalar(conSchool, "SELECT OBJECT_ID('[dbo].[BioAttendanceMachineConfig]')") == DBNull.Value)
+            {
+                Click(Open<frmPatch>(mdi, "mnuPatch"), "btnPatch");
+                Script(conSchool, "SCHOOL2627-bio.sql");
+                Script(conReg, "REGISTER-bio.sql");
             }
+            return mdi;
+        }
+
+        /// <summary>Clicks the main window's menu item and returns the screen it opened as its child.</summary>
+        internal static T Open<T>(MDIBioMetric mdi, string menu) where T : Form
+        {
+            XSetInputFocus(display, mdi.Handle, 2, IntPtr.Zero);
+            XSync(display, false);
+            Step(() => Get<ToolStripMenuItem>(mdi, menu).PerformClick());
+            return mdi.MdiChildren.OfType<T>().Single();
         }
 
         private static void Script(SqlConnection con, string name)

@@ -1,11 +1,13 @@
 extern alias Biometric;
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using Biometric::Biometric.Class;
+using static Biometric::Biometric.Class.ClsConnection;
 using Biometric::Biometric.Forms;
 using Microsoft.Reporting.WinForms;
 using Xunit;
@@ -23,9 +25,9 @@ namespace Biometric.Tests
         {
             Run(() =>
             {
-                Admin();
+                var mdi = Admin();
                 string users = Device(4370);
-                var form = Show(new frmImportStudent());
+                var form = Open<frmImportStudent>(mdi, "mnuExportStudent");
                 Assert.Equal(new[] { "Select Machine" }, Click(form, "btn_Export"));
                 Step(() => Get<ComboBox>(form, "cboMachine").SelectedValue = 1);
                 Assert.Equal(new[] { "Select any Student" }, Click(form, "btn_Export"));
@@ -47,9 +49,9 @@ namespace Biometric.Tests
         {
             Run(() =>
             {
-                Admin();
+                var mdi = Admin();
                 string users = Device(4371);
-                var form = Show(new frmImportStaffs());
+                var form = Open<frmImportStaffs>(mdi, "mnuExportStaff");
                 Step(() => Get<ComboBox>(form, "cboStaffGroup").SelectedValue = 1);
                 Click(form, "btn_Show");
                 Get<CheckBox>(form, "chkSelectAll").Checked = true;
@@ -71,13 +73,13 @@ namespace Biometric.Tests
         {
             Run(() =>
             {
-                Admin();
+                var mdi = Admin();
                 string users = Device(4376);
-                Exec(ClsConnection.conReg, "UPDATE Params SET SValue = 'TRUE' WHERE SKey = 'BOTH_STUDENTS_AND_STAFFS_USE_SAME_MACHINE'");
-                Exec(ClsConnection.conSchool, "INSERT INTO BioAttendanceMachineConfig (MachineId, MachineNo, MachineIP, MachinePort, AutoConnect, MemberType) VALUES (7, 7, '127.0.0.1', 4376, 'Y', 'B')");
+                Exec(conReg, "UPDATE Params SET SValue = 'TRUE' WHERE SKey = 'BOTH_STUDENTS_AND_STAFFS_USE_SAME_MACHINE'");
+                Exec(conSchool, "INSERT INTO BioAttendanceMachineConfig (MachineId, MachineNo, MachineIP, MachinePort, AutoConnect, MemberType) VALUES (7, 7, '127.0.0.1', 4376, 'Y', 'B')");
                 try
                 {
-                    var form = Show(new frmImportStaffs());
+                    var form = Open<frmImportStaffs>(mdi, "mnuExportStaff");
                     Step(() => Get<ComboBox>(form, "cboMachine").SelectedValue = 7);
                     Get<DataGridView>(form, "dgvStaffs").Rows[3].Cells["dgv_Select"].Value = true;
                     Assert.Equal(new[] { "Staffs Exported" }, Click(form, "btn_Export"));
@@ -85,19 +87,16 @@ namespace Biometric.Tests
                 }
                 finally
                 {
-                    Exec(ClsConnection.conSchool, "DELETE FROM BioAttendanceMachineConfig WHERE MachineId = 7");
-                    Exec(ClsConnection.conReg, "UPDATE Params SET SValue = 'FALSE' WHERE SKey = 'BOTH_STUDENTS_AND_STAFFS_USE_SAME_MACHINE'");
+                    Exec(conSchool, "DELETE FROM BioAttendanceMachineConfig WHERE MachineId = 7");
+                    Exec(conReg, "UPDATE Params SET SValue = 'FALSE' WHERE SKey = 'BOTH_STUDENTS_AND_STAFFS_USE_SAME_MACHINE'");
                 }
             });
         }
 
-        /// <summary>A fresh device root with one answering device (127.0.0.1, port); returns its users file.</summary>
+        /// <summary>One answering device (127.0.0.1, port); returns its users file.</summary>
         private static string Device(int port)
         {
-            string root = Path.Combine(Path.GetTempPath(), "bio-devices-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(Path.Combine(root, "127.0.0.1_" + port));
-            Environment.SetEnvironmentVariable("BIO_DEVICE_ROOT", root);
-            return Path.Combine(root, "127.0.0.1_" + port, "users.txt");
+            return Path.Combine(Devices(new Dictionary<string, string[]> { { "127.0.0.1_" + port, new string[0] } }), "127.0.0.1_" + port, "users.txt");
         }
 
         /// <summary>

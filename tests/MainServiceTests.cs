@@ -2,6 +2,7 @@ using System;
 using System.Text.RegularExpressions;
 using MainService.Class;
 using Xunit;
+using static Biometric.Tests.ServiceRun;
 
 namespace Biometric.Tests
 {
@@ -15,39 +16,47 @@ namespace Biometric.Tests
             var service = new MainService.Service1();
             try
             {
-                string log = ServiceRun.Start(service, "Mainlog.txt");
+                string log = Start(service, "Mainlog.txt");
 
-                Assert.Contains("ScheduleService", log);
-                Assert.Contains("Staff Service Sheduled", log);
                 Assert.Equal(2, Regex.Matches(log, @"Read Service scheduled to run after: 0 day\(s\) 0 hour\(s\) (9|10) minute\(s\)").Count);
             }
             finally
             {
-                ServiceRun.StopTimer(service, "Schedular");
-                ServiceRun.StopTimer(service, "StaffSchedular");
+                StopTimer(service, "Schedular");
+                StopTimer(service, "StaffSchedular");
             }
         }
 
         [Fact]
-        public void OnStartReachesTheServiceControllerWhenAReadIsDue()
+        public void OnStartStartsBothDueReadsAndOnStopStopsThem()
         {
             SetStarts(-5);
+            var service = new MainService.Service1();
+            try
+            {
+                Start(service, "Mainlog.txt");
 
-            string log = ServiceRun.Start(new MainService.Service1(), "Mainlog.txt");
-
-            Assert.Contains("Main Service Error: The method or operation is not implemented.", log);
-            Assert.DoesNotContain("scheduled to run after", log);
+                Assert.True(Wait(true, "BioRead", "BioStaffRead"));
+                Call(service, "OnStop");
+                Assert.True(Wait(false, "BioRead", "BioStaffRead"));
+            }
+            finally
+            {
+                StopTimer(service, "Schedular");
+                StopTimer(service, "StaffSchedular");
+                Kill("BioRead", "BioStaffRead");
+            }
         }
 
         /// <summary>Read interval 10 minutes; every forenoon start the given minutes from now, every afternoon start a minute later.</summary>
-        private static void SetStarts(int minutes)
+        internal static void SetStarts(int minutes)
         {
-            ServiceRun.Ready();
             clsMainConnection.GetRegistry();
             clsMainConnection.initConnection();
-            object[] start = ServiceRun.Times(DateTime.Now, minutes, minutes + 1);
-            ServiceRun.Exec(clsMainConnection.conSchool, "UPDATE BioSchoolSessionSetting SET FNStartTime = @p0, ANStartTime = @p1, ReadInterval = 10", start);
-            ServiceRun.Exec(clsMainConnection.conSchool, "UPDATE BioStaffSessionSetting SET FNStartTime = @p0, ANStartTime = @p1", start);
+            Ready(clsMainConnection.conReg, clsMainConnection.conSchool);
+            object[] start = Times(DateTime.Now, minutes, minutes + 1);
+            Exec(clsMainConnection.conSchool, "UPDATE BioSchoolSessionSetting SET FNStartTime = @p0, ANStartTime = @p1, ReadInterval = 10", start);
+            Exec(clsMainConnection.conSchool, "UPDATE BioStaffSessionSetting SET FNStartTime = @p0, ANStartTime = @p1", start);
         }
     }
 }

@@ -2,6 +2,7 @@ extern alias Biometric;
 using System;
 using System.Windows.Forms;
 using Biometric::Biometric.Class;
+using static Biometric::Biometric.Class.ClsConnection;
 using Biometric::Biometric.Forms;
 using Biometric::Biometric.Forms.SMS.Reports;
 using Microsoft.Reporting.WinForms;
@@ -26,8 +27,7 @@ namespace Biometric.Tests
         {
             Run(() =>
             {
-                Day();
-                var form = Show(new rptSMSLog());
+                var form = Open<rptSMSLog>(Day(), "mnuSMSLog");
                 Get<DateTimePicker>(form, "dtpDate").Value = ReportDay;
                 Assert.Empty(Click(form, "btn_Show"));
                 Assert.Equal(new[] { "GM101 8:55AM 1 Send", "GM102 9:05AM 1 Send" }, Rows(form, "AdmissionNo", "PunchTime", "MachineNo", "SMSStatus"));
@@ -42,8 +42,7 @@ namespace Biometric.Tests
         {
             Run(() =>
             {
-                Day();
-                var form = Show(new frmStudentCheckin_CheckOutReport());
+                var form = Open<frmStudentCheckin_CheckOutReport>(Day(), "mnuStudentCheckinCheckoutReport");
                 Get<DateTimePicker>(form, "dtpDate").Value = ReportDay;
                 Assert.Empty(Click(form, "btn_Show"));
                 Assert.Equal(new[] { "1 A GM101 8:55AM 3:40PM", "1 A GM102 9:05AM " }, Rows(form, "Division", "AdmissionNoActual", "Checkin", "CheckOut"));
@@ -58,8 +57,7 @@ namespace Biometric.Tests
         {
             Run(() =>
             {
-                Day();
-                var form = Show(new frmStaffCheckin_CheckoutReport());
+                var form = Open<frmStaffCheckin_CheckoutReport>(Day(), "mnuStaffCheckinCheckoutReport");
                 Get<DateTimePicker>(form, "dtpFromDate").Value = ReportDay;
                 Get<DateTimePicker>(form, "dtpToDate").Value = ReportDay.AddDays(1);
                 Get<NumericUpDown>(form, "nudInterval").Value = 2;
@@ -73,8 +71,7 @@ namespace Biometric.Tests
         {
             Run(() =>
             {
-                Day();
-                var form = Show(new frmLateComingEarlyGoing());
+                var form = Open<frmLateComingEarlyGoing>(Day(), "mnuStaffLateEarlyReport");
                 Get<DateTimePicker>(form, "dtpFromDate").Value = ReportDay;
                 Get<DateTimePicker>(form, "dtpToDate").Value = ReportDay;
                 Get<NumericUpDown>(form, "nudInterval").Value = 2;
@@ -91,8 +88,7 @@ namespace Biometric.Tests
         {
             Run(() =>
             {
-                Day();
-                var form = Show(new frmStaffPresent_AbsentStatistics());
+                var form = Open<frmStaffPresent_AbsentStatistics>(Day(), "mnuStaffPresentAbsentStatistics");
                 Get<DateTimePicker>(form, "dtpFromDate").Value = ReportDay;
                 Get<DateTimePicker>(form, "dtpToDate").Value = ReportDay;
                 Assert.Empty(Click(form, "btn_Show"));
@@ -103,27 +99,25 @@ namespace Biometric.Tests
             });
         }
 
-        /// <summary>Logs in as the administrator and writes ReportDay's attendance afresh, with the sample's session times.</summary>
-        private static void Day()
+        /// <summary>Logs in and writes ReportDay's attendance afresh.</summary>
+        private static MDIBioMetric Day()
         {
-            Admin();
-            foreach (string table in new[] { "BioStudentAbsentDet", "BioStudentAttendanceDet", "BioStaffAttendanceDet", "StaffAttendanceDetails" })
-                Exec(ClsConnection.conSchool, "DELETE FROM " + table + " WHERE AttendanceId IN (9101, 9102)");
-            foreach (string table in new[] { "BioStudentAttendance", "BioStaffAttendanceMaster", "StaffAttendanceMaster" })
-                Exec(ClsConnection.conSchool, "DELETE FROM " + table + " WHERE AttendanceId IN (9101, 9102)");
-            Exec(ClsConnection.conSchool, "UPDATE BioStaffSessionSetting SET FNStartTime = '8:45 AM', FNStartLimit = '9:15 AM', FNEndTime = '12:30 PM', FNEndLimit = '12:00 PM', " +
-                "ANStartTime = '1:00 PM', ANStartLimit = '1:30 PM', ANEndTime = '3:30 PM', ANEndLimit = '4:30 PM'");
-            Exec(ClsConnection.conSchool, "INSERT INTO BioStudentAttendance VALUES (9101, 1, @p0)", ReportDay);
-            Exec(ClsConnection.conSchool, "INSERT INTO BioStudentAttendance VALUES (9102, 2, @p0)", ReportDay);
-            Exec(ClsConnection.conSchool, "INSERT INTO BioStudentAttendanceDet VALUES (9101, 101, '8:55AM', 'Y', '3:40PM', 'N', '9000000101', 1, 1)");
-            Exec(ClsConnection.conSchool, "INSERT INTO BioStudentAttendanceDet VALUES (9101, 102, '9:05AM', 'Y', '', 'N', '09000000102', 1, NULL)");
-            Exec(ClsConnection.conSchool, "INSERT INTO BioStudentAbsentDet VALUES (9102, 103, 'Y', '919000000103')");
-            Exec(ClsConnection.conSchool, "INSERT INTO BioStaffAttendanceMaster VALUES (9101, @p0)", ReportDay);
-            Exec(ClsConnection.conSchool, "INSERT INTO BioStaffAttendanceDet VALUES (9101, 1, '8:40AM', '4:10PM', 2, 2)");
-            Exec(ClsConnection.conSchool, "INSERT INTO BioStaffAttendanceDet VALUES (9101, 2, '9:20AM', '9:21AM', 2, 2)");
-            Exec(ClsConnection.conSchool, "INSERT INTO StaffAttendanceMaster VALUES (9101, @p0)", ReportDay);
-            Exec(ClsConnection.conSchool, "INSERT INTO StaffAttendanceDetails VALUES (9101, 1, 'P', 'P')");
-            Exec(ClsConnection.conSchool, "INSERT INTO StaffAttendanceDetails VALUES (9101, 2, 'A', 'P')");
+            var mdi = Admin();
+            foreach (string table in new[] { "BioStudentAbsentDet", "BioStudentAttendanceDet", "BioStaffAttendanceDet", "StaffAttendanceDetails", "BioStudentAttendance", "BioStaffAttendanceMaster", "StaffAttendanceMaster" })
+                Exec(conSchool, "DELETE FROM " + table + " WHERE AttendanceId IN (9101, 9102)");
+            Sessions(conSchool, "BioStaffSessionSetting", "8:45 AM", "9:15 AM", "12:30 PM", "12:00 PM", "1:00 PM", "1:30 PM", "3:30 PM", "4:30 PM");
+            Exec(conSchool, "INSERT INTO BioStudentAttendance VALUES (9101, 1, @p0);" +
+                "INSERT INTO BioStudentAttendance VALUES (9102, 2, @p0);" +
+                "INSERT INTO BioStudentAttendanceDet VALUES (9101, 101, '8:55AM', 'Y', '3:40PM', 'N', '9000000101', 1, 1);" +
+                "INSERT INTO BioStudentAttendanceDet VALUES (9101, 102, '9:05AM', 'Y', '', 'N', '09000000102', 1, NULL);" +
+                "INSERT INTO BioStudentAbsentDet VALUES (9102, 103, 'Y', '919000000103');" +
+                "INSERT INTO BioStaffAttendanceMaster VALUES (9101, @p0);" +
+                "INSERT INTO BioStaffAttendanceDet VALUES (9101, 1, '8:40AM', '4:10PM', 2, 2);" +
+                "INSERT INTO BioStaffAttendanceDet VALUES (9101, 2, '9:20AM', '9:21AM', 2, 2);" +
+                "INSERT INTO StaffAttendanceMaster VALUES (9101, @p0);" +
+                "INSERT INTO StaffAttendanceDetails VALUES (9101, 1, 'P', 'P');" +
+                "INSERT INTO StaffAttendanceDetails VALUES (9101, 2, 'A', 'P')", ReportDay);
+            return mdi;
         }
 
         private static string[] Rows(Form form, params string[] columns)

@@ -19,8 +19,8 @@ namespace Biometric.Tests
 
         private static bool patched;
 
-        /// <summary>The services' log folder; the program's Patch and the sample rows of its tables (stubs/SampleData/patch.sh), once.</summary>
-        internal static void Ready()
+        /// <summary>The log folder; once, the Patch and sample rows (patch.sh), and today a working day: a school opens on a weekend by a calendar row.</summary>
+        internal static void Ready(SqlConnection reg, SqlConnection school)
         {
             Directory.CreateDirectory(LogFolder);
             if (patched)
@@ -30,6 +30,12 @@ namespace Biometric.Tests
                 root = Path.GetDirectoryName(root.TrimEnd('/'));
             var run = Process.Start(new ProcessStartInfo("bash", "-c \". stubs/SampleData/patch.sh\"") { WorkingDirectory = root, UseShellExecute = false });
             run.WaitForExit();
+            if (DateTime.Today.DayOfWeek == DayOfWeek.Saturday || DateTime.Today.DayOfWeek == DayOfWeek.Sunday)
+            {
+                Exec(school, "INSERT INTO StudentCalendarDetails (CourseId, Calendardate, Holiday) SELECT DISTINCT CourseID, @p0, 'N' FROM Divisions", DateTime.Today);
+                foreach (DataRow staff in Table(reg, "SELECT StaffID FROM StaffRegister").Rows)
+                    Exec(school, "INSERT INTO StaffCalendarDetails (StaffId, Calendardate, Holiday) VALUES (@p0, @p1, 'N')", staff[0], DateTime.Today);
+            }
             patched = true;
         }
 
@@ -74,18 +80,22 @@ namespace Biometric.Tests
             return Table(con, "SELECT MachineId, MachineIP, MachinePort, MemberType FROM BioAttendanceMachineConfig WHERE AutoConnect = 'Y' AND " + where + " ORDER BY MachineId").Select();
         }
 
-        /// <summary>A fresh device root holding a folder (and punch log) for each machine given; the others do not answer.</summary>
-        internal static void Devices(IEnumerable<KeyValuePair<DataRow, string[]>> devices)
+        /// <summary>A fresh device root holding a folder ("IP_port") and punch log for each device given; the others do not answer.</summary>
+        internal static string Devices(Dictionary<string, string[]> logs)
         {
             string root = Path.Combine(Path.GetTempPath(), "bio-devices-" + Guid.NewGuid().ToString("N"));
-            foreach (var device in devices)
+            foreach (var log in logs)
             {
-                string folder = Path.Combine(root, device.Key["MachineIP"].ToString().Trim() + "_" + device.Key["MachinePort"]);
-                Directory.CreateDirectory(folder);
-                File.WriteAllLines(Path.Combine(folder, "attlog.txt"), device.Value);
+                Directory.CreateDirectory(Path.Combine(root, log.Key));
+                File.WriteAllLines(Path.Combine(root, log.Key, "attlog.txt"), log.Value);
             }
-            Directory.CreateDirectory(root);
             Environment.SetEnvironmentVariable("BIO_DEVICE_ROOT", root);
+            return root;
+        }
+
+        internal static string Folder(DataRow machine)
+        {
+            return machine["MachineIP"].ToString().Trim() + "_" + machine["MachinePort"];
         }
 
         internal static string Punch(object enroll, DateTime time)
@@ -93,11 +103,33 @@ namespace Biometric.Tests
             return enroll + "\t" + time.ToString("yyyy-MM-dd HH:mm:ss") + "\t1\t0";
         }
 
-        /// <summary>Session texts as the session forms save them (ToShortTimeString), minutes from now. The services read them
-        /// as times of today, so the tests keep them within minutes of now: only a run that close to midnight sees them cross it.</summary>
+        /// <summary>Session texts as the session forms save them, minutes from now (read as times of today: a run near midnight fails).</summary>
         internal static object[] Times(DateTime now, params int[] minutes)
         {
             return minutes.Select(m => (object)now.AddMinutes(m).ToShortTimeString()).ToArray();
+        }
+
+        /// <summary>Every row's session times: forenoon start, start limit, end, end limit, then the afternoon's; a ninth value is the MinGap.</summary>
+        internal static void Sessions(SqlConnection school, string table, params object[] times)
+        {
+            Exec(school, "UPDATE " + table + " SET FNStartTime = @p0, FNStartLimit = @p1, FNEndTime = @p2, FNEndLimit = @p3, ANStartTime = @p4, " +
+                "ANStartLimit = @p5, ANEndTime = @p6, ANEndLimit = @p7" + (times.Length > 8 ? ", MinGap = @p8" : ""), times);
+        }
+
+        /// <summary>Deletes the day's "Student" or "Staff" attendance.</summary>
+        internal static void Clear(SqlConnection school, string kind, DateTime day)
+        {
+            Exec(school, "DELETE FROM " + kind + "AttendanceDetails FROM " + kind + "AttendanceDetails INNER JOIN " + kind + "AttendanceMaster ON " +
+                kind + "AttendanceDetails.AttendanceId = " + kind + "AttendanceMaster.AttendanceId WHERE AttDate = @p0", day);
+            Exec(school, "DELETE FROM " + kind + "AttendanceMaster WHERE AttDate = @p0", day);
+        }
+
+        /// <summary>ForNoon + AfterNoon of the day's "Student" or "Staff" attendance, by member.</summary>
+        internal static Dictionary<int, string> Marks(SqlConnection school, string kind, DateTime day)
+        {
+            return Table(school, "SELECT " + (kind == "Staff" ? "StaffID" : "AdmissionNo") + ", ForNoon, AfterNoon FROM " + kind + "AttendanceDetails INNER JOIN " + kind + "AttendanceMaster ON " +
+                kind + "AttendanceDetails.AttendanceId = " + kind + "AttendanceMaster.AttendanceId WHERE AttDate = @p0", day).Select()
+                .ToDictionary(r => Convert.ToInt32(r[0]), r => r[1].ToString().Trim() + r[2].ToString().Trim());
         }
 
         internal static int Exec(SqlConnection con, string sql, params object[] values)
@@ -125,7 +157,30 @@ namespace Biometric.Tests
             return cmd;
         }
 
-        /// <summary>Stops a System.Threading.Timer field that a pass armed, so no timed run outlives the test.</summary>
+        /// <summary>Whether the process in the service's lock file (ServiceController's Start) runs.</summary>
+        private static bool Running(string service)
+        {
+            string file = Path.Combine(Path.GetTempPath(), service + ".lock");
+            string stat = File.Exists(file) ? "/proc/" + File.ReadAllText(file).Trim() + "/stat" : "";
+            return File.Exists(stat) && !File.ReadAllText(stat).Contains(") Z ");
+        }
+
+        /// <summary>Waits up to 30 seconds for every service to run (or to end); false if one does not.</summary>
+        internal static bool Wait(bool running, params string[] services)
+        {
+            for (int i = 0; i < 300 && services.Any(s => Running(s) != running); i++)
+                Thread.Sleep(100);
+            return services.All(s => Running(s) == running);
+        }
+
+        /// <summary>Ends the services still running.</summary>
+        internal static void Kill(params string[] services)
+        {
+            foreach (string service in services.Where(Running))
+                Process.GetProcessById(int.Parse(File.ReadAllText(Path.Combine(Path.GetTempPath(), service + ".lock")).Trim())).Kill();
+        }
+
+        /// <summary>Stops a timer that a pass armed.</summary>
         internal static void StopTimer(object service, string field)
         {
             var timer = (Timer)service.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(service);

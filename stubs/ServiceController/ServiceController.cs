@@ -1,9 +1,10 @@
-// Stand-in for the Windows service control manager as the Biometric program uses it
-// (System.ServiceProcess.ServiceController and ServiceControllerStatus). Mono's own ServiceController
-// throws NotImplementedException for every member. Here a service is the program that services.conf
-// (beside this assembly) names for the service name; Start runs it under mono-service with a lock file
-// in the temp folder, Stop ends the process whose id mono-service wrote to that lock file, and Status
-// tells whether that process runs. Only the members MDIBioMetric uses.
+// Stand-in for the Windows service control manager as the Biometric program and MainService use it
+// (System.ServiceProcess.ServiceController and ServiceControllerStatus; Biometric references this project,
+// MainService compiles this file in). Mono's own ServiceController throws NotImplementedException for
+// every member. Here a service is the program that services.conf (beside the assembly) names for the
+// service name; Start runs it under mono-service with a lock file in the temp folder, Stop ends the
+// process whose id mono-service wrote to that lock file, and Status tells whether that process runs.
+// Only the members MDIBioMetric and MainService use.
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
@@ -20,14 +21,23 @@ namespace System.ServiceProcess
 
     public class ServiceController
     {
-        private readonly string serviceName;
+        private string serviceName;
         private ServiceControllerStatus? status;
         private bool startRequested;
         private bool stopRequested;
 
+        public ServiceController()
+        {
+        }
+
         public ServiceController(string name)
         {
             serviceName = name;
+        }
+
+        public string ServiceName
+        {
+            set { serviceName = value; }
         }
 
         public ServiceControllerStatus Status
@@ -183,10 +193,6 @@ namespace System.ServiceProcess
             if (!programs.TryGetValue(serviceName, out program))
             {
                 throw new InvalidOperationException("Service " + serviceName + " was not found on computer '.'.");
-            }
-            if (Path.IsPathRooted(program))
-            {
-                return program;
             }
             for (string dir = baseDir; dir != null; dir = Path.GetDirectoryName(dir))
             {

@@ -65,7 +65,7 @@ namespace Biometric.Forms
                 txtUserName.Focus();
                 return false;
             }
-            if (dt.Rows[0]["Password"].ToString().TrimEnd() != ClsGeneral.encrypt(txtPassword.Text))
+            if (dt.Rows[0]["Password"].ToString() != ClsGeneral.encrypt(txtPassword.Text))
             {
                 MessageBox.Show("Invalid Password", cnstFormCaption, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 txtPassword.Text = "";
