@@ -117,7 +117,7 @@ namespace Biometric.Forms
             cmd.ExecuteNonQuery();
         }
 
-        public void loadFormat(long Id)
+        private void loadFormat(long Id)
         {
             SqlCommand cmd = new SqlCommand("SELECT FormatName, FormatType, FormatContent FROM BioSMSFormat WHERE SMSFormatId = @SMSFormatId", ClsConnection.conReg);
             cmd.Parameters.AddWithValue("@SMSFormatId", Id);

@@ -43,7 +43,6 @@ namespace Biometric.Forms
             this.txtSearch.Size = new System.Drawing.Size(300, 22);
             this.txtSearch.TabIndex = 1;
             this.txtSearch.TextChanged += new System.EventHandler(this.txtSearch_TextChanged);
-            this.txtSearch.KeyDown += new System.Windows.Forms.KeyEventHandler(this.txtSearch_KeyDown);
             // 
             // dgvSelect
             // 
@@ -63,7 +62,6 @@ namespace Biometric.Forms
             this.dgvSelect.Size = new System.Drawing.Size(382, 180);
             this.dgvSelect.TabIndex = 2;
             this.dgvSelect.DoubleClick += new System.EventHandler(this.dgvSelect_DoubleClick);
-            this.dgvSelect.KeyDown += new System.Windows.Forms.KeyEventHandler(this.dgvSelect_KeyDown);
             // 
             // groupBox2
             // 

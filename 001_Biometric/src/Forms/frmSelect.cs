@@ -9,9 +9,10 @@ using Biometric.Class;
 namespace Biometric.Forms
 {
     /// <summary>
-    /// Pick list over one table: the caller names the id column and up to ten display columns
-    /// (LoadSelectDet), the table, filter and order, the captions and relative widths. The chosen
-    /// row's id is left in ClsGeneral.gSelectReturnId, or -1 when the form closes without a choice.
+    /// Pick list over one table: the caller names the id column and ten column slots
+    /// (LoadSelectDet), of which the first currCols (up to five, one caption each) are shown, the
+    /// table, filter and order, the captions and relative widths. The chosen row's id is left in
+    /// ClsGeneral.gSelectReturnId, or -1 when the form closes without a choice.
     /// </summary>
     public partial class frmSelect : Form
     {
@@ -32,11 +33,6 @@ namespace Biometric.Forms
         public string currCapName3 = "";
         public string currCapName4 = "";
         public string currCapName5 = "";
-        public string currCapName6 = "";
-        public string currCapName7 = "";
-        public string currCapName8 = "";
-        public string currCapName9 = "";
-        public string currCapName10 = "";
 
         public frmSelect()
         {
@@ -82,8 +78,7 @@ namespace Biometric.Forms
 
         private void fillGrid()
         {
-            string[] captions = { currCapName1, currCapName2, currCapName3, currCapName4, currCapName5,
-                currCapName6, currCapName7, currCapName8, currCapName9, currCapName10 };
+            string[] captions = { currCapName1, currCapName2, currCapName3, currCapName4, currCapName5 };
             // The display columns come first and the id column last, hidden.
             List<string> cols = new List<string>();
             for (int i = 1; i <= currCols; i++)
@@ -142,23 +137,6 @@ namespace Biometric.Forms
         private void dgvSelect_DoubleClick(object sender, EventArgs e)
         {
             SelectRow();
-        }
-
-        private void dgvSelect_KeyDown(object sender, KeyEventArgs e)
-        {
-            if (e.KeyCode == Keys.Enter)
-            {
-                e.Handled = true;
-                SelectRow();
-            }
-        }
-
-        private void txtSearch_KeyDown(object sender, KeyEventArgs e)
-        {
-            if (e.KeyCode == Keys.Down || e.KeyCode == Keys.Enter)
-            {
-                dgvSelect.Focus();
-            }
         }
 
         private void btnClose_Click(object sender, EventArgs e)

@@ -279,7 +279,7 @@ namespace Biometric.Forms
             this.txtReadInterval.Name = "txtReadInterval";
             this.txtReadInterval.Size = new System.Drawing.Size(98, 22);
             this.txtReadInterval.TabIndex = 0;
-            this.txtReadInterval.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.txtNumber_KeyPress);
+            this.txtReadInterval.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.txtReadInterval_KeyPress);
             // 
             // label5
             // 
@@ -297,7 +297,7 @@ namespace Biometric.Forms
             this.txtMinGap.Name = "txtMinGap";
             this.txtMinGap.Size = new System.Drawing.Size(98, 22);
             this.txtMinGap.TabIndex = 1;
-            this.txtMinGap.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.txtNumber_KeyPress);
+            this.txtMinGap.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.txtMinGap_KeyPress);
             // 
             // frmSession
             // 

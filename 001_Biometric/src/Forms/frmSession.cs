@@ -180,12 +180,14 @@ namespace Biometric.Forms
             }
         }
 
-        private void txtNumber_KeyPress(object sender, KeyPressEventArgs e)
+        private void txtReadInterval_KeyPress(object sender, KeyPressEventArgs e)
         {
-            if (!char.IsDigit(e.KeyChar) && !char.IsControl(e.KeyChar))
-            {
-                e.Handled = true;
-            }
+            Class.ClsProject.decimalTextBox(txtReadInterval, e, 2, false);
+        }
+
+        private void txtMinGap_KeyPress(object sender, KeyPressEventArgs e)
+        {
+            Class.ClsProject.decimalTextBox(txtMinGap, e, 2, false);
         }
 
         private void btn_Close_Click(object sender, EventArgs e)

@@ -57,7 +57,7 @@ namespace Biometric.Forms
             this.txtReadInterval.Name = "txtReadInterval";
             this.txtReadInterval.Size = new System.Drawing.Size(110, 22);
             this.txtReadInterval.TabIndex = 1;
-            this.txtReadInterval.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.txtNumber_KeyPress);
+            this.txtReadInterval.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.txtReadInterval_KeyPress);
             // 
             // lblMinGap
             // 
@@ -75,7 +75,7 @@ namespace Biometric.Forms
             this.txtMinGap.Name = "txtMinGap";
             this.txtMinGap.Size = new System.Drawing.Size(110, 22);
             this.txtMinGap.TabIndex = 3;
-            this.txtMinGap.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.txtNumber_KeyPress);
+            this.txtMinGap.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.txtMinGap_KeyPress);
             // 
             // chkSameMachine
             // 
