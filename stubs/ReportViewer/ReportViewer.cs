@@ -150,7 +150,7 @@ namespace Microsoft.Reporting.WinForms
             Value = value;
         }
 
-        public string Name { get; private set; }
+        internal string Name { get; private set; }
         internal string Value { get; private set; }
     }
 }

@@ -42,12 +42,8 @@ class Gateway
                 var (method, target, headers) = await ReadHead(stream);
                 string body = "";
                 if (headers.TryGetValue("content-length", out var length) && int.Parse(length) > 0)
-                {
-                    if (headers.TryGetValue("expect", out var expect) && expect.Equals("100-continue", StringComparison.OrdinalIgnoreCase))
-                        await Write(stream, "HTTP/1.1 100 Continue\r\n\r\n");
                     body = await ReadBody(stream, int.Parse(length));
-                }
-                var (status, type, text) = Answer(method, target, headers, body);
+                var (status, type, text) = Answer(method, target, body);
                 Console.WriteLine($"{DateTime.Now:yyyy-MM-dd HH:mm:ss} {method} {target} -> {status}");
                 byte[] bytes = Encoding.UTF8.GetBytes(text);
                 await Write(stream, $"HTTP/1.1 {status}\r\nContent-Type: {type}; charset=utf-8\r\nContent-Length: {bytes.Length}\r\nConnection: close\r\n\r\n");
@@ -92,12 +88,11 @@ class Gateway
 
     static Task Write(NetworkStream stream, string text) => stream.WriteAsync(Encoding.ASCII.GetBytes(text)).AsTask();
 
-    (string, string, string) Answer(string method, string target, Dictionary<string, string> headers, string body)
+    (string, string, string) Answer(string method, string target, string body)
     {
         if (method == "CONNECT")
             return ("502 Bad Gateway", "text/plain", "The stand-in answers plain http only");
-        Uri uri = target.StartsWith("http://", StringComparison.OrdinalIgnoreCase) ? new Uri(target)
-            : new Uri("http://" + (headers.TryGetValue("host", out var host) ? host : "localhost") + target);
+        Uri uri = new Uri(target);
         string h = uri.Host.ToLowerInvariant();
         string path = uri.AbsolutePath.ToLowerInvariant();
         if ((h == "www.google.com" || Providers.Contains(h)) && path == "/")

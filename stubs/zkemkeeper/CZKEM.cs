@@ -22,7 +22,7 @@ namespace zkemkeeper
 
         public event _IZKEMEvents_OnDisconnectedEventHandler OnDisconnected;
 
-        public static string DeviceRoot
+        private static string DeviceRoot
         {
             get
             {
