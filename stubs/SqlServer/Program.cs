@@ -9,10 +9,9 @@ static class Program
     {
         if (args.Length >= 2 && args[0] == "--exec")
             return Engine.ExecFiles(args[1], args.Skip(2));
-        int port = args.Length > 0 ? int.Parse(args[0]) : 1433;
-        var listener = new TcpListener(IPAddress.Loopback, port);
+        var listener = new TcpListener(IPAddress.Loopback, 1433);
         listener.Start();
-        Console.WriteLine("SQL Server stand-in listening on 127.0.0.1:" + port);
+        Console.WriteLine("SQL Server stand-in listening on 127.0.0.1:1433");
         while (true)
         {
             var client = listener.AcceptTcpClient();
