@@ -47,7 +47,6 @@ class TdsConnection
                     case 0x01: Batch(data); break;
                     case 0x03: Rpc(data); break;
                     case 0x0E: TransactionManager(data); break;
-                    case 0x06: { var w = new Tok(); w.Done(0x0020, 0, 0xFD); Send(w); break; }
                     default: throw new Exception("packet type " + type);
                 }
             }
@@ -239,109 +238,29 @@ class TdsConnection
         Send(w);
     }
 
+    // the parameter types the programs send: nvarchar, int, bigint, datetime
     static object ReadParam(byte[] d, ref int p)
     {
         byte t = d[p++];
         switch (t)
         {
-            case 0xE7: case 0xA7: case 0xAF: case 0xEF: case 0xA5: case 0xAD:
+            case 0xE7:
                 {
-                    int max = BitConverter.ToUInt16(d, p); p += 2;
-                    bool uni = t == 0xE7 || t == 0xEF;
-                    if (t != 0xA5 && t != 0xAD) p += 5; // collation
-                    byte[] bytes;
-                    if (max == 0xFFFF)
-                    {
-                        ulong total = BitConverter.ToUInt64(d, p); p += 8;
-                        if (total == ulong.MaxValue) return null;
-                        var ms = new MemoryStream();
-                        while (true)
-                        {
-                            int cl = BitConverter.ToInt32(d, p); p += 4;
-                            if (cl == 0) break;
-                            ms.Write(d, p, cl); p += cl;
-                        }
-                        bytes = ms.ToArray();
-                    }
-                    else
-                    {
-                        int len = BitConverter.ToUInt16(d, p); p += 2;
-                        if (len == 0xFFFF) return null;
-                        bytes = new byte[len]; Array.Copy(d, p, bytes, 0, len); p += len;
-                    }
-                    if (t == 0xA5 || t == 0xAD) return bytes;
-                    return uni ? Encoding.Unicode.GetString(bytes) : Encoding.Latin1.GetString(bytes);
+                    p += 2 + 5; // max length, collation
+                    int len = BitConverter.ToUInt16(d, p); p += 2;
+                    if (len == 0xFFFF) return null;
+                    var s = Encoding.Unicode.GetString(d, p, len); p += len;
+                    return s;
                 }
-            case 0x63: case 0x23:
-                {
-                    p += 4 + 5;
-                    int len = BitConverter.ToInt32(d, p); p += 4;
-                    if (len == -1) return null;
-                    var s = t == 0x63 ? Encoding.Unicode.GetString(d, p, len) : Encoding.Latin1.GetString(d, p, len);
-                    p += len; return s;
-                }
-            case 0x26: case 0x68: case 0x6D: case 0x6F:
+            case 0x26: case 0x6F:
                 {
                     p++; // max length
                     int len = d[p++];
                     if (len == 0) return null;
-                    object v = null;
-                    if (t == 0x26) v = len == 1 ? d[p] : len == 2 ? BitConverter.ToInt16(d, p) : len == 4 ? BitConverter.ToInt32(d, p) : (object)BitConverter.ToInt64(d, p);
-                    else if (t == 0x68) v = d[p] != 0;
-                    else if (t == 0x6D) v = len == 4 ? BitConverter.ToSingle(d, p) : BitConverter.ToDouble(d, p);
-                    else if (len == 8) v = new DateTime(1900, 1, 1).AddDays(BitConverter.ToInt32(d, p)).AddMilliseconds(Math.Round(BitConverter.ToUInt32(d, p + 4) * 10 / 3.0));
-                    else v = new DateTime(1900, 1, 1).AddDays(BitConverter.ToUInt16(d, p)).AddMinutes(BitConverter.ToUInt16(d, p + 2));
-                    p += len; return v;
-                }
-            case 0x38: { var v = BitConverter.ToInt32(d, p); p += 4; return v; }
-            case 0x7F: { var v = BitConverter.ToInt64(d, p); p += 8; return v; }
-            case 0x34: { var v = BitConverter.ToInt16(d, p); p += 2; return v; }
-            case 0x30: return d[p++];
-            case 0x32: return d[p++] != 0;
-            case 0x3E: { var v = BitConverter.ToDouble(d, p); p += 8; return v; }
-            case 0x3D: { var v = new DateTime(1900, 1, 1).AddDays(BitConverter.ToInt32(d, p)).AddMilliseconds(Math.Round(BitConverter.ToUInt32(d, p + 4) * 10 / 3.0)); p += 8; return v; }
-            case 0x6A: case 0x6C:
-                {
-                    p++; int scale = d[p + 1]; p += 2;
-                    int len = d[p++];
-                    if (len == 0) return null;
-                    bool pos = d[p] == 1;
-                    var mag = new byte[17]; Array.Copy(d, p + 1, mag, 0, len - 1);
-                    var bi = new System.Numerics.BigInteger(mag);
-                    p += len;
-                    decimal v = (decimal)bi / (decimal)Math.Pow(10, scale);
-                    return pos ? v : -v;
-                }
-            case 0x28:
-                {
-                    int len = d[p++];
-                    if (len == 0) return null;
-                    int days = d[p] | d[p + 1] << 8 | d[p + 2] << 16; p += 3;
-                    return new DateTime(1, 1, 1).AddDays(days);
-                }
-            case 0x29: case 0x2A: case 0x2B:
-                {
-                    int scale = d[p++];
-                    int len = d[p++];
-                    if (len == 0) return null;
-                    int tl = scale <= 2 ? 3 : scale <= 4 ? 4 : 5;
-                    long ticks = 0;
-                    for (int i = tl - 1; i >= 0; i--) ticks = ticks * 256 + d[p + i];
-                    for (int i = scale; i < 7; i++) ticks *= 10;
                     object v;
-                    if (t == 0x29) v = new TimeSpan(ticks);
-                    else
-                    {
-                        int days = d[p + tl] | d[p + tl + 1] << 8 | d[p + tl + 2] << 16;
-                        v = new DateTime(1, 1, 1).AddDays(days).AddTicks(ticks);
-                    }
+                    if (t == 0x26) v = len == 4 ? BitConverter.ToInt32(d, p) : (object)BitConverter.ToInt64(d, p);
+                    else v = new DateTime(1900, 1, 1).AddDays(BitConverter.ToInt32(d, p)).AddMilliseconds(Math.Round(BitConverter.ToUInt32(d, p + 4) * 10 / 3.0));
                     p += len; return v;
-                }
-            case 0x24:
-                {
-                    p++; int len = d[p++];
-                    if (len == 0) return null;
-                    var g = new Guid(d.AsSpan(p, 16)); p += 16; return g;
                 }
             default: throw new TsqlError(8016, "Unsupported parameter type 0x" + t.ToString("X2"));
         }
