@@ -12,8 +12,7 @@ class Var
 
 class Engine : IDisposable
 {
-    public static string ConnString = Environment.GetEnvironmentVariable("SQLSTANDIN_PG")
-        ?? "Host=/var/run/postgresql;Database=biometric;Username=" + Environment.UserName;
+    public static string ConnString = "Host=/var/run/postgresql;Database=biometric;Username=" + Environment.UserName;
     static readonly object initLock = new object();
     static bool initDone;
     static Dictionary<string, string> names = new Dictionary<string, string>();
@@ -96,8 +95,6 @@ class Engine : IDisposable
     static string TypeOf(object v) => v is int || v is short || v is byte ? "int" : v is long ? "bigint"
         : v is double || v is float || v is decimal ? "float" : v is DateTime ? "datetime" : v is TimeSpan ? "time" : v is bool ? "int" : "str";
 
-    class ReturnSignal : Exception { }
-
     void Block(List<Token> t, int from, int to, Dictionary<string, Var> vars, List<Result> results)
     {
         int i = from;
@@ -112,7 +109,7 @@ class Engine : IDisposable
 
     static readonly HashSet<string> Starters = new HashSet<string>(StringComparer.OrdinalIgnoreCase)
         { "SELECT", "INSERT", "UPDATE", "DELETE", "CREATE", "ALTER", "DROP", "DECLARE", "SET", "IF", "ELSE", "BEGIN", "END",
-          "EXEC", "EXECUTE", "PRINT", "RETURN", "TRUNCATE", "WHILE", "COMMIT", "ROLLBACK" };
+          "EXEC", "COMMIT", "ROLLBACK" };
 
     // end (exclusive) of the statement starting at t[i]
     static int StatementEnd(List<Token> t, int i, int to)
@@ -196,20 +193,13 @@ class Engine : IDisposable
             if (i + 1 < end && t[i + 1].Kind == K.Var) { Set(t, i + 1, end, vars); return; }
             return; // SET NOCOUNT ON and other options
         }
-        if (k.Is("PRINT")) return;
-        if (k.Is("RETURN")) throw new ReturnSignal();
         if (k.Is("COMMIT")) { Commit(); return; }
         if (k.Is("ROLLBACK")) { Rollback(); return; }
-        if (k.Is("EXEC") || k.Is("EXECUTE"))
+        if (k.Is("EXEC") && t[i + 1].IsOp("("))
         {
-            if (t[i + 1].IsOp("("))
-            {
-                int c = Translator.Match(t, i + 1);
-                var v = Eval(t, i + 2, c, vars);
-                if (v.Value is string s) results.AddRange(ExecuteBatch(s, null));
-                return;
-            }
-            Call(t, i + 1, end, vars, results);
+            int c = Translator.Match(t, i + 1);
+            var v = Eval(t, i + 2, c, vars);
+            if (v.Value is string s) results.AddRange(ExecuteBatch(s, null));
             return;
         }
         if (k.Is("CREATE") && (t[i + 1].Is("PROCEDURE") || t[i + 1].Is("PROC"))) { CreateProcedure(t, i, end); return; }
@@ -249,10 +239,6 @@ class Engine : IDisposable
         {
             case string s: return new Token(K.Str, s);
             case DateTime d: return new Token(K.Num, "timestamp '" + d.ToString("yyyy-MM-dd HH:mm:ss.fff", CultureInfo.InvariantCulture) + "'");
-            case TimeSpan ts: return new Token(K.Num, "time '" + ts.ToString("c", CultureInfo.InvariantCulture) + "'");
-            case bool b: return new Token(K.Num, b ? "1" : "0");
-            case byte[] bytes: return new Token(K.Num, "'\\x" + Convert.ToHexString(bytes) + "'::bytea");
-            case Guid g: return new Token(K.Str, g.ToString());
             default:
                 var n = Convert.ToString(x, CultureInfo.InvariantCulture);
                 return new Token(K.Num, n.StartsWith("-") ? "(" + n + ")" : n);
@@ -303,13 +289,10 @@ class Engine : IDisposable
         }
         string type = w switch
         {
-            "varchar" or "nvarchar" or "char" or "nchar" or "text" or "ntext" or "sysname" => "str",
-            "int" or "smallint" or "tinyint" or "bit" => "int",
-            "bigint" => "bigint",
-            "datetime" or "smalldatetime" or "datetime2" => "datetime",
-            "date" => "date",
-            "time" => "time",
-            _ => "float"
+            "varchar" => "str",
+            "int" => "int",
+            "datetime" => "datetime",
+            _ => throw new TsqlError(2715, "Column, parameter, or variable: Cannot find data type " + w + ".")
         };
         return new Var { Type = type, Size = size };
     }
@@ -360,13 +343,9 @@ class Engine : IDisposable
                 v.Value = s.Length > v.Size ? s.Substring(0, v.Size) : s;
                 break;
             case "int": v.Value = x is string si ? Convert.ToInt32(Scalar("SELECT tsql_int(" + Lit(si) + ")")) : Convert.ToInt32(x); break;
-            case "bigint": v.Value = Convert.ToInt64(x); break;
-            case "datetime": case "date":
+            case "datetime":
                 v.Value = x is string sd ? (DateTime)Scalar("SELECT tsql_datetime(" + Lit(sd) + ")") : x is DateTime ? x : Convert.ToDateTime(x);
-                if (v.Type == "date") v.Value = ((DateTime)v.Value).Date;
                 break;
-            case "time": v.Value = x is TimeSpan ? x : x is DateTime dt ? dt.TimeOfDay : (TimeSpan)Scalar("SELECT tsql_time(" + Lit(Convert.ToString(x)) + ")"); break;
-            default: v.Value = Convert.ToDouble(x, CultureInfo.InvariantCulture); break;
         }
     }
 
@@ -401,35 +380,11 @@ class Engine : IDisposable
     {
         var results = new List<Result>();
         var t = Lexer.Lex(name);
-        RunProcedure(ProcName(t, 0, out _), prms, null, results);
+        RunProcedure(ProcName(t, 0, out _), prms, results);
         return results;
     }
 
-    // EXEC name @a = v, ...   or   EXEC name v, ...
-    void Call(List<Token> t, int i, int end, Dictionary<string, Var> vars, List<Result> results)
-    {
-        string name = ProcName(t, i, out int j);
-        var named = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
-        var positional = new List<object>();
-        int st = j, d = 0;
-        for (int e = j; e <= end; e++)
-        {
-            if (e < end && t[e].IsOp("(")) d++;
-            else if (e < end && t[e].IsOp(")")) d--;
-            if (e == end || (d == 0 && t[e].IsOp(",")))
-            {
-                if (e > st)
-                {
-                    if (t[st].Kind == K.Var && st + 1 < e && t[st + 1].IsOp("=")) named[t[st].Text] = Eval(t, st + 2, e, vars).Value;
-                    else positional.Add(Eval(t, st, e, vars).Value);
-                }
-                st = e + 1;
-            }
-        }
-        RunProcedure(name, named, positional, results);
-    }
-
-    void RunProcedure(string name, Dictionary<string, object> named, List<object> positional, List<Result> results)
+    void RunProcedure(string name, Dictionary<string, object> named, List<Result> results)
     {
         string body;
         using (var cmd = new NpgsqlCommand("SELECT body FROM public.tsql_procs WHERE schema = @s AND name = @n::citext", con, tx))
@@ -444,7 +399,6 @@ class Engine : IDisposable
         bool paren = t[i].IsOp("(");
         if (paren) i++;
         var vars = new Dictionary<string, Var>(StringComparer.OrdinalIgnoreCase);
-        int pos = 0;
         while (t[i].Kind == K.Var)
         {
             string pn = t[i++].Text;
@@ -455,24 +409,20 @@ class Engine : IDisposable
             if (t[i].IsOp("="))
             {
                 int e = i + 1;
-                while (!t[e].IsOp(",") && !t[e].IsOp(")") && !t[e].Is("AS") && !t[e].Is("OUTPUT") && !t[e].Is("OUT")) e++;
+                while (!t[e].IsOp(",") && !t[e].IsOp(")") && !t[e].Is("AS")) e++;
                 def = Eval(t, i + 1, e, vars).Value;
                 hasDefault = true;
                 i = e;
             }
-            if (t[i].Is("OUTPUT") || t[i].Is("OUT")) i++;
-            if (named != null && named.TryGetValue(pn, out var given)) Assign(v, given);
-            else if (positional != null && pos < positional.Count) Assign(v, positional[pos]);
+            if (named.TryGetValue(pn, out var given)) Assign(v, given);
             else if (hasDefault) Assign(v, def);
             else throw new TsqlError(201, "Procedure or function '" + name + "' expects parameter '" + pn + "', which was not supplied.");
-            pos++;
             vars[pn] = v;
             if (t[i].IsOp(",")) i++;
         }
         if (paren && t[i].IsOp(")")) i++;
         if (t[i].Is("AS")) i++;
-        try { Block(t, i, t.Count, vars, results); }
-        catch (ReturnSignal) { }
+        Block(t, i, t.Count, vars, results);
     }
 
     // ---------- plain SQL ----------
@@ -527,7 +477,6 @@ class Engine : IDisposable
 
     Result Query(string pg, Dictionary<string, string> written = null)
     {
-        if (Environment.GetEnvironmentVariable("SQLSTANDIN_TRACE") != null) Console.Error.WriteLine("PG: " + pg);
         bool sp = tx != null;
         if (sp) tx.Save("tsql_stmt");
         try
