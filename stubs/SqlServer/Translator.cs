@@ -28,7 +28,6 @@ static class Lexer
             char c = s[i];
             if (char.IsWhiteSpace(c)) { i++; continue; }
             if (c == '-' && i + 1 < n && s[i + 1] == '-') { while (i < n && s[i] != '\n') i++; continue; }
-            if (c == '/' && i + 1 < n && s[i + 1] == '*') { int e = s.IndexOf("*/", i + 2); i = e < 0 ? n : e + 2; continue; }
             if ((c == 'N' || c == 'n') && i + 1 < n && s[i + 1] == '\'') { i++; c = '\''; }
             if (c == '\'')
             {
@@ -42,10 +41,9 @@ static class Lexer
                 list.Add(new Token(K.Str, sb.ToString()));
                 continue;
             }
-            if (c == '[' || c == '"')
+            if (c == '[')
             {
-                char close = c == '[' ? ']' : '"';
-                int e = s.IndexOf(close, i + 1);
+                int e = s.IndexOf(']', i + 1);
                 if (e < 0) e = n;
                 list.Add(new Token(K.Ident, s.Substring(i + 1, e - i - 1)));
                 i = e + 1;
@@ -68,9 +66,9 @@ static class Lexer
                 continue;
             }
             string two = i + 1 < n ? s.Substring(i, 2) : "";
-            if (two == "<=" || two == ">=" || two == "<>" || two == "!=" || two == "+=" || two == "-=" || two == "!<" || two == "!>")
+            if (two == "<=" || two == ">=" || two == "<>" || two == "!=" || two == "+=")
             {
-                list.Add(new Token(K.Op, two == "!<" ? ">=" : two == "!>" ? "<=" : two)); i += 2; continue;
+                list.Add(new Token(K.Op, two)); i += 2; continue;
             }
             list.Add(new Token(K.Op, c.ToString()));
             i++;
@@ -85,9 +83,6 @@ class Translator
     public readonly Dictionary<string, string> Names = new Dictionary<string, string>();
     // table/column names a CREATE/ALTER TABLE defines, as written
     public readonly List<string> Defined = new List<string>();
-
-    static readonly HashSet<string> TextTypes = new HashSet<string>(StringComparer.OrdinalIgnoreCase)
-        { "varchar", "nvarchar", "char", "nchar", "text", "ntext", "sysname" };
 
     public static int Match(List<Token> t, int open)
     {
@@ -175,8 +170,6 @@ class Translator
         int setEnd = from >= 0 ? from : where >= 0 ? where : t.Count;
         for (int i = set + 1; i < setEnd; i++)
         {
-            if ((t[i - 1].Is("SET") || t[i - 1].IsOp(",")) && t[i].IsName && i + 3 < setEnd && t[i + 1].IsOp(".") && t[i + 2].IsName && t[i + 3].IsOp("="))
-            { i += 1; continue; }
             if (t[i].Kind == K.Str) r.Add(new Token(K.Str, t[i].Text) { Keep = true }); else r.Add(t[i]);
         }
         if (from < 0) { if (where >= 0) r.AddRange(t.GetRange(where, t.Count - where)); return r; }
@@ -236,24 +229,11 @@ class Translator
     {
         string w = t[i].Text.ToLowerInvariant();
         i++;
-        string size = null;
-        if (i < t.Count && t[i].IsOp("("))
-        {
-            int c = Match(t, i);
-            size = string.Join("", t.GetRange(i + 1, c - i - 1).Select(x => x.Text));
-            i = c + 1;
-        }
+        if (i < t.Count && t[i].IsOp("(")) i = Match(t, i) + 1;
         switch (w)
         {
-            case "varchar": case "nvarchar": case "char": case "nchar": case "text": case "ntext": case "sysname": return "citext";
-            case "datetime": case "smalldatetime": case "datetime2": return "timestamp(3)";
-            case "bit": return "int";
-            case "tinyint": return "smallint";
-            case "money": case "smallmoney": return "numeric(19,4)";
-            case "float": return "double precision";
-            case "uniqueidentifier": return "uuid";
-            case "image": case "varbinary": case "binary": return "bytea";
-            case "decimal": case "numeric": return size == null ? w : w + "(" + size + ")";
+            case "varchar": case "nvarchar": case "char": return "citext";
+            case "datetime": return "timestamp(3)";
             default: return w;
         }
     }
@@ -309,7 +289,6 @@ class Translator
                 string name = ShortName(t[i + 2].Text);
                 return "ALTER TABLE " + table + " ADD CONSTRAINT " + Q(name) + " " + Emit(t, i + 3, t.Count);
             }
-            if (t[i + 1].Is("COLUMN")) i++;
             return "ALTER TABLE " + table + " ADD " + ColumnDefs(t, i + 1, t.Count, t[2].Text);
         }
         if (t[i].Is("DROP"))
@@ -328,14 +307,13 @@ class Translator
             var sb = new StringBuilder("ALTER TABLE " + table + " ALTER COLUMN " + col + " TYPE " + type + " USING " + conv);
             string rest = string.Join(" ", t.Skip(j).Select(x => x.Text.ToUpperInvariant()));
             if (rest == "NOT NULL") sb.Append(", ALTER COLUMN " + col + " SET NOT NULL");
-            else if (rest == "NULL") sb.Append(", ALTER COLUMN " + col + " DROP NOT NULL");
             return sb.ToString();
         }
         return Emit(t, 0, t.Count);
     }
 
     static readonly HashSet<string> Funcs = new HashSet<string>(StringComparer.OrdinalIgnoreCase)
-        { "GETDATE", "ISNULL", "CONVERT", "CAST", "DATEDIFF", "QUOTENAME", "OBJECT_ID", "LEN", "DATEADD", "YEAR", "MONTH", "DAY", "COUNT", "SUM" };
+        { "GETDATE", "ISNULL", "CONVERT", "CAST", "DATEDIFF", "QUOTENAME", "OBJECT_ID", "SUM" };
 
     // translates t[from..to) to PostgreSQL text
     public string Emit(List<Token> t, int from, int to)
@@ -356,14 +334,10 @@ class Translator
                 {
                     case "GETDATE": Sp(sb).Append("localtimestamp(3)"); break;
                     case "ISNULL": Sp(sb).Append("coalesce(" + e(0) + ", " + e(1) + ")"); break;
-                    case "COUNT": Sp(sb).Append("(count(" + Emit(t, i + 2, close) + ")::int)"); break; // INT, as on SQL Server
                     case "SUM": Sp(sb).Append("tsql_sum(" + Emit(t, i + 2, close) + ")"); break;
-                    case "LEN": Sp(sb).Append("length(rtrim(" + e(0) + "))"); break;
-                    case "YEAR": case "MONTH": case "DAY": Sp(sb).Append("extract(" + up + " from " + e(0) + ")::int"); break;
-                    case "QUOTENAME": Sp(sb).Append("tsql_quotename(" + e(0) + (a.Count > 1 ? ", " + e(1) : "") + ")"); break;
+                    case "QUOTENAME": Sp(sb).Append("('''' || replace(" + e(0) + ", '''', '''''') || '''')"); break; // QUOTENAME(s, '''')
                     case "OBJECT_ID": Sp(sb).Append("tsql_object_id(" + e(0) + ")"); break;
                     case "DATEDIFF": Sp(sb).Append("tsql_datediff('" + t[a[0].Item1].Text.ToLowerInvariant() + "', " + e(1) + ", " + e(2) + ")"); break;
-                    case "DATEADD": Sp(sb).Append("tsql_dateadd('" + t[a[0].Item1].Text.ToLowerInvariant() + "', " + e(1) + ", " + e(2) + ")"); break;
                     case "CONVERT":
                         {
                             int ti = a[0].Item1;
@@ -383,8 +357,7 @@ class Translator
             }
             if (k.Is("TOP") && (prev.Equals("SELECT", StringComparison.OrdinalIgnoreCase) || prev.Equals("DISTINCT", StringComparison.OrdinalIgnoreCase)))
             {
-                if (t[i + 1].IsOp("(")) { int c = Match(t, i + 1); limit = Emit(t, i + 2, c); i = c; }
-                else { limit = t[i + 1].Text; i++; }
+                int c = Match(t, i + 1); limit = Emit(t, i + 2, c); i = c;
                 continue;
             }
             if (k.IsName && k.Text.Equals("INFORMATION_SCHEMA", StringComparison.OrdinalIgnoreCase) && i + 2 < to && t[i + 1].IsOp("."))
@@ -448,18 +421,13 @@ class Translator
         string w = t[ti].Text.ToLowerInvariant();
         string size = "null";
         int j = ti + 1;
-        if (j < t.Count && t[j].IsOp("(")) size = t[j + 1].Text.Equals("max", StringComparison.OrdinalIgnoreCase) ? "null" : t[j + 1].Text;
+        if (j < t.Count && t[j].IsOp("(")) size = t[j + 1].Text;
         switch (w)
         {
-            case "varchar": case "nvarchar": case "char": case "nchar": case "text": case "ntext":
-                return "tsql_str(" + expr + ", " + style + ", " + size + ")";
+            case "varchar": return "tsql_str(" + expr + ", " + style + ", " + size + ")";
             case "date": return "tsql_date(" + expr + ")";
             case "time": return "tsql_time(" + expr + ")";
-            case "datetime": case "datetime2": return "tsql_datetime(" + expr + ")";
             case "smalldatetime": return "tsql_smalldatetime(" + expr + ")";
-            case "int": case "bigint": case "smallint": case "tinyint": case "bit": return "tsql_int(" + expr + ")" + (w == "bigint" ? "::bigint" : "");
-            case "float": case "real": return "tsql_float(" + expr + ")";
-            case "decimal": case "numeric": case "money": return "tsql_float(" + expr + ")::numeric";
             default: throw new TsqlError(243, "Type " + w + " is not a defined system type.");
         }
     }
