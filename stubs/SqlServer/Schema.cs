@@ -35,32 +35,14 @@ CREATE OR REPLACE FUNCTION public.tsql_time(text) RETURNS time LANGUAGE sql STAB
 CREATE OR REPLACE FUNCTION public.tsql_time(time) RETURNS time LANGUAGE sql IMMUTABLE AS 'SELECT $1';
 CREATE OR REPLACE FUNCTION public.tsql_time(timestamp) RETURNS time LANGUAGE sql IMMUTABLE AS 'SELECT $1::time';
 CREATE OR REPLACE FUNCTION public.tsql_int(text) RETURNS int LANGUAGE sql IMMUTABLE AS 'SELECT CASE WHEN btrim($1) = '''' THEN 0 ELSE btrim($1)::int END';
-CREATE OR REPLACE FUNCTION public.tsql_int(int) RETURNS int LANGUAGE sql IMMUTABLE AS 'SELECT $1';
-CREATE OR REPLACE FUNCTION public.tsql_int(bigint) RETURNS int LANGUAGE sql IMMUTABLE AS 'SELECT $1::int';
-CREATE OR REPLACE FUNCTION public.tsql_int(numeric) RETURNS int LANGUAGE sql IMMUTABLE AS 'SELECT trunc($1)::int';
-CREATE OR REPLACE FUNCTION public.tsql_int(double precision) RETURNS int LANGUAGE sql IMMUTABLE AS 'SELECT trunc($1)::int';
-CREATE OR REPLACE FUNCTION public.tsql_int(boolean) RETURNS int LANGUAGE sql IMMUTABLE AS 'SELECT $1::int';
-CREATE OR REPLACE FUNCTION public.tsql_float(text) RETURNS double precision LANGUAGE sql IMMUTABLE AS 'SELECT btrim($1)::double precision';
-CREATE OR REPLACE FUNCTION public.tsql_float(double precision) RETURNS double precision LANGUAGE sql IMMUTABLE AS 'SELECT $1';
 
 CREATE OR REPLACE FUNCTION public.tsql_cut(s text, n int) RETURNS text LANGUAGE sql IMMUTABLE AS 'SELECT CASE WHEN $2 IS NULL THEN $1 ELSE left($1, $2) END';
 CREATE OR REPLACE FUNCTION public.tsql_fmt(ts timestamp, style int, kind text) RETURNS text LANGUAGE sql IMMUTABLE AS $f$
 SELECT CASE
-  WHEN kind = 'time' AND coalesce(style, 0) IN (0, 100) AND style IS NOT NULL THEN to_char(ts, 'FMHH12') || ':' || to_char(ts, 'MI') || to_char(ts, 'AM')
-  WHEN kind = 'time' AND coalesce(style, 0) IN (0, 108) THEN to_char(ts, 'HH24:MI:SS')
-  WHEN kind = 'date' AND style IS NULL THEN to_char(ts, 'YYYY-MM-DD')
-  WHEN coalesce(style, 0) IN (0, 100) THEN to_char(ts, 'Mon') || ' ' || lpad(extract(day FROM ts)::text, 2) || ' ' || to_char(ts, 'YYYY')
-       || CASE WHEN kind = 'date' THEN '' ELSE ' ' || lpad(to_char(ts, 'FMHH12'), 2) || ':' || to_char(ts, 'MI') || to_char(ts, 'AM') END
-  WHEN style = 101 THEN to_char(ts, 'MM/DD/YYYY')
-  WHEN style = 103 THEN to_char(ts, 'DD/MM/YYYY')
-  WHEN style = 104 THEN to_char(ts, 'DD.MM.YYYY')
-  WHEN style = 105 THEN to_char(ts, 'DD-MM-YYYY')
-  WHEN style = 106 THEN to_char(ts, 'DD Mon YYYY')
-  WHEN style = 107 THEN to_char(ts, 'Mon DD, YYYY')
-  WHEN style = 108 THEN to_char(ts, 'HH24:MI:SS')
-  WHEN style = 112 THEN to_char(ts, 'YYYYMMDD')
-  WHEN style = 120 THEN to_char(ts, 'YYYY-MM-DD HH24:MI:SS')
-  ELSE to_char(ts, 'YYYY-MM-DD HH24:MI:SS.MS') END
+  WHEN kind = 'time' AND style = 100 THEN to_char(ts, 'FMHH12') || ':' || to_char(ts, 'MI') || to_char(ts, 'AM')
+  WHEN style = 100 THEN to_char(ts, 'Mon') || ' ' || lpad(extract(day FROM ts)::text, 2) || ' ' || to_char(ts, 'YYYY')
+       || ' ' || lpad(to_char(ts, 'FMHH12'), 2) || ':' || to_char(ts, 'MI') || to_char(ts, 'AM')
+  WHEN style = 106 THEN to_char(ts, 'DD Mon YYYY') END
 $f$;
 CREATE OR REPLACE FUNCTION public.tsql_str(text, int, int) RETURNS text LANGUAGE sql IMMUTABLE AS 'SELECT public.tsql_cut($1, $3)';
 CREATE OR REPLACE FUNCTION public.tsql_str(int, int, int) RETURNS text LANGUAGE sql IMMUTABLE AS 'SELECT public.tsql_cut($1::text, $3)';
@@ -70,29 +52,13 @@ CREATE OR REPLACE FUNCTION public.tsql_str(double precision, int, int) RETURNS t
 CREATE OR REPLACE FUNCTION public.tsql_str(timestamp, int, int) RETURNS text LANGUAGE sql IMMUTABLE AS 'SELECT public.tsql_cut(public.tsql_fmt($1, $2, ''datetime''), $3)';
 CREATE OR REPLACE FUNCTION public.tsql_str(timestamptz, int, int) RETURNS text LANGUAGE sql STABLE AS 'SELECT public.tsql_cut(public.tsql_fmt($1::timestamp, $2, ''datetime''), $3)';
 CREATE OR REPLACE FUNCTION public.tsql_str(date, int, int) RETURNS text LANGUAGE sql IMMUTABLE AS 'SELECT public.tsql_cut(public.tsql_fmt($1::timestamp, $2, ''date''), $3)';
-CREATE OR REPLACE FUNCTION public.tsql_str(time, int, int) RETURNS text LANGUAGE sql IMMUTABLE AS 'SELECT public.tsql_cut(public.tsql_fmt(timestamp ''1900-01-01'' + $1, coalesce($2, -1), ''time''), $3)';
+CREATE OR REPLACE FUNCTION public.tsql_str(time, int, int) RETURNS text LANGUAGE sql IMMUTABLE AS 'SELECT public.tsql_cut(public.tsql_fmt(timestamp ''1900-01-01'' + $1, $2, ''time''), $3)';
 
 CREATE OR REPLACE FUNCTION public.tsql_datediff(u text, a timestamp, b timestamp) RETURNS int LANGUAGE sql IMMUTABLE AS $f$
 SELECT (CASE lower(u)
-  WHEN 'minute' THEN floor(extract(epoch FROM b) / 60) - floor(extract(epoch FROM a) / 60)
-  WHEN 'mi' THEN floor(extract(epoch FROM b) / 60) - floor(extract(epoch FROM a) / 60)
-  WHEN 'n' THEN floor(extract(epoch FROM b) / 60) - floor(extract(epoch FROM a) / 60)
-  WHEN 'hour' THEN floor(extract(epoch FROM b) / 3600) - floor(extract(epoch FROM a) / 3600)
-  WHEN 'second' THEN floor(extract(epoch FROM b)) - floor(extract(epoch FROM a))
-  WHEN 'month' THEN (extract(year FROM b) - extract(year FROM a)) * 12 + extract(month FROM b) - extract(month FROM a)
-  WHEN 'year' THEN extract(year FROM b) - extract(year FROM a)
-  ELSE b::date - a::date END)::int
+  WHEN 'minute' THEN floor(extract(epoch FROM b) / 60) - floor(extract(epoch FROM a) / 60) END)::int
 $f$;
 CREATE OR REPLACE FUNCTION public.tsql_datediff(text, text, text) RETURNS int LANGUAGE sql STABLE AS 'SELECT public.tsql_datediff($1, public.tsql_parse($2), public.tsql_parse($3))';
-CREATE OR REPLACE FUNCTION public.tsql_datediff(text, date, date) RETURNS int LANGUAGE sql IMMUTABLE AS 'SELECT public.tsql_datediff($1, $2::timestamp, $3::timestamp)';
-CREATE OR REPLACE FUNCTION public.tsql_dateadd(u text, n int, d timestamp) RETURNS timestamp LANGUAGE sql IMMUTABLE AS
-  'SELECT $3 + $2 * (''1 '' || CASE lower($1) WHEN ''mi'' THEN ''minute'' WHEN ''dd'' THEN ''day'' WHEN ''d'' THEN ''day'' WHEN ''mm'' THEN ''month'' WHEN ''yy'' THEN ''year'' WHEN ''hh'' THEN ''hour'' ELSE lower($1) END)::interval';
-CREATE OR REPLACE FUNCTION public.tsql_dateadd(text, int, text) RETURNS timestamp LANGUAGE sql STABLE AS 'SELECT public.tsql_dateadd($1, $2, public.tsql_parse($3))';
-CREATE OR REPLACE FUNCTION public.tsql_quotename(s text, q text DEFAULT '[') RETURNS text LANGUAGE sql IMMUTABLE AS $f$
-SELECT CASE WHEN q = '''' THEN '''' || replace(s, '''', '''''') || ''''
-            WHEN q = '""' THEN '""' || replace(s, '""', '""""') || '""'
-            ELSE '[' || replace(s, ']', ']]') || ']' END
-$f$;
 
 DO $d$ BEGIN
   CREATE AGGREGATE public.tsql_sum(int) (SFUNC = int4pl, STYPE = int);
