@@ -78,22 +78,21 @@ DO $d$ BEGIN
   CREATE OPERATOR public.+ (LEFTARG = text, RIGHTARG = text, FUNCTION = textcat);
 EXCEPTION WHEN duplicate_function THEN NULL; END $d$;
 
+DROP VIEW IF EXISTS public.sysobjects, public.syscolumns, public.tsql_columns; -- the views of older stand-ins had more columns
 CREATE OR REPLACE VIEW public.sysobjects AS
-  SELECT c.oid::int AS id, coalesce(n.name, c.relname)::citext AS name, 'U'::citext AS type, 'U'::citext AS xtype
+  SELECT c.oid::int AS id, coalesce(n.name, c.relname)::citext AS name, 'U'::citext AS type
     FROM pg_class c LEFT JOIN public.tsql_names n ON n.lname = c.relname
    WHERE c.relkind = 'r' AND c.relnamespace = (SELECT oid FROM pg_namespace WHERE nspname = current_schema())
   UNION ALL
-  SELECT p.id + 1000000000, p.name, 'P'::citext, 'P'::citext FROM public.tsql_procs p WHERE p.schema = current_schema();
+  SELECT p.id + 1000000000, p.name, 'P'::citext FROM public.tsql_procs p WHERE p.schema = current_schema();
 CREATE OR REPLACE VIEW public.syscolumns AS
-  SELECT a.attrelid::int AS id, coalesce(q.name, n.name, a.attname)::citext AS name, a.attnum::int AS colid
+  SELECT a.attrelid::int AS id, coalesce(q.name, n.name, a.attname)::citext AS name
     FROM pg_attribute a JOIN pg_class c ON c.oid = a.attrelid LEFT JOIN public.tsql_names n ON n.lname = a.attname
     LEFT JOIN public.tsql_names q ON q.lname = c.relname || '.' || a.attname
    WHERE a.attnum > 0 AND NOT a.attisdropped AND c.relkind = 'r'
      AND c.relnamespace = (SELECT oid FROM pg_namespace WHERE nspname = current_schema());
 CREATE OR REPLACE VIEW public.tsql_columns AS
-  SELECT upper(current_schema())::citext AS table_catalog, 'dbo'::citext AS table_schema,
-         coalesce(tn.name, c.relname)::citext AS table_name, coalesce(q.name, cn.name, a.attname)::citext AS column_name,
-         a.attnum::int AS ordinal_position
+  SELECT coalesce(tn.name, c.relname)::citext AS table_name, coalesce(q.name, cn.name, a.attname)::citext AS column_name
     FROM pg_attribute a JOIN pg_class c ON c.oid = a.attrelid
     LEFT JOIN public.tsql_names tn ON tn.lname = c.relname LEFT JOIN public.tsql_names cn ON cn.lname = a.attname
     LEFT JOIN public.tsql_names q ON q.lname = c.relname || '.' || a.attname
