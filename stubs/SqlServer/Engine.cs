@@ -5,7 +5,7 @@ using Npgsql;
 
 class Var
 {
-    public string Type; // str, int, bigint, float, datetime, date, time
+    public string Type; // str, int, bigint, float, datetime, time
     public int Size;
     public object Value;
 }
