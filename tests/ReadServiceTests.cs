@@ -18,7 +18,6 @@ namespace Biometric.Tests
         [Fact]
         public void OnStartReadsTheStudentMachinesMarksTheForenoonAndSendsTheCheckInSms()
         {
-            UseSmsGateway();
             Read.GetRegistry();
             Read.initConnection();
             Ready(Read.conReg, Read.conSchool);

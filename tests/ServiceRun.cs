@@ -22,6 +22,7 @@ namespace Biometric.Tests
         /// <summary>The log folder; once, the Patch and sample rows (patch.sh), and today a working day: a school opens on a weekend by a calendar row.</summary>
         internal static void Ready(SqlConnection reg, SqlConnection school)
         {
+            ReadServiceTests.UseSmsGateway();
             Directory.CreateDirectory(LogFolder);
             if (patched)
                 return;

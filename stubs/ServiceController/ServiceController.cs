@@ -3,7 +3,8 @@
 // MainService compiles this file in). Mono's own ServiceController throws NotImplementedException for
 // every member. Here a service is the program that services.conf (beside the assembly) names for the
 // service name; Start runs it under mono-service with a lock file in the temp folder, Stop ends the
-// process whose id mono-service wrote to that lock file, and Status tells whether that process runs.
+// process whose id mono-service wrote to that lock file, and Status tells whether that process runs (Running
+// once it handles SIGTERM, so that Stop reaches OnStop).
 // Only the members MDIBioMetric and MainService use.
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -107,7 +108,8 @@ namespace System.ServiceProcess
             bool alive = pid > 0 && IsAlive(pid);
             if (alive)
             {
-                return stopRequested ? ServiceControllerStatus.StopPending : ServiceControllerStatus.Running;
+                return stopRequested ? ServiceControllerStatus.StopPending
+                    : HandlesStop(pid) ? ServiceControllerStatus.Running : ServiceControllerStatus.StartPending;
             }
             if (startRequested && StartRunning())
             {
@@ -156,6 +158,20 @@ namespace System.ServiceProcess
             {
             }
             return 0;
+        }
+
+        // mono-service writes the lock file as it starts, but runs OnStop on SIGTERM only once it handles that
+        // signal (bit 15 of SigCgt in /proc/<pid>/status); until then SIGTERM ends it without OnStop.
+        private static bool HandlesStop(int pid)
+        {
+            foreach (string line in File.ReadAllLines("/proc/" + pid + "/status"))
+            {
+                if (line.StartsWith("SigCgt:"))
+                {
+                    return (Convert.ToUInt64(line.Substring(7).Trim(), 16) & (1UL << 14)) != 0;
+                }
+            }
+            return false;
         }
 
         private static bool IsAlive(int pid)
