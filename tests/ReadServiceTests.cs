@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Linq;
-using System.Net;
 using Xunit;
 using static Biometric.Tests.ServiceRun;
 using Read = ReadService::ReadService.Class.clsReadConnection;
@@ -82,14 +81,6 @@ namespace Biometric.Tests
         public void MobileNumberIsReducedToTwelveDigitIndianForm(string stored, string expected)
         {
             Assert.Equal(expected, ReadSMS.getCorrectMobNo(stored));
-        }
-
-        // ReadService reaches the SMS gateway stand-in as its http_proxy (README's start command).
-        internal static void UseSmsGateway()
-        {
-            string proxy = "http://127.0.0.1:" + (Environment.GetEnvironmentVariable("SMS_GATEWAY_PORT") ?? "3128");
-            Environment.SetEnvironmentVariable("http_proxy", proxy);
-            WebRequest.DefaultWebProxy = new WebProxy(proxy);
         }
     }
 }

@@ -5,6 +5,7 @@ using System.Data.SqlClient;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Net;
 using System.Reflection;
 using System.ServiceProcess;
 using System.Threading;
@@ -22,7 +23,7 @@ namespace Biometric.Tests
         /// <summary>The log folder; once, the Patch and sample rows (patch.sh), and today a working day: a school opens on a weekend by a calendar row.</summary>
         internal static void Ready(SqlConnection reg, SqlConnection school)
         {
-            ReadServiceTests.UseSmsGateway();
+            UseSmsGateway();
             Directory.CreateDirectory(LogFolder);
             if (patched)
                 return;
@@ -38,6 +39,14 @@ namespace Biometric.Tests
                     Exec(school, "INSERT INTO StaffCalendarDetails (StaffId, Calendardate, Holiday) VALUES (@p0, @p1, 'N')", staff[0], DateTime.Today);
             }
             patched = true;
+        }
+
+        // ReadService reaches the SMS gateway stand-in as its http_proxy (README's start command).
+        private static void UseSmsGateway()
+        {
+            string proxy = "http://127.0.0.1:" + (Environment.GetEnvironmentVariable("SMS_GATEWAY_PORT") ?? "3128");
+            Environment.SetEnvironmentVariable("http_proxy", proxy);
+            WebRequest.DefaultWebProxy = new WebProxy(proxy);
         }
 
         /// <summary>Runs OnStart as mono-service does, and returns what the pass added to its log.</summary>
