@@ -15,6 +15,7 @@ namespace MainService
         private Timer Schedular;
         private Timer StaffSchedular;
         string filePath = clsMainGenaeral.getFilePath();
+        private readonly object logLock = new object();
         public Service1()
         {
             InitializeComponent();
@@ -96,6 +97,8 @@ namespace MainService
         /// </summary>
         private void ScheduleService()
         {
+            if (Schedular != null)
+                Schedular.Dispose();
             Schedular = new Timer(new TimerCallback(SchedularCallback));
             DateTime myschedule = DateTime.MinValue;
 
@@ -143,7 +146,8 @@ namespace MainService
                     ReadBioMachineServiceController.Start();
 
                     string ss = "";
-                    while (ServiceStatus != "Running")
+                    // A service that fails to start goes back to Stopped, which also ends the wait.
+                    do
                     {
                         if (ServiceStatus != ss)
                             AppendLine("Status: " + ServiceStatus);
@@ -151,26 +155,26 @@ namespace MainService
                         ss = ServiceStatus;
                         ReadBioMachineServiceController.Refresh();
                         ServiceStatus = ReadBioMachineServiceController.Status.ToString();
-                    }
-                    AppendLine("Service Started!!");
+                    } while (ServiceStatus != "Running" && ServiceStatus != "Stopped");
+                    AppendLine(ServiceStatus == "Running" ? "Service Started!!" : "Status: " + ServiceStatus);
                 }
             }
 
-            // Moves the schedule one more interval ahead when the restart outlasted the planned
+            // Moves the schedule ahead by whole intervals when the restart outlasted the planned
             // time.
-            if (Convert.ToDateTime(clsMainConnection.getServerTime()) > myschedule)
+            DateTime myServerTime = Convert.ToDateTime(clsMainConnection.getServerTime());
+            while (myServerTime > myschedule)
                 myschedule = myschedule.AddMinutes(myReadInterval);
 
-            // Delay is measured from the local clock while the schedule came from server time;
-            // e.g. a 10-minute interval gives about 600000 ms if both clocks match.
-            TimeSpan ts = myschedule.Subtract(DateTime.Now);
+            // Delay is measured on the server clock the schedule came from; e.g. a 10-minute
+            // interval gives 600000 ms.
+            TimeSpan ts = myschedule.Subtract(myServerTime);
 
             string schedule = string.Format("{0} day(s) {1} hour(s) {2} minute(s) {3} seconds(s)", ts.Days, ts.Hours, ts.Minutes, ts.Seconds);
             // The trailing {0} goes into the log unformatted.
             AppendLine("Read Service scheduled to run after: " + schedule + " {0}");
 
-            // Convert.ToInt32 throws when the delay exceeds about 24.8 days of milliseconds; a
-            // negative delay other than -1 makes Change throw.
+            // Convert.ToInt32 throws when the delay exceeds about 24.8 days of milliseconds.
             int dueTime = Convert.ToInt32(ts.TotalMilliseconds);
             // Timeout.Infinite period makes each run one-shot; the callback reschedules itself.
             Schedular.Change(dueTime, Timeout.Infinite);
@@ -182,6 +186,8 @@ namespace MainService
         /// </summary>
         private void ScheduleStaffService()
         {
+            if (StaffSchedular != null)
+                StaffSchedular.Dispose();
             StaffSchedular = new Timer(new TimerCallback(StaffSchedularCallback));
             DateTime myschedule = DateTime.MinValue;
 
@@ -220,7 +226,8 @@ namespace MainService
                     ReadBioMachineServiceController.Start();
 
                     string ss = "";
-                    while (ServiceStatus != "Running")
+                    // A service that fails to start goes back to Stopped, which also ends the wait.
+                    do
                     {
                         if (ServiceStatus != ss)
                             AppendLine("Status: " + ServiceStatus);
@@ -228,15 +235,16 @@ namespace MainService
                         ss = ServiceStatus;
                         ReadBioMachineServiceController.Refresh();
                         ServiceStatus = ReadBioMachineServiceController.Status.ToString();
-                    }
-                    AppendLine("Staff  Read Service Started!!");
+                    } while (ServiceStatus != "Running" && ServiceStatus != "Stopped");
+                    AppendLine(ServiceStatus == "Running" ? "Staff  Read Service Started!!" : "Status: " + ServiceStatus);
                 }
             }
 
-            if (Convert.ToDateTime(clsMainConnection.getServerTime()) > myschedule)
+            DateTime myServerTime = Convert.ToDateTime(clsMainConnection.getServerTime());
+            while (myServerTime > myschedule)
                 myschedule = myschedule.AddMinutes(myReadInterval);
 
-            TimeSpan ts = myschedule.Subtract(DateTime.Now);
+            TimeSpan ts = myschedule.Subtract(myServerTime);
 
             string schedule = string.Format("{0} day(s) {1} hour(s) {2} minute(s) {3} seconds(s)", ts.Days, ts.Hours, ts.Minutes, ts.Seconds);
             AppendLine("Read Service scheduled to run after: " + schedule + " {0}");
@@ -245,25 +253,41 @@ namespace MainService
             StaffSchedular.Change(dueTime, Timeout.Infinite);
         }
         /// <summary>
-        /// Runs on a thread-pool thread; each run arms the next one.
+        /// Runs on a thread-pool thread; each run arms the next one. An error is logged, as in
+        /// OnStart, since one left unhandled on this thread would end the service.
         /// </summary>
         private void SchedularCallback(object e)
         {
-            ScheduleService();
+            try
+            {
+                ScheduleService();
+            }
+            catch (Exception ex)
+            {
+                AppendLine("Main Service Error: " + ex.Message);
+            }
         }
 
         private void StaffSchedularCallback(object e)
         {
-            ScheduleStaffService();
+            try
+            {
+                ScheduleStaffService();
+            }
+            catch (Exception ex)
+            {
+                AppendLine("Main Service Error: " + ex.Message);
+            }
         }
 
         /// <summary>
         /// Each entry gets a timestamp suffix; the folder in the path must already exist or
-        /// AppendAllText throws.
+        /// AppendAllText throws. The student and staff runs append one at a time.
         /// </summary>
         private void AppendLine(string content)
         {
-            File.AppendAllText(filePath, content + string.Format("   【{0}】{1}", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), System.Environment.NewLine));
+            lock (logLock)
+                File.AppendAllText(filePath, content + string.Format("   【{0}】{1}", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), System.Environment.NewLine));
         }
         /// <summary>
         /// Console harness: runs OnStart, waits for two Enter presses, then runs OnStop.

@@ -35,7 +35,7 @@ namespace MainService.Class
                 // switches databases on the next call.
                 SqlCommand CmdReg = new SqlCommand("SELECT TOP (1) Description FROM AcademicYear ORDER BY AcademicYearID DESC", conReg);
 
-                SqlDataReader dr = CmdReg.ExecuteReader();
+                using (SqlDataReader dr = CmdReg.ExecuteReader())
                 if (dr.Read())
                 {
                     // Database name is SCHOOL plus the short year code from getConShort.
@@ -47,8 +47,6 @@ namespace MainService.Class
 
                     conSchool = new SqlConnection(conStrSchool);
                     conSchool.Open();
-                    // The reader is closed only after the school connection opens; an exception
-                    // before that leaves it open.
                     dr.Close();
                     return true;
                 }
@@ -82,7 +80,8 @@ namespace MainService.Class
         /// </summary>
         public static void GetRegistry()
         {
-            Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("Software", true);
+            Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("Software");
+            key.Close();
             key = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@"Software\Biometric\BioSupport");
 
             clsMainGenaeral.gConnetedSoftwareType = Convert.ToInt32(key.GetValue("Softwaretype"));
