@@ -274,6 +274,27 @@ namespace Biometric.Tests
         }
 
         [Fact]
+        public void AMainServiceThatFailsToStartLeavesStartUsable()
+        {
+            string lockFile = Path.Combine(Path.GetTempPath(), "BioMain.lock");
+            File.Delete(lockFile);
+            Directory.CreateDirectory(lockFile);  // a lock file mono-service cannot write: the service ends as it starts
+            try
+            {
+                Run(() =>
+                {
+                    var mdi = Admin();
+                    Assert.Empty(Step(() => Get<ToolStripMenuItem>(mdi, "mnuStart").PerformClick()));
+                    Assert.True(Get<ToolStripMenuItem>(mdi, "mnuStart").Enabled);
+                });
+            }
+            finally
+            {
+                Directory.Delete(lockFile);
+            }
+        }
+
+        [Fact]
         public void ManualReadStudentMarksTheForenoonOnlyFromTheStartLimitToTheEndLimit()
         {
             var marks = ReadStudents(true, "101\t08:55", "102\t09:45", "103\t08:50", "103\t11:00", "104\t08:50", "104\t12:10");

@@ -584,12 +584,13 @@ namespace Biometric.Forms
                 lblMessage.Text = "Bio metric main service is starting, Please wait......";
                 controllerMain.Start();
                 // Refresh is required inside the loop because ServiceController caches Status.
-                // Without it the loop would keep reading the value from before Start.
-                while (sStatus != "Running")
+                // Without it the loop would keep reading the value from before Start. A service
+                // that fails to start goes back to Stopped, which also ends the wait.
+                do
                 {
                     controllerMain.Refresh();
                     sStatus = controllerMain.Status.ToString();
-                }
+                } while (sStatus != "Running" && sStatus != "Stopped");
 
                 if (sStatus == "Running")
                 {
