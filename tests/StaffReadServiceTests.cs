@@ -44,6 +44,23 @@ namespace Biometric.Tests
             Assert.Equal("AP", Marks(Staff.conSchool, "Staff", DateTime.Today)[1]);
         }
 
+        [Fact]
+        public void ProcessWithNoAutoConnectStaffMachineCommitsTheDaysAbsentRows()
+        {
+            string ids = string.Join(",", Open(-5, -1, 4, 5, 4, 6, 8, 7).Select(m => m["MachineId"]));
+            Exec(Staff.conSchool, "UPDATE BioAttendanceMachineConfig SET AutoConnect = 'N' WHERE MachineId IN (" + ids + ")");
+            try
+            {
+                new StaffReadService::StaffReadService.Service1().Process();
+
+                Assert.Equal("AA", Marks(Staff.conSchool, "Staff", DateTime.Today)[1]);
+            }
+            finally
+            {
+                Exec(Staff.conSchool, "UPDATE BioAttendanceMachineConfig SET AutoConnect = 'Y' WHERE MachineId IN (" + ids + ")");
+            }
+        }
+
         /// <summary>Connects as the service does, sets every group's session times (minutes from now), clears today's staff rows.</summary>
         private static DataRow[] Open(params int[] minutes)
         {

@@ -493,7 +493,7 @@ namespace StaffReadService
         }
         /// <summary>
         /// Runs the same steps as OnStart, for being called outside the service start. It commits
-        /// only when machines are found; otherwise the transaction is left open.
+        /// also when no machines are found, so the default absent rows written by save are kept.
         /// </summary>
         public void Process()
         {
@@ -541,13 +541,12 @@ namespace StaffReadService
 
                         FNUpdate();
                         ANUpdate();
-
-                        transaction.Commit();
                     }
                     else
                     {
                         AppendLine("Attendance Machine not found");
                     }
+                    transaction.Commit();
                 }
             }
             catch (Exception ex)
