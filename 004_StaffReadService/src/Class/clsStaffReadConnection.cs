@@ -32,7 +32,7 @@ namespace StaffReadService.Class {
                 // The row with the highest AcademicYearID is taken as the current year, and its
                 // Description names the school database.
                 SqlCommand cmd = new SqlCommand("SELECT TOP (1) Description FROM AcademicYear ORDER BY AcademicYearID DESC", conReg);
-                SqlDataReader dr = cmd.ExecuteReader();
+                using (SqlDataReader dr = cmd.ExecuteReader())
                 if (dr.Read() == true) {
 
                     // The catalog name comes from the year's description: "2023-2024" gives
