@@ -2,6 +2,7 @@ extern alias StaffReadService;
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.IO;
 using System.Linq;
 using Xunit;
 using static Biometric.Tests.ServiceRun;
@@ -58,6 +59,27 @@ namespace Biometric.Tests
             finally
             {
                 Exec(Staff.conSchool, "UPDATE BioAttendanceMachineConfig SET AutoConnect = 'Y' WHERE MachineId IN (" + ids + ")");
+            }
+        }
+
+        [Fact]
+        public void ProcessLogsWhyTheNewestYearsSchoolCatalogCannotOpen()
+        {
+            Staff.GetRegistry();
+            Staff.initConnection();
+            Ready(Staff.conReg, Staff.conSchool);
+            string log = Path.Combine(LogFolder, "StaffReadlog.txt");
+            long before = Size(log);
+            Exec(Staff.conReg, "INSERT INTO AcademicYear (AcademicYearID, Description) VALUES (@p0, @p1)", 2, "2027-2028");
+            try
+            {
+                new StaffReadService::StaffReadService.Service1().Process();
+
+                Assert.Contains("Cannot open database \"SCHOOL2728\"", Added(log, before));
+            }
+            finally
+            {
+                Exec(Staff.conReg, "DELETE FROM AcademicYear WHERE AcademicYearID = @p0", 2);
             }
         }
 

@@ -551,9 +551,10 @@ namespace StaffReadService
             }
             catch (Exception ex)
             {
-                // Rollback is called with no open-transaction check, so a failure before
-                // BeginTransaction or after Commit throws again from here.
-                transaction.Rollback();
+                if (transaction != null && transaction.Connection != null)
+                {
+                    transaction.Rollback();
+                }
                 AppendLine(ex.Message);
             }
         }
