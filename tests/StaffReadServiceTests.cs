@@ -2,8 +2,10 @@ extern alias StaffReadService;
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using Xunit;
 using static Biometric.Tests.ServiceRun;
 using Staff = StaffReadService::StaffReadService.Class.clsStaffReadConnection;
@@ -81,6 +83,25 @@ namespace Biometric.Tests
             {
                 Exec(Staff.conReg, "DELETE FROM AcademicYear WHERE AcademicYearID = @p0", 2);
             }
+        }
+
+        [Fact]
+        public void OnStartUnderAFrenchCultureKeepsTheDaysAttendance()
+        {
+            DataRow[] machines = Open(-5, -1, 4, 5, 4, 6, 8, 7);
+            Devices(new Dictionary<string, string[]> { { Folder(machines[0]), new[] { Punch(Enroll(machines[0], 1), DateTime.Now.AddMinutes(-4)) } } });
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("fr-FR");
+            try
+            {
+                Start(new StaffReadService::StaffReadService.Service1(), "StaffReadlog.txt");
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
+
+            Assert.Equal("PP", Marks(Staff.conSchool, "Staff", DateTime.Today)[1]);
         }
 
         /// <summary>Connects as the service does, sets every group's session times (minutes from now), clears today's staff rows.</summary>

@@ -5,6 +5,7 @@ using System.ComponentModel;
 using System.Data;
 using System.Data.SqlClient;
 using System.Diagnostics;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.ServiceProcess;
@@ -169,7 +170,7 @@ namespace StaffReadService
                     {
                         // One master row per date is shared by all staff; it is looked up again
                         // for each staff member but created only once.
-                        SqlCommand cmd = new SqlCommand(" SELECT AttendanceId FROM StaffAttendanceMaster WHERE AttDate = '" + Convert.ToDateTime(clsStaffReadConnection.getServerDate(transaction)).ToString("dd/MMM/yyyy") + "'", Class.clsStaffReadConnection.conSchool, transaction);
+                        SqlCommand cmd = new SqlCommand(" SELECT AttendanceId FROM StaffAttendanceMaster WHERE AttDate = '" + Convert.ToDateTime(clsStaffReadConnection.getServerDate(transaction)).ToString("dd/MMM/yyyy", CultureInfo.InvariantCulture) + "'", Class.clsStaffReadConnection.conSchool, transaction);
                         SqlDataReader drd = cmd.ExecuteReader();
 
                         // The reader is closed before getNewId and the INSERT run, since the
@@ -179,7 +180,7 @@ namespace StaffReadService
                             drd.Close();
                             attId = Class.clsStaffReadConnection.getNewId("AttendanceId", "StaffAttendanceMaster", Class.clsStaffReadConnection.conSchool, transaction);
 
-                            SqlCommand cmdUpdate = new SqlCommand("INSERT INTO StaffAttendanceMaster VALUES(" + attId.ToString() + ",'" + Convert.ToDateTime(clsStaffReadConnection.getServerDate(transaction)).ToString("dd/MMM/yyyy") + "')", clsStaffReadConnection.conSchool, transaction);
+                            SqlCommand cmdUpdate = new SqlCommand("INSERT INTO StaffAttendanceMaster VALUES(" + attId.ToString() + ",'" + Convert.ToDateTime(clsStaffReadConnection.getServerDate(transaction)).ToString("dd/MMM/yyyy", CultureInfo.InvariantCulture) + "')", clsStaffReadConnection.conSchool, transaction);
                             cmdUpdate.ExecuteNonQuery();
                         }
                         else
@@ -190,7 +191,7 @@ namespace StaffReadService
 
                         // A row already present for this staff member today is left as it is, so
                         // rerunning the service never resets a 'P' to 'A'.
-                        SqlCommand cmd1 = new SqlCommand(" SELECT StaffID FROM StaffAttendanceMaster LEFT JOIN  StaffAttendanceDetails ON StaffAttendanceMaster.AttendanceId = StaffAttendanceDetails.AttendanceId WHERE StaffID = " + dsStaffs.Tables[0].Rows[i]["StaffID"]?.ToString() + " AND StaffAttendanceMaster.AttDate = '" + Convert.ToDateTime(clsStaffReadConnection.getServerDate(transaction)).ToString("dd/MMM/yyyy") + "'", Class.clsStaffReadConnection.conSchool, transaction);
+                        SqlCommand cmd1 = new SqlCommand(" SELECT StaffID FROM StaffAttendanceMaster LEFT JOIN  StaffAttendanceDetails ON StaffAttendanceMaster.AttendanceId = StaffAttendanceDetails.AttendanceId WHERE StaffID = " + dsStaffs.Tables[0].Rows[i]["StaffID"]?.ToString() + " AND StaffAttendanceMaster.AttDate = '" + Convert.ToDateTime(clsStaffReadConnection.getServerDate(transaction)).ToString("dd/MMM/yyyy", CultureInfo.InvariantCulture) + "'", Class.clsStaffReadConnection.conSchool, transaction);
                         SqlDataReader sdr = cmd1.ExecuteReader();
 
                         if (!sdr.Read())
@@ -207,7 +208,7 @@ namespace StaffReadService
                 SqlCommand cmdDelete = new SqlCommand(" DELETE FROM StaffAttendanceDetails " +
                                                      "  FROM StaffAttendanceDetails " +
                                                      "  INNER JOIN  StaffAttendanceMaster ON StaffAttendanceDetails.AttendanceId = StaffAttendanceMaster.AttendanceId " +
-                                                     "  WHERE ForNoon = 'P' AND AfterNoon = 'P' AND AttDate = '" + Convert.ToDateTime(clsStaffReadConnection.getServerDate(transaction)).AddDays(-1).ToString("dd/MMM/yyyy") + "'", Class.clsStaffReadConnection.conSchool, transaction);
+                                                     "  WHERE ForNoon = 'P' AND AfterNoon = 'P' AND AttDate = '" + Convert.ToDateTime(clsStaffReadConnection.getServerDate(transaction)).AddDays(-1).ToString("dd/MMM/yyyy", CultureInfo.InvariantCulture) + "'", Class.clsStaffReadConnection.conSchool, transaction);
                 cmdDelete.ExecuteNonQuery();
             }
             else
@@ -244,7 +245,7 @@ namespace StaffReadService
                 {
                     // Only the 12-hour time is kept, e.g. 14:05:30 is stored as "02:05 PM";
                     // seconds are dropped.
-                    string strTime =new DateTime(idwYear, idwMonth, idwDay, idwHour, idwMinute, idwSecond).ToString("hh:mm tt");
+                    string strTime =new DateTime(idwYear, idwMonth, idwDay, idwHour, idwMinute, idwSecond).ToString("hh:mm tt", CultureInfo.InvariantCulture);
                     // Convert.ToInt32 throws on a non-numeric enroll number, and that aborts and
                     // rolls back the whole run.
                     int eNum = Convert.ToInt32(sdwEnrollNumber);
@@ -308,7 +309,7 @@ namespace StaffReadService
                                     " SET ForNoon = 'P' " +
                                     " FROM  StaffAttendanceDetails " +
                                     " INNER JOIN  StaffAttendanceMaster ON StaffAttendanceDetails.AttendanceId = StaffAttendanceMaster.AttendanceId " +
-                                    " WHERE AttDate = '" + Convert.ToDateTime(clsStaffReadConnection.getServerDate(transaction)).ToString("dd/MMM/yyyy") + "' " +
+                                    " WHERE AttDate = '" + Convert.ToDateTime(clsStaffReadConnection.getServerDate(transaction)).ToString("dd/MMM/yyyy", CultureInfo.InvariantCulture) + "' " +
                                     " AND StaffAttendanceDetails.StaffID = " + Convert.ToInt32(ds.Tables[0].Rows[i]["StaffId"]).ToString()
                                 , Class.clsStaffReadConnection.conSchool, transaction);
                         cmd1.ExecuteNonQuery();
@@ -322,7 +323,7 @@ namespace StaffReadService
                                     " SET ForNoon = 'A' " +
                                     " FROM  StaffAttendanceDetails " +
                                     " INNER JOIN  StaffAttendanceMaster ON StaffAttendanceDetails.AttendanceId = StaffAttendanceMaster.AttendanceId " +
-                                    " WHERE AttDate = '" + Convert.ToDateTime(clsStaffReadConnection.getServerDate(transaction)).ToString("dd/MMM/yyyy") + "' " +
+                                    " WHERE AttDate = '" + Convert.ToDateTime(clsStaffReadConnection.getServerDate(transaction)).ToString("dd/MMM/yyyy", CultureInfo.InvariantCulture) + "' " +
                                     " AND StaffAttendanceDetails.StaffID = " + Convert.ToInt32(ds.Tables[0].Rows[i]["StaffId"]).ToString()
                                , Class.clsStaffReadConnection.conSchool, transaction);
                         cmd1.ExecuteNonQuery();
@@ -339,7 +340,7 @@ namespace StaffReadService
                                     " SET ForNoon = 'P' " +
                                     " FROM  StaffAttendanceDetails " +
                                     " INNER JOIN  StaffAttendanceMaster ON StaffAttendanceDetails.AttendanceId = StaffAttendanceMaster.AttendanceId " +
-                                    " WHERE AttDate = '" + Convert.ToDateTime(clsStaffReadConnection.getServerDate(transaction)).ToString("dd/MMM/yyyy") + "' " +
+                                    " WHERE AttDate = '" + Convert.ToDateTime(clsStaffReadConnection.getServerDate(transaction)).ToString("dd/MMM/yyyy", CultureInfo.InvariantCulture) + "' " +
                                     " AND StaffAttendanceDetails.StaffID = " + Convert.ToInt32(ds.Tables[0].Rows[i]["StaffId"]).ToString()
                                 , Class.clsStaffReadConnection.conSchool, transaction);
                         cmd1.ExecuteNonQuery();
@@ -356,7 +357,7 @@ namespace StaffReadService
                                 " SET AfterNoon = 'P' " +
                                 " FROM  StaffAttendanceDetails " +
                                 " INNER JOIN  StaffAttendanceMaster ON StaffAttendanceDetails.AttendanceId = StaffAttendanceMaster.AttendanceId " +
-                                " WHERE AttDate = '" + Convert.ToDateTime(clsStaffReadConnection.getServerDate(transaction)).ToString("dd/MMM/yyyy") + "' " +
+                                " WHERE AttDate = '" + Convert.ToDateTime(clsStaffReadConnection.getServerDate(transaction)).ToString("dd/MMM/yyyy", CultureInfo.InvariantCulture) + "' " +
                                 " AND StaffAttendanceDetails.StaffID = " + Convert.ToInt32(ds.Tables[0].Rows[i]["StaffId"]).ToString()
                             , Class.clsStaffReadConnection.conSchool, transaction);
                         cmd1.ExecuteNonQuery();
@@ -371,7 +372,7 @@ namespace StaffReadService
                                     " SET AfterNoon = 'A' " +
                                     " FROM  StaffAttendanceDetails " +
                                     " INNER JOIN  StaffAttendanceMaster ON StaffAttendanceDetails.AttendanceId = StaffAttendanceMaster.AttendanceId " +
-                                    " WHERE AttDate = '" + Convert.ToDateTime(clsStaffReadConnection.getServerDate(transaction)).ToString("dd/MMM/yyyy") + "' " +
+                                    " WHERE AttDate = '" + Convert.ToDateTime(clsStaffReadConnection.getServerDate(transaction)).ToString("dd/MMM/yyyy", CultureInfo.InvariantCulture) + "' " +
                                     " AND StaffAttendanceDetails.StaffID = " + Convert.ToInt32(ds.Tables[0].Rows[i]["StaffId"]).ToString()
                                , Class.clsStaffReadConnection.conSchool, transaction);
                         cmd1.ExecuteNonQuery();
@@ -412,7 +413,7 @@ namespace StaffReadService
                                         " SET AfterNoon = 'P' " +
                                         " FROM  StaffAttendanceDetails " +
                                         " INNER JOIN  StaffAttendanceMaster ON StaffAttendanceDetails.AttendanceId = StaffAttendanceMaster.AttendanceId " +
-                                        " WHERE AttDate = '" + Convert.ToDateTime(clsStaffReadConnection.getServerDate(transaction)).ToString("dd/MMM/yyyy") + "' " +
+                                        " WHERE AttDate = '" + Convert.ToDateTime(clsStaffReadConnection.getServerDate(transaction)).ToString("dd/MMM/yyyy", CultureInfo.InvariantCulture) + "' " +
                                         " AND StaffAttendanceDetails.StaffID = " + Convert.ToInt32(ds.Tables[0].Rows[i]["StaffId"]).ToString()
                                 , Class.clsStaffReadConnection.conSchool, transaction);
                         cmd1.ExecuteNonQuery();
@@ -428,7 +429,7 @@ namespace StaffReadService
                                     " SET AfterNoon = 'P' " +
                                     " FROM  StaffAttendanceDetails " +
                                     " INNER JOIN  StaffAttendanceMaster ON StaffAttendanceDetails.AttendanceId = StaffAttendanceMaster.AttendanceId " +
-                                    " WHERE AttDate = '" + Convert.ToDateTime(clsStaffReadConnection.getServerDate(transaction)).ToString("dd/MMM/yyyy") + "' " +
+                                    " WHERE AttDate = '" + Convert.ToDateTime(clsStaffReadConnection.getServerDate(transaction)).ToString("dd/MMM/yyyy", CultureInfo.InvariantCulture) + "' " +
                                     " AND StaffAttendanceDetails.StaffID = " + Convert.ToInt32(ds.Tables[0].Rows[i]["StaffId"]).ToString()
                             , Class.clsStaffReadConnection.conSchool, transaction);
                         cmd1.ExecuteNonQuery();
@@ -443,7 +444,7 @@ namespace StaffReadService
                                     " SET AfterNoon = 'A' " +
                                     " FROM  StaffAttendanceDetails " +
                                     " INNER JOIN  StaffAttendanceMaster ON StaffAttendanceDetails.AttendanceId = StaffAttendanceMaster.AttendanceId " +
-                                    " WHERE AttDate = '" + Convert.ToDateTime(clsStaffReadConnection.getServerDate(transaction)).ToString("dd/MMM/yyyy") + "' " +
+                                    " WHERE AttDate = '" + Convert.ToDateTime(clsStaffReadConnection.getServerDate(transaction)).ToString("dd/MMM/yyyy", CultureInfo.InvariantCulture) + "' " +
                                     " AND StaffAttendanceDetails.StaffID = " + Convert.ToInt32(ds.Tables[0].Rows[i]["StaffId"]).ToString()
                            , Class.clsStaffReadConnection.conSchool, transaction);
                         cmd1.ExecuteNonQuery();
@@ -587,7 +588,7 @@ namespace StaffReadService
                 {
                     if (Class.clsStaffReadConnection.isWorkingDay((int)dsStaffs.Tables[0].Rows[i]["StaffID"] ,transaction))
                     {
-                        SqlCommand cmd = new SqlCommand(" SELECT AttendanceId FROM StaffAttendanceMaster WHERE AttDate = '" + Convert.ToDateTime(clsStaffReadConnection.getServerDate(transaction)).ToString("dd/MMM/yyyy") + "'", Class.clsStaffReadConnection.conSchool, transaction);
+                        SqlCommand cmd = new SqlCommand(" SELECT AttendanceId FROM StaffAttendanceMaster WHERE AttDate = '" + Convert.ToDateTime(clsStaffReadConnection.getServerDate(transaction)).ToString("dd/MMM/yyyy", CultureInfo.InvariantCulture) + "'", Class.clsStaffReadConnection.conSchool, transaction);
                         SqlDataReader drd = cmd.ExecuteReader();
 
                         if (!drd.Read())
@@ -595,7 +596,7 @@ namespace StaffReadService
                             drd.Close();
                             attId = Class.clsStaffReadConnection.getNewId("AttendanceId", "StaffAttendanceMaster", Class.clsStaffReadConnection.conSchool, transaction);
 
-                            SqlCommand cmdUpdate = new SqlCommand("INSERT INTO StaffAttendanceMaster VALUES(" + attId.ToString() + ",'" + Convert.ToDateTime(clsStaffReadConnection.getServerDate(transaction)).ToString("dd/MMM/yyyy") + "')", clsStaffReadConnection.conSchool, transaction);
+                            SqlCommand cmdUpdate = new SqlCommand("INSERT INTO StaffAttendanceMaster VALUES(" + attId.ToString() + ",'" + Convert.ToDateTime(clsStaffReadConnection.getServerDate(transaction)).ToString("dd/MMM/yyyy", CultureInfo.InvariantCulture) + "')", clsStaffReadConnection.conSchool, transaction);
                             cmdUpdate.ExecuteNonQuery();
                         }
                         else
@@ -604,7 +605,7 @@ namespace StaffReadService
                             drd.Close();
                         }
 
-                        SqlCommand cmd1 = new SqlCommand(" SELECT StaffID FROM StaffAttendanceMaster LEFT JOIN  StaffAttendanceDetails ON StaffAttendanceMaster.AttendanceId = StaffAttendanceDetails.AttendanceId WHERE StaffID = " + dsStaffs.Tables[0].Rows[i]["StaffID"]?.ToString() + " AND StaffAttendanceMaster.AttDate = '" + Convert.ToDateTime(clsStaffReadConnection.getServerDate(transaction)).ToString("dd/MMM/yyyy") + "'", Class.clsStaffReadConnection.conSchool, transaction);
+                        SqlCommand cmd1 = new SqlCommand(" SELECT StaffID FROM StaffAttendanceMaster LEFT JOIN  StaffAttendanceDetails ON StaffAttendanceMaster.AttendanceId = StaffAttendanceDetails.AttendanceId WHERE StaffID = " + dsStaffs.Tables[0].Rows[i]["StaffID"]?.ToString() + " AND StaffAttendanceMaster.AttDate = '" + Convert.ToDateTime(clsStaffReadConnection.getServerDate(transaction)).ToString("dd/MMM/yyyy", CultureInfo.InvariantCulture) + "'", Class.clsStaffReadConnection.conSchool, transaction);
                         SqlDataReader sdr = cmd1.ExecuteReader();
 
                         // Existing rows are kept, so statuses already set to 'P' survive a rerun.
@@ -617,7 +618,7 @@ namespace StaffReadService
                         sdr.Close();
 
                         //BIO
-                        SqlCommand cmdbio = new SqlCommand(" SELECT AttendanceId FROM BioStaffAttendanceMaster WHERE AttDate = '" + Convert.ToDateTime(clsStaffReadConnection.getServerDate(transaction)).ToString("dd/MMM/yyyy") + "'", Class.clsStaffReadConnection.conSchool,transaction);
+                        SqlCommand cmdbio = new SqlCommand(" SELECT AttendanceId FROM BioStaffAttendanceMaster WHERE AttDate = '" + Convert.ToDateTime(clsStaffReadConnection.getServerDate(transaction)).ToString("dd/MMM/yyyy", CultureInfo.InvariantCulture) + "'", Class.clsStaffReadConnection.conSchool,transaction);
                         SqlDataReader drdbio = cmdbio.ExecuteReader();
 
                         if (!drdbio.Read())
@@ -625,7 +626,7 @@ namespace StaffReadService
                             drdbio.Close();
                             bioAttId = Class.clsStaffReadConnection.getNewId("AttendanceId", "BioStaffAttendanceMaster", Class.clsStaffReadConnection.conSchool, transaction);
 
-                            SqlCommand cmdbioUpdate = new SqlCommand("INSERT INTO BioStaffAttendanceMaster VALUES(" + bioAttId.ToString() + ",'" + Convert.ToDateTime(clsStaffReadConnection.getServerDate(transaction)).ToString("dd/MMM/yyyy") + "')", clsStaffReadConnection.conSchool, transaction);
+                            SqlCommand cmdbioUpdate = new SqlCommand("INSERT INTO BioStaffAttendanceMaster VALUES(" + bioAttId.ToString() + ",'" + Convert.ToDateTime(clsStaffReadConnection.getServerDate(transaction)).ToString("dd/MMM/yyyy", CultureInfo.InvariantCulture) + "')", clsStaffReadConnection.conSchool, transaction);
                             cmdbioUpdate.ExecuteNonQuery();
                         }
                         else

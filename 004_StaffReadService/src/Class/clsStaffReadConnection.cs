@@ -188,7 +188,7 @@ namespace StaffReadService.Class {
             DataSet ds;
             // Today's date is sent as dd/MMM/yyyy, for example 05/Mar/2024. Only whether a row
             // exists matters; the Holiday value itself is never read.
-            da = new SqlDataAdapter(new SqlCommand("SELECT Holiday FROM StaffCalendarDetails WHERE StaffId = " + staffId + " And Calendardate = '" + Convert.ToDateTime(getServerDate(tranObj)).ToString("dd/MMM/yyyy") + "'", conSchool, tranObj));
+            da = new SqlDataAdapter(new SqlCommand("SELECT Holiday FROM StaffCalendarDetails WHERE StaffId = " + staffId + " And Calendardate = '" + Convert.ToDateTime(getServerDate(tranObj)).ToString("dd/MMM/yyyy", System.Globalization.CultureInfo.InvariantCulture) + "'", conSchool, tranObj));
             ds = new DataSet();
             da.Fill(ds);
             ds.Dispose();
