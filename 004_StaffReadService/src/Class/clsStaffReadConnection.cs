@@ -127,7 +127,7 @@ namespace StaffReadService.Class {
             if (conVal != null) {
                 command = new SqlCommand(qry, conVal);
             } else {
-                command = new SqlCommand(qry, conVal);
+                command = new SqlCommand(qry, conSchool);
             }
 
             if (tranOb != null) {
