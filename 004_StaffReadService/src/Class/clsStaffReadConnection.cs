@@ -219,6 +219,7 @@ namespace StaffReadService.Class {
             // change which row matches.
             qryCmnd.Parameters.AddWithValue("@SKey", varnm + " ");
             qryCmnd.Connection = conVal;
+            qryCmnd.Transaction = tranObj;
             SqlDataAdapter DAp = new SqlDataAdapter(qryCmnd);
             DAp.Fill(dtTemp);
             DAp.Dispose();
