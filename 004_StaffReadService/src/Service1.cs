@@ -80,6 +80,7 @@ namespace StaffReadService
                             if (objZkeeper.Connect_Net(dsAttMachines.Tables[0].Rows[i]["MachineIP"].ToString(), Convert.ToInt32(dsAttMachines.Tables[0].Rows[i]["MachinePort"])))
                             {
                                 GetLogData(objZkeeper, Convert.ToInt32(dsAttMachines.Tables[0].Rows[i]["MachineNo"]), Convert.ToInt32(dsAttMachines.Tables[0].Rows[i]["MachineId"]), dsAttMachines.Tables[0].Rows[i]["MemberType"].ToString());
+                                objZkeeper.Disconnect();
 
                                 SqlCommand command1 = new SqlCommand("UPDATE BioAttendanceMachineConfig SET MachineStatus = 'Y' WHERE MachineId = " + Convert.ToInt32(dsAttMachines.Tables[0].Rows[i]["MachineId"]).ToString(), clsStaffReadConnection.conSchool, transaction);
                                 command1.ExecuteNonQuery();
@@ -524,6 +525,7 @@ namespace StaffReadService
                             if (objZkeeper.Connect_Net(dsAttMachines.Tables[0].Rows[i]["MachineIP"].ToString(), Convert.ToInt32(dsAttMachines.Tables[0].Rows[i]["MachinePort"])))
                             {
                                 GetLogData(objZkeeper, Convert.ToInt32(dsAttMachines.Tables[0].Rows[i]["MachineNo"]), Convert.ToInt32(dsAttMachines.Tables[0].Rows[i]["MachineId"]), dsAttMachines.Tables[0].Rows[i]["MemberType"].ToString());
+                                objZkeeper.Disconnect();
 
                                 SqlCommand command1 = new SqlCommand("UPDATE BioAttendanceMachineConfig SET MachineStatus = 'Y' WHERE MachineId = " + Convert.ToInt32(dsAttMachines.Tables[0].Rows[i]["MachineId"]).ToString(), clsStaffReadConnection.conSchool,transaction);
                                 command1.ExecuteNonQuery();
