@@ -74,12 +74,14 @@ namespace StaffReadService.Class {
         /// </summary>
         public static void GetRegistry() {
             Microsoft.Win32.RegistryKey regKey;
-            regKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("Software", true);
+            regKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("Software");
+            regKey.Close();
             regKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("Software\\Biometric\\BioSupport");
 
             string strInstalltionnName = System.Configuration.ConfigurationManager.AppSettings["InstallationName"];
 
             if (strInstalltionnName != null) {
+                regKey.Close();
                 regKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("Software\\Biometric\\BioSupport\\" + strInstalltionnName);
             }
 
