@@ -332,6 +332,38 @@ namespace Biometric.Tests
         }
 
         [Fact]
+        public void ManualReadsAskForANewReadWhenTheDateChangesAfterTheRead()
+        {
+            Run(() =>
+            {
+                var mdi = Admin();
+                DateTime other = ReadDay.AddDays(7);
+                Clear(conSchool, "Student", other);
+                Clear(conSchool, "Staff", other);
+                Device(4370, "101\t08:55");
+                Read(Open<frmManualRead>(mdi, "mnuManualReadStudent"), 1, true, other);
+                Device(4371, "1\t08:40");
+                Read(Open<frmStaffManualRead>(mdi, "mnuManualReadStaff"), 2, true, other);
+                Assert.Empty(Marks(conSchool, "Student", other));
+                Assert.Empty(Marks(conSchool, "Staff", other));
+            });
+        }
+
+        [Fact]
+        public void ManualReadStaffMarksTheGroupsWhenAClockUserIsInNoGroup()
+        {
+            Run(() =>
+            {
+                var mdi = Admin();
+                Clear(conSchool, "Staff", ReadDay);
+                Sessions(conSchool, "BioStaffSessionSetting", "8:45 AM", "9:15 AM", "12:30 PM", "12:00 PM", "1:00 PM", "1:30 PM", "3:30 PM", "3:00 PM");
+                Device(4371, "1\t08:40", "9\t08:40");
+                Read(Open<frmStaffManualRead>(mdi, "mnuManualReadStaff"), 2, true);
+                Assert.Equal("PP", Marks(conSchool, "Staff", ReadDay)[1]);
+            });
+        }
+
+        [Fact]
         public void StaffWorkOnlyFromTheirJoiningDateToTheirLeavingDate()
         {
             Run(() =>
@@ -367,8 +399,8 @@ namespace Biometric.Tests
             return marks;
         }
 
-        /// <summary>Chooses the machine and the day, connects, reads and updates the session.</summary>
-        private static void Read(Form form, int machineId, bool forenoon)
+        /// <summary>Chooses the machine and the day, connects, reads and updates the session; with an update day, the date is moved there before Update, which asks for a new read.</summary>
+        private static void Read(Form form, int machineId, bool forenoon, DateTime? updateDay = null)
         {
             Get<DateTimePicker>(form, "dtpFromDate").Value = ReadDay;
             // The form takes the machine's address only when the user is on the list.
@@ -380,7 +412,8 @@ namespace Biometric.Tests
             Assert.Equal("Disconnect", Get<Button>(form, "btnConnect").Text);
             Assert.Equal(new[] { "Reading Completed" }, Click(form, "btnRead"));
             Get<RadioButton>(form, forenoon ? "rdbForeNoon" : "rdbAfterNoon").Checked = true;
-            Assert.Equal(new[] { "Attendance Updated" }, Click(form, "btnUpdate"));
+            Get<DateTimePicker>(form, "dtpFromDate").Value = updateDay ?? ReadDay;
+            Assert.Equal(new[] { updateDay == null ? "Attendance Updated" : "Read Data Before Update Attendance" }, Click(form, "btnUpdate"));
             Click(form, "btnConnect");
         }
 

@@ -170,6 +170,7 @@ namespace Biometric.Forms
             this.dtpFromDate.Size = new System.Drawing.Size(101, 22);
             this.dtpFromDate.TabIndex = 1;
             this.dtpFromDate.Value = new System.DateTime(2017, 1, 13, 17, 40, 0, 0);
+            this.dtpFromDate.ValueChanged += new System.EventHandler(this.dtpFromDate_ValueChanged);
             // 
             // lblFNStartime
             // 

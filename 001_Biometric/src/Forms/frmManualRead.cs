@@ -793,8 +793,8 @@ namespace Biometric.Forms
             bool isTrans = false;
             try
             {
-                // isRead makes sure Read has filled BioTMPAttendance in this session before the
-                // register is built from it.
+                // isRead makes sure Read has filled BioTMPAttendance in this session, for the date
+                // on the picker, before the register is built from it.
                 if (isRead)
                 {
                     this.Cursor = System.Windows.Forms.Cursors.WaitCursor;
@@ -876,6 +876,12 @@ namespace Biometric.Forms
         {
             new SqlCommand("DELETE FROM BioTMPAttendance", ClsConnection.conSchool).ExecuteNonQuery();
             MessageBox.Show("Data cleared", cnstFormCaption, MessageBoxButtons.OK, MessageBoxIcon.Information);
+        }
+
+        // The punches read are those of the date read; another date needs a new Read.
+        private void dtpFromDate_ValueChanged(object sender, EventArgs e)
+        {
+            isRead = false;
         }
 
         private void rdbForeNoon_CheckedChanged(object sender, EventArgs e)

@@ -421,7 +421,7 @@ namespace Biometric.Forms
         private void AttendanceUpdate(DateTime readDateFN, SqlTransaction tranObj)
         {
 
-            SqlDataAdapter da = new SqlDataAdapter(new SqlCommand("SELECT DISTINCT StaffId FROM BioTMPStaffAttendance", ClsConnection.conSchool, tranObj));
+            SqlDataAdapter da = new SqlDataAdapter(new SqlCommand("SELECT DISTINCT StaffId FROM BioTMPStaffAttendance WHERE StaffId IN (SELECT StaffAttendanceGroupDetails.StaffID FROM BioStaffSessionSetting INNER JOIN StaffAttendanceGroupDetails ON BioStaffSessionSetting.StaffAttendanceGroupId = StaffAttendanceGroupDetails.StaffAttendanceGroupId)", ClsConnection.conSchool, tranObj));
             DataSet ds = new DataSet();
             da.Fill(ds);
             da.Dispose();
@@ -933,7 +933,7 @@ namespace Biometric.Forms
             try
             {
                 // Update is refused until Read has filled the holding table in this session of the
-                // form. initform resets the flag.
+                // form. initform and a change of the date reset the flag.
                 if (isRead)
                 {
 
@@ -1014,6 +1014,12 @@ namespace Biometric.Forms
             }
         }
 
+        // The punches read are those of the date read; another date needs a new Read.
+        private void dtpFromDate_ValueChanged(object sender, EventArgs e)
+        {
+            isRead = false;
+        }
+
         private void btnClearData_Click(object sender, EventArgs e)
         {
             // After this, Update works on an empty holding table, until Read is run again.
@@ -1023,12 +1029,12 @@ namespace Biometric.Forms
         }
 
         /// <summary>
-        /// Morning rules for each staff member who has punches. The gap is the number of minutes
-        /// between the first and the last punch.
+        /// Morning rules for each staff member who has punches and a group with session times (the
+        /// limits come from there). The gap is the number of minutes between the first and the last punch.
         /// </summary>
         private void FNUpdate(DateTime readDate,SqlTransaction tranObj)
         {
-            SqlDataAdapter da = new SqlDataAdapter(new SqlCommand("SELECT DISTINCT StaffId FROM BioTMPStaffAttendance",ClsConnection.conSchool,tranObj));
+            SqlDataAdapter da = new SqlDataAdapter(new SqlCommand("SELECT DISTINCT StaffId FROM BioTMPStaffAttendance WHERE StaffId IN (SELECT StaffAttendanceGroupDetails.StaffID FROM BioStaffSessionSetting INNER JOIN StaffAttendanceGroupDetails ON BioStaffSessionSetting.StaffAttendanceGroupId = StaffAttendanceGroupDetails.StaffAttendanceGroupId)",ClsConnection.conSchool,tranObj));
             DataSet ds = new DataSet();
             da.Fill(ds);
             da.Dispose();
@@ -1124,12 +1130,12 @@ namespace Biometric.Forms
 
 
         /// <summary>
-        /// The same rules as FNUpdate, applied to the AfterNoon column and the AN limits only. The
-        /// morning column is not touched.
+        /// The same rules as FNUpdate, for the same staff members, applied to the AfterNoon column and
+        /// the AN limits only. The morning column is not touched.
         /// </summary>
         private void ANUpdate(DateTime readDate,SqlTransaction tranObj)
         {
-            SqlDataAdapter da = new SqlDataAdapter(new SqlCommand("SELECT DISTINCT StaffId FROM BioTMPStaffAttendance",ClsConnection.conSchool,tranObj));
+            SqlDataAdapter da = new SqlDataAdapter(new SqlCommand("SELECT DISTINCT StaffId FROM BioTMPStaffAttendance WHERE StaffId IN (SELECT StaffAttendanceGroupDetails.StaffID FROM BioStaffSessionSetting INNER JOIN StaffAttendanceGroupDetails ON BioStaffSessionSetting.StaffAttendanceGroupId = StaffAttendanceGroupDetails.StaffAttendanceGroupId)",ClsConnection.conSchool,tranObj));
             DataSet ds = new DataSet();
             da.Fill(ds);
             da.Dispose();
