@@ -101,6 +101,34 @@ namespace Biometric.Tests
         }
 
         [Fact]
+        public void MachineMasterDoubleClickOnARowDeletedElsewhereAddsANewMachine()
+        {
+            Run(() =>
+            {
+                var mdi = Admin();
+                Exec(conSchool, "INSERT INTO BioAttendanceMachineConfig (MachineId, MachineNo, MachineIP, MachinePort, AutoConnect, MemberType) VALUES (98, 8, '127.0.0.8', 4398, 'N', 'E');" +
+                    "INSERT INTO BioAttendanceMachineConfig (MachineId, MachineNo, MachineIP, MachinePort, AutoConnect, MemberType) VALUES (99, 9, '127.0.0.9', 4399, 'N', 'E')");
+                try
+                {
+                    var form = Open<frmAttendanceConfig>(mdi, "mnuMachine");
+                    Load(form, "dgvAtConfig", "dgv_MID", 99);
+                    Click(form, "btn_Refresh");
+                    Exec(conSchool, "DELETE FROM BioAttendanceMachineConfig WHERE MachineId = 98");
+                    Load(form, "dgvAtConfig", "dgv_MID", 98);
+                    Get<TextBox>(form, "txtMachineno").Text = "7";
+                    Get<iptb.IPTextBox>(form, "txtIP").Text = "127.0.0.7";
+                    Get<TextBox>(form, "txtPort").Text = "4397";
+                    Assert.Empty(Click(form, "btn_Save"));
+                    Assert.Equal(2, Convert.ToInt32(Scalar(conSchool, "SELECT COUNT(*) FROM BioAttendanceMachineConfig WHERE MachinePort IN (4397, 4399)")));
+                }
+                finally
+                {
+                    Exec(conSchool, "DELETE FROM BioAttendanceMachineConfig WHERE MachinePort IN (4397, 4398, 4399)");
+                }
+            });
+        }
+
+        [Fact]
         public void StudentSessionSavesTheOneRowWithItsIntervalAndGap()
         {
             Run(() =>
@@ -198,12 +226,12 @@ namespace Biometric.Tests
                 Assert.Equal(new[] { "Format Type Exists." }, Click(form, "btn_Save"));
 
                 long absent = Convert.ToInt64(Scalar(conReg, "SELECT SMSFormatId FROM BioSMSFormat WHERE FormatType = 'A'"));
-                Load(form, absent);
+                Load(form, "dgvFormat", "dgv_ID", absent);
                 form.txtFormatContent.Text = "{Name} is absent on {Date}.";
                 Assert.Equal(new[] { "SMS Format Saved" }, Click(form, "btn_Save"));
                 Assert.Equal("{Name} is absent on {Date}.", Scalar(conReg, "SELECT FormatContent FROM BioSMSFormat WHERE SMSFormatId = @p0", absent));
 
-                Load(form, absent);
+                Load(form, "dgvFormat", "dgv_ID", absent);
                 Click(form, "btn_Delete", DialogResult.Yes);
                 Assert.Null(Scalar(conReg, "SELECT 1 FROM BioSMSFormat WHERE FormatType = 'A'"));
                 form.txtFormatName.Text = "Absent";
@@ -423,11 +451,11 @@ namespace Biometric.Tests
             Devices(new Dictionary<string, string[]> { { "127.0.0.1_" + port, punches.Select(p => Punch(p.Split('\t')[0], ReadDay + TimeSpan.Parse(p.Split('\t')[1]))).ToArray() } });
         }
 
-        /// <summary>Loads a format into the SMS Format screen as the user does: a double-click on its row.</summary>
-        private static void Load(frmSMSFormat form, long id)
+        /// <summary>Loads a row into a screen as the user does: a double-click on the grid row whose id column holds the id.</summary>
+        private static void Load(Form form, string gridName, string column, long id)
         {
-            var grid = Get<DataGridView>(form, "dgvFormat");
-            grid.CurrentCell = grid.Rows.Cast<DataGridViewRow>().Single(r => Convert.ToInt64(r.Cells["dgv_ID"].Value) == id).Cells.Cast<DataGridViewCell>().First(c => c.Visible);
+            var grid = Get<DataGridView>(form, gridName);
+            grid.CurrentCell = grid.Rows.Cast<DataGridViewRow>().Single(r => Convert.ToInt64(r.Cells[column].Value) == id).Cells.Cast<DataGridViewCell>().First(c => c.Visible);
             Step(() => typeof(Control).GetMethod("OnDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { EventArgs.Empty }));
         }
 

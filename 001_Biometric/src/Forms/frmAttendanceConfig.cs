@@ -470,8 +470,8 @@ namespace Biometric.Forms
                 if (dgvAtConfig.RowCount > 0 && dgvAtConfig.CurrentRow.Index != -1)
                 {
                     loadmachine((long)Microsoft.VisualBasic.Conversion.Val(dgvAtConfig.CurrentRow.Cells["dgv_MID"].Value));
-                    // Edit mode is set here even when loadmachine found no matching row.
-                    EditMode = ClsGeneral.ChangeMode(this, cnstFormCaption, true);
+                    // Edit mode stays as loadmachine left it: set only when it found the row.
+                    EditMode = ClsGeneral.ChangeMode(this, cnstFormCaption, EditMode);
                     txtMachineno.Focus();
                 }
             }
