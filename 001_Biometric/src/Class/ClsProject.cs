@@ -30,7 +30,7 @@ namespace Biometric.Class
 
             // The default argument is the two-character text '' (two quote marks), not an empty
             // string. That makes this branch the default, and the literal '' becomes a constant
-            // sort column in the select list.
+            // sort column in the select list, named SortOrderField like the sort field below.
             if (SortOrderFieldNotInDBC.Length != 0) //Sort Order Field Not In DBC
             {
 
@@ -49,9 +49,9 @@ namespace Biometric.Class
                 }
                 else
                 {
-                    strSql = "SELECT " + strCSV(strBoundColumn, strlistField, SortOrderFieldNotInDBC)
+                    strSql = "SELECT " + strCSV(strBoundColumn, strlistField, SortOrderFieldNotInDBC + " AS SortOrderField")
                             + " FROM " + strTable;
-                    strSortOrder = SortOrderFieldNotInDBC;
+                    strSortOrder = "SortOrderField";
 
                 }
             }
