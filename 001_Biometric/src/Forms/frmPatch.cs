@@ -264,9 +264,7 @@ namespace Biometric.Forms
                 strQry.AppendLine("Divisions ON Students.DivisionID = Divisions.DivisionID ON BioStudentAttendanceDet.AdmissionNo = Students.AdmissionNo INNER JOIN");
                 strQry.AppendLine("Sections ON Courses.SectionID = Sections.SectionID AND Courses.SectionID = Sections.SectionID LEFT OUTER JOIN");
                 strQry.AppendLine("BioAttendanceMachineConfig ON BioStudentAttendanceDet.CheckoutMachineId = BioAttendanceMachineConfig.MachineId");
-                // In this branch spaces are replaced by ' / ', so the literal reads "dd / mon /
-                // yyyy" rather than the slash-only form used by the other branches.
-                strQry.AppendLine("WHERE BioStudentAttendance.AttDate = '+  QUOTENAME (REPLACE(CONVERT(VARCHAR(11),@date,106),' ',' / '),'''') + @where +");
+                strQry.AppendLine("WHERE BioStudentAttendance.AttDate = '+  QUOTENAME (REPLACE(CONVERT(VARCHAR(11),@date,106),' ','/'),'''') + @where +");
                 strQry.AppendLine("'ORDER BY Sections.SlOrder, Courses.CourseOrder, Divisions.SlOrder, AdmissionNo, Students.Name'");
                 strQry.AppendLine("END");   
                 strQry.AppendLine("IF @status = 'Absent'");
