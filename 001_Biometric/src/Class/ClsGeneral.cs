@@ -128,13 +128,14 @@ namespace Biometric.Class
             string sValue = null;
 
 
-            oReg = Registry.CurrentUser.OpenSubKey("Software", true);
+            oReg = Registry.CurrentUser.OpenSubKey("Software");
             subReg = oReg.OpenSubKey(sKey);
+            oReg.Close();
 
             if (subReg != null)
             {
-                // The returned key is discarded, so the value is read from subReg itself.
-                subReg.OpenSubKey(sKeyName);
+                // The returned key is only closed, so the value is read from subReg itself.
+                subReg.OpenSubKey(sKeyName)?.Close();
 
                 if (subReg != null)
                 {
@@ -195,11 +196,13 @@ namespace Biometric.Class
         // called to populate variable with values in the registry 
         public static void GetRegistry()
         {
-            RegistryKey regKey = Registry.LocalMachine.OpenSubKey("Software", true);
+            RegistryKey regKey = Registry.LocalMachine.OpenSubKey("Software");
+            regKey.Close();
             regKey = Registry.LocalMachine.OpenSubKey("Software\\Biometric\\BioSupport");
             string installationName = ConfigurationManager.AppSettings["InstallationName"];
             if (installationName != null)
             {
+                regKey.Close();
                 regKey = Registry.LocalMachine.OpenSubKey("Software\\Biometric\\BioSupport" + "\\" + installationName);
             }
             gConnetedSoftwareType = Convert.ToInt32(regKey.GetValue("Softwaretype"));
