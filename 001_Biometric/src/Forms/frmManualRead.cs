@@ -97,8 +97,10 @@ namespace Biometric.Forms
                 case "Disconnected":
                     {
                         ShowStatusBar("The device is switched off", true);
+                        isDeviceConnected = false;
                         btnConnect.Text = "Connect";
                         ToggleControls(false);
+                        cboMachine.Enabled = true;
 
                         break;
                     }
