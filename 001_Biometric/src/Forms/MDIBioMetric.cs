@@ -649,7 +649,7 @@ namespace Biometric.Forms
                 mnuMaster.Enabled = true;
                 mnuSessionSettings.Enabled = true;
                 mnuEntry.Enabled = true;
-                mnuSMS.Enabled = true;
+                mnuSMS.Enabled = this.isSMSinSchool();
                 mnuReport.Enabled = true;
                 mnuSystemAdmin.Enabled = true;
             }
@@ -677,7 +677,7 @@ namespace Biometric.Forms
                     mnuMaster.Enabled = true;
                     mnuSessionSettings.Enabled = true;
                     mnuEntry.Enabled = true;
-                    mnuSMS.Enabled = true;
+                    mnuSMS.Enabled = this.isSMSinSchool();
                     mnuReport.Enabled = true;
                     mnuSystemAdmin.Enabled = true;
                 }
