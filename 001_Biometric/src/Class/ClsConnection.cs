@@ -48,6 +48,7 @@ namespace Biometric.Class
                 SqlCommand cmd = new SqlCommand("SELECT  Description FROM AcademicYear WHERE  AcademicYearID = " + ClsGeneral.gAcademicYearID.ToString(), conReg);
 
                 SqlDataReader reader = cmd.ExecuteReader();
+                using (reader)
                 if (reader.Read())
                 {
                     // The cast assumes Description is a non-null string column.
