@@ -234,9 +234,9 @@ namespace Biometric.Class
 
         /// <summary>
         /// Key filter for numeric entry. Digits stop once decimalPlace digits follow the point, and
-        /// a second separator is rejected. The negative sign is always rejected when NetgativeSign
-        /// is true, and passes through when it is false. Group separators and backspace pass, and
-        /// every other key is blocked. The checks look for "." in the text, so they only match a
+        /// a second separator is rejected. With NetgativeSign true, one negative sign is taken at
+        /// the start of the text; with it false, the sign passes through. Group separators and
+        /// backspace pass, and every other key is blocked. The checks look for "." in the text, so they only match a
         /// culture whose separator is ".".
         /// </summary>
         public static void decimalTextBox(TextBox txt,
@@ -290,7 +290,7 @@ namespace Biometric.Class
                     }
                     else
                     {
-                        e.Handled = true;
+                        e.Handled = false;
                         return;
                     }
                 }
