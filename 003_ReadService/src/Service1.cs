@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Data.SqlClient;
+using System.Globalization;
 using System.ComponentModel;
 using System.IO;
 using System.Linq;
@@ -213,13 +214,13 @@ namespace ReadService
                     // The date is sent as dd/MMM/yyyy text, which SQL Server parses according to
                     // its language setting. The check stops a second run on the same day from
                     // inserting duplicates.
-                    SqlCommand cmdCheck = new SqlCommand(" SELECT 1 FROM StudentAttendanceMaster WHERE DivisionId = " + ds.Tables[0].Rows[i]["DivisionID"].ToString() + " AND AttDate = '" + Convert.ToDateTime(clsReadConnection.getServerDate()).ToString("dd/MMM/yyyy") + "'", clsReadConnection.conSchool);
+                    SqlCommand cmdCheck = new SqlCommand(" SELECT 1 FROM StudentAttendanceMaster WHERE DivisionId = " + ds.Tables[0].Rows[i]["DivisionID"].ToString() + " AND AttDate = '" + Convert.ToDateTime(clsReadConnection.getServerDate()).ToString("dd/MMM/yyyy", CultureInfo.InvariantCulture) + "'", clsReadConnection.conSchool);
                     SqlDataReader dr = cmdCheck.ExecuteReader();
                     if (!dr.Read())
                     {
                         dr.Close();
                         long id = clsReadConnection.getNewId("AttendanceId", "StudentAttendanceMaster", clsReadConnection.conSchool);
-                        new SqlCommand("INSERT INTO StudentAttendanceMaster VALUES(" + id.ToString() + "," + ds.Tables[0].Rows[i]["DivisionID"].ToString() + ",'" + Convert.ToDateTime(clsReadConnection.getServerDate()).ToString("dd/MMM/yyyy") + "')", clsReadConnection.conSchool).ExecuteNonQuery();
+                        new SqlCommand("INSERT INTO StudentAttendanceMaster VALUES(" + id.ToString() + "," + ds.Tables[0].Rows[i]["DivisionID"].ToString() + ",'" + Convert.ToDateTime(clsReadConnection.getServerDate()).ToString("dd/MMM/yyyy", CultureInfo.InvariantCulture) + "')", clsReadConnection.conSchool).ExecuteNonQuery();
 
                         SqlDataAdapter daStudents = new SqlDataAdapter("SELECT AdmissionNo FROM  Students WHERE (Students.TerminationStatus = 0) AND DivisionID = " + ds.Tables[0].Rows[i]["DivisionID"].ToString(), clsReadConnection.conSchool);
                         DataSet dsStudents = new DataSet();
@@ -236,7 +237,7 @@ namespace ReadService
 
                         // Removes yesterday's detail rows where both sessions were present. This
                         // runs when a master row is created and also on non-working days.
-                        new SqlCommand(" DELETE FROM StudentAttendanceDetails  FROM StudentAttendanceDetails INNER JOIN  StudentAttendanceMaster ON StudentAttendanceDetails.AttendanceId = StudentAttendanceMaster.AttendanceId  WHERE ForNoon = 'P' AND AfterNoon = 'P' AND AttDate = '" + Convert.ToDateTime(clsReadConnection.getServerDate()).AddDays(-1).ToString("dd/MMM/yyyy") + "'", clsReadConnection.conSchool).ExecuteNonQuery();
+                        new SqlCommand(" DELETE FROM StudentAttendanceDetails  FROM StudentAttendanceDetails INNER JOIN  StudentAttendanceMaster ON StudentAttendanceDetails.AttendanceId = StudentAttendanceMaster.AttendanceId  WHERE ForNoon = 'P' AND AfterNoon = 'P' AND AttDate = '" + Convert.ToDateTime(clsReadConnection.getServerDate()).AddDays(-1).ToString("dd/MMM/yyyy", CultureInfo.InvariantCulture) + "'", clsReadConnection.conSchool).ExecuteNonQuery();
                     }
                     // Closing again is harmless after the close on the insert path; on the
                     // existing-row path this is the only close.
@@ -244,7 +245,7 @@ namespace ReadService
                 }
                 else
                 {
-                    new SqlCommand(" DELETE FROM StudentAttendanceDetails  FROM StudentAttendanceDetails INNER JOIN  StudentAttendanceMaster ON StudentAttendanceDetails.AttendanceId = StudentAttendanceMaster.AttendanceId  WHERE ForNoon = 'P' AND AfterNoon = 'P' AND AttDate = '" + Convert.ToDateTime(clsReadConnection.getServerDate()).AddDays(-1).ToString("dd/MMM/yyyy") + "'", clsReadConnection.conSchool).ExecuteNonQuery();
+                    new SqlCommand(" DELETE FROM StudentAttendanceDetails  FROM StudentAttendanceDetails INNER JOIN  StudentAttendanceMaster ON StudentAttendanceDetails.AttendanceId = StudentAttendanceMaster.AttendanceId  WHERE ForNoon = 'P' AND AfterNoon = 'P' AND AttDate = '" + Convert.ToDateTime(clsReadConnection.getServerDate()).AddDays(-1).ToString("dd/MMM/yyyy", CultureInfo.InvariantCulture) + "'", clsReadConnection.conSchool).ExecuteNonQuery();
                 }
             }
         }
@@ -322,7 +323,7 @@ namespace ReadService
         {
             // Forenoon considers only students whose punches include at least one at or before the
             // FN end time.
-            string cmdStr = "SELECT DISTINCT AdmissionId FROM BioTMPAttendance WHERE CAST(PunchTime AS TIME) <= CAST('" + clsReadConnection.getFNEndtime().ToString("HH:mm:ss") + "' AS time)";
+            string cmdStr = "SELECT DISTINCT AdmissionId FROM BioTMPAttendance WHERE CAST(PunchTime AS TIME) <= CAST('" + clsReadConnection.getFNEndtime().ToString("HH:mm:ss", CultureInfo.InvariantCulture) + "' AS time)";
             SqlDataAdapter da = new SqlDataAdapter(cmdStr, clsReadConnection.conSchool);
             DataSet ds = new DataSet();
             da.Fill(ds);
@@ -349,7 +350,7 @@ namespace ReadService
                 if ((diff <= clsReadConnection.getMinGap()) && (minTime <= clsReadConnection.getFNStartlimit()))
                 {
                     AppendLine("CASE4");
-                    new SqlCommand(" UPDATE    StudentAttendanceDetails SET ForNoon = 'P' FROM  StudentAttendanceDetails INNER JOIN  StudentAttendanceMaster ON StudentAttendanceDetails.AttendanceId = StudentAttendanceMaster.AttendanceId WHERE AttDate = '" + Convert.ToDateTime(clsReadConnection.getServerDate()).ToString("dd/MMM/yyyy") + "' AND StudentAttendanceDetails.AdmissionNo = " + Convert.ToInt32(ds.Tables[0].Rows[i]["AdmissionId"]).ToString() + "", clsReadConnection.conSchool).ExecuteNonQuery();
+                    new SqlCommand(" UPDATE    StudentAttendanceDetails SET ForNoon = 'P' FROM  StudentAttendanceDetails INNER JOIN  StudentAttendanceMaster ON StudentAttendanceDetails.AttendanceId = StudentAttendanceMaster.AttendanceId WHERE AttDate = '" + Convert.ToDateTime(clsReadConnection.getServerDate()).ToString("dd/MMM/yyyy", CultureInfo.InvariantCulture) + "' AND StudentAttendanceDetails.AdmissionNo = " + Convert.ToInt32(ds.Tables[0].Rows[i]["AdmissionId"]).ToString() + "", clsReadConnection.conSchool).ExecuteNonQuery();
                 }
 
                 // The cases are not exclusive and run in order, so a later matching case
@@ -357,13 +358,13 @@ namespace ReadService
                 if ((diff > clsReadConnection.getMinGap()) && (maxTime < clsReadConnection.getFNEndlimit()))
                 {
                     AppendLine("CASE5");
-                    new SqlCommand(" UPDATE    StudentAttendanceDetails SET ForNoon = 'A' FROM  StudentAttendanceDetails INNER JOIN  StudentAttendanceMaster ON StudentAttendanceDetails.AttendanceId = StudentAttendanceMaster.AttendanceId WHERE AttDate = '" + Convert.ToDateTime(clsReadConnection.getServerDate()).ToString("dd/MMM/yyyy") + "' AND StudentAttendanceDetails.AdmissionNo = " + Convert.ToInt32(ds.Tables[0].Rows[i]["AdmissionId"]).ToString() + "", clsReadConnection.conSchool).ExecuteNonQuery();
+                    new SqlCommand(" UPDATE    StudentAttendanceDetails SET ForNoon = 'A' FROM  StudentAttendanceDetails INNER JOIN  StudentAttendanceMaster ON StudentAttendanceDetails.AttendanceId = StudentAttendanceMaster.AttendanceId WHERE AttDate = '" + Convert.ToDateTime(clsReadConnection.getServerDate()).ToString("dd/MMM/yyyy", CultureInfo.InvariantCulture) + "' AND StudentAttendanceDetails.AdmissionNo = " + Convert.ToInt32(ds.Tables[0].Rows[i]["AdmissionId"]).ToString() + "", clsReadConnection.conSchool).ExecuteNonQuery();
                 }
 
                 if ((diff > clsReadConnection.getMinGap()) && ((minTime <= clsReadConnection.getFNStartlimit()) && (maxTime >= clsReadConnection.getFNEndlimit())))
                 {
                     AppendLine("CASE6");
-                    new SqlCommand(" UPDATE    StudentAttendanceDetails SET ForNoon = 'P' FROM  StudentAttendanceDetails INNER JOIN  StudentAttendanceMaster ON StudentAttendanceDetails.AttendanceId = StudentAttendanceMaster.AttendanceId WHERE AttDate = '" + Convert.ToDateTime(clsReadConnection.getServerDate()).ToString("dd/MMM/yyyy") + "' AND StudentAttendanceDetails.AdmissionNo = " + Convert.ToInt32(ds.Tables[0].Rows[i]["AdmissionId"]).ToString() + "", clsReadConnection.conSchool).ExecuteNonQuery();
+                    new SqlCommand(" UPDATE    StudentAttendanceDetails SET ForNoon = 'P' FROM  StudentAttendanceDetails INNER JOIN  StudentAttendanceMaster ON StudentAttendanceDetails.AttendanceId = StudentAttendanceMaster.AttendanceId WHERE AttDate = '" + Convert.ToDateTime(clsReadConnection.getServerDate()).ToString("dd/MMM/yyyy", CultureInfo.InvariantCulture) + "' AND StudentAttendanceDetails.AdmissionNo = " + Convert.ToInt32(ds.Tables[0].Rows[i]["AdmissionId"]).ToString() + "", clsReadConnection.conSchool).ExecuteNonQuery();
                 }
 
                 // An arrival before the AN start limit also marks the afternoon present, with no
@@ -371,13 +372,13 @@ namespace ReadService
                 if (minTime <= clsReadConnection.getANStartlimit())
                 {
                     AppendLine("CASE7");
-                    new SqlCommand(" UPDATE    StudentAttendanceDetails SET AfterNoon = 'P' FROM  StudentAttendanceDetails INNER JOIN  StudentAttendanceMaster ON StudentAttendanceDetails.AttendanceId = StudentAttendanceMaster.AttendanceId WHERE AttDate = '" + Convert.ToDateTime(clsReadConnection.getServerDate()).ToString("dd/MMM/yyyy") + "' AND StudentAttendanceDetails.AdmissionNo = " + Convert.ToInt32(ds.Tables[0].Rows[i]["AdmissionId"]).ToString() + "", clsReadConnection.conSchool).ExecuteNonQuery();
+                    new SqlCommand(" UPDATE    StudentAttendanceDetails SET AfterNoon = 'P' FROM  StudentAttendanceDetails INNER JOIN  StudentAttendanceMaster ON StudentAttendanceDetails.AttendanceId = StudentAttendanceMaster.AttendanceId WHERE AttDate = '" + Convert.ToDateTime(clsReadConnection.getServerDate()).ToString("dd/MMM/yyyy", CultureInfo.InvariantCulture) + "' AND StudentAttendanceDetails.AdmissionNo = " + Convert.ToInt32(ds.Tables[0].Rows[i]["AdmissionId"]).ToString() + "", clsReadConnection.conSchool).ExecuteNonQuery();
                 }
 
                 if ((diff > clsReadConnection.getMinGap()) && (maxTime < clsReadConnection.getANEndlimit()))
                 {
                     AppendLine("CASE8");
-                    new SqlCommand(" UPDATE StudentAttendanceDetails SET AfterNoon = 'A' FROM  StudentAttendanceDetails INNER JOIN  StudentAttendanceMaster ON StudentAttendanceDetails.AttendanceId = StudentAttendanceMaster.AttendanceId WHERE AttDate = '" + Convert.ToDateTime(clsReadConnection.getServerDate()).ToString("dd/MMM/yyyy") + "' AND StudentAttendanceDetails.AdmissionNo = " + Convert.ToInt32(ds.Tables[0].Rows[i]["AdmissionId"]).ToString() + "", clsReadConnection.conSchool).ExecuteNonQuery();
+                    new SqlCommand(" UPDATE StudentAttendanceDetails SET AfterNoon = 'A' FROM  StudentAttendanceDetails INNER JOIN  StudentAttendanceMaster ON StudentAttendanceDetails.AttendanceId = StudentAttendanceMaster.AttendanceId WHERE AttDate = '" + Convert.ToDateTime(clsReadConnection.getServerDate()).ToString("dd/MMM/yyyy", CultureInfo.InvariantCulture) + "' AND StudentAttendanceDetails.AdmissionNo = " + Convert.ToInt32(ds.Tables[0].Rows[i]["AdmissionId"]).ToString() + "", clsReadConnection.conSchool).ExecuteNonQuery();
                 }
             }
         }
@@ -386,7 +387,7 @@ namespace ReadService
         {
             // Afternoon considers only students who punched after the FN end time; the session
             // values are set as in FNUpdate.
-            SqlDataAdapter da = new SqlDataAdapter("SELECT DISTINCT AdmissionId FROM BioTMPAttendance WHERE CAST(PunchTime AS TIME) > CAST('" + clsReadConnection.getFNEndtime().ToString("HH:mm:ss") + "' AS time)", clsReadConnection.conSchool);
+            SqlDataAdapter da = new SqlDataAdapter("SELECT DISTINCT AdmissionId FROM BioTMPAttendance WHERE CAST(PunchTime AS TIME) > CAST('" + clsReadConnection.getFNEndtime().ToString("HH:mm:ss", CultureInfo.InvariantCulture) + "' AS time)", clsReadConnection.conSchool);
             DataSet ds = new DataSet();
             da.Fill(ds);
             ds.Dispose();
@@ -398,17 +399,17 @@ namespace ReadService
                 double diff = fmdiff.TotalMinutes;
                 if ((diff <= clsReadConnection.getMinGap()) && (minTime <= clsReadConnection.getANStartlimit()))
                 {
-                    new SqlCommand(" UPDATE    StudentAttendanceDetails SET AfterNoon = 'P' FROM  StudentAttendanceDetails INNER JOIN  StudentAttendanceMaster ON StudentAttendanceDetails.AttendanceId = StudentAttendanceMaster.AttendanceId WHERE AttDate = '" + Convert.ToDateTime(clsReadConnection.getServerDate()).ToString("dd/MMM/yyyy") + "' AND StudentAttendanceDetails.AdmissionNo = " + Convert.ToInt32(ds.Tables[0].Rows[i]["AdmissionId"]).ToString() + "", clsReadConnection.conSchool).ExecuteNonQuery();
+                    new SqlCommand(" UPDATE    StudentAttendanceDetails SET AfterNoon = 'P' FROM  StudentAttendanceDetails INNER JOIN  StudentAttendanceMaster ON StudentAttendanceDetails.AttendanceId = StudentAttendanceMaster.AttendanceId WHERE AttDate = '" + Convert.ToDateTime(clsReadConnection.getServerDate()).ToString("dd/MMM/yyyy", CultureInfo.InvariantCulture) + "' AND StudentAttendanceDetails.AdmissionNo = " + Convert.ToInt32(ds.Tables[0].Rows[i]["AdmissionId"]).ToString() + "", clsReadConnection.conSchool).ExecuteNonQuery();
                 }
 
                 if ((diff > clsReadConnection.getMinGap()) && (maxTime < clsReadConnection.getANEndlimit()))
                 {
-                    new SqlCommand(" UPDATE StudentAttendanceDetails SET AfterNoon = 'A' FROM  StudentAttendanceDetails INNER JOIN  StudentAttendanceMaster ON StudentAttendanceDetails.AttendanceId = StudentAttendanceMaster.AttendanceId WHERE AttDate = '" + Convert.ToDateTime(clsReadConnection.getServerDate()).ToString("dd/MMM/yyyy") + "' AND StudentAttendanceDetails.AdmissionNo = " + Convert.ToInt32(ds.Tables[0].Rows[i]["AdmissionId"]).ToString() + "", clsReadConnection.conSchool).ExecuteNonQuery();
+                    new SqlCommand(" UPDATE StudentAttendanceDetails SET AfterNoon = 'A' FROM  StudentAttendanceDetails INNER JOIN  StudentAttendanceMaster ON StudentAttendanceDetails.AttendanceId = StudentAttendanceMaster.AttendanceId WHERE AttDate = '" + Convert.ToDateTime(clsReadConnection.getServerDate()).ToString("dd/MMM/yyyy", CultureInfo.InvariantCulture) + "' AND StudentAttendanceDetails.AdmissionNo = " + Convert.ToInt32(ds.Tables[0].Rows[i]["AdmissionId"]).ToString() + "", clsReadConnection.conSchool).ExecuteNonQuery();
                 }
 
                 if ((diff > clsReadConnection.getMinGap()) && ((minTime <= clsReadConnection.getANStartlimit()) && (maxTime >= clsReadConnection.getANEndlimit())))
                 {
-                    new SqlCommand(" UPDATE StudentAttendanceDetails SET AfterNoon = 'P' FROM  StudentAttendanceDetails INNER JOIN  StudentAttendanceMaster ON StudentAttendanceDetails.AttendanceId = StudentAttendanceMaster.AttendanceId WHERE AttDate = '" + Convert.ToDateTime(clsReadConnection.getServerDate()).ToString("dd/MMM/yyyy") + "' AND StudentAttendanceDetails.AdmissionNo = " + Convert.ToInt32(ds.Tables[0].Rows[i]["AdmissionId"]).ToString() + "", clsReadConnection.conSchool).ExecuteNonQuery();
+                    new SqlCommand(" UPDATE StudentAttendanceDetails SET AfterNoon = 'P' FROM  StudentAttendanceDetails INNER JOIN  StudentAttendanceMaster ON StudentAttendanceDetails.AttendanceId = StudentAttendanceMaster.AttendanceId WHERE AttDate = '" + Convert.ToDateTime(clsReadConnection.getServerDate()).ToString("dd/MMM/yyyy", CultureInfo.InvariantCulture) + "' AND StudentAttendanceDetails.AdmissionNo = " + Convert.ToInt32(ds.Tables[0].Rows[i]["AdmissionId"]).ToString() + "", clsReadConnection.conSchool).ExecuteNonQuery();
                 }
             }
         }

@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Data.SqlClient;
+using System.Globalization;
 
 using Microsoft.Win32;
 using System.Configuration;
@@ -229,9 +230,8 @@ namespace ReadService.Class
                 " StudentCalendarDetails ON Divisions.CourseID =  StudentCalendarDetails.CourseId " +
                 "Where Divisions.divisionID = @divisionId And StudentCalendarDetails.Calendardate = @calendarDate", conSchool);
             cmd.Parameters.AddWithValue("@divisionId", divisionId);
-            // The date is sent as text with a month abbreviation, so it follows the current
-            // culture's month names.
-            cmd.Parameters.AddWithValue("@calendarDate", Convert.ToDateTime(getServerDate()).ToString("dd/MMM/yyyy"));
+            // The date is sent as text with an English month abbreviation, whatever the culture.
+            cmd.Parameters.AddWithValue("@calendarDate", Convert.ToDateTime(getServerDate()).ToString("dd/MMM/yyyy", CultureInfo.InvariantCulture));
             adp = new SqlDataAdapter(cmd);
             ds = new DataSet();
             adp.Fill(ds);

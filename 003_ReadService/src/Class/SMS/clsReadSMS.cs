@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Data.SqlClient;
+using System.Globalization;
 using System.Linq;
 using System.Security.Cryptography;
 using Microsoft.VisualBasic;
@@ -100,7 +101,7 @@ namespace ReadService.Class.SMS
             // The server date is formatted as dd-MMM-yyyy so it compares as text against AttDate,
             // which the attendance query turns into the same dashed form through style 106 and
             // REPLACE.
-            Date = Convert.ToDateTime(clsReadConnection.getServerDate(tranObj)).ToString("dd-MMM-yyyy");
+            Date = Convert.ToDateTime(clsReadConnection.getServerDate(tranObj)).ToString("dd-MMM-yyyy", CultureInfo.InvariantCulture);
 
             // get all the students those attended school today 
             strStudents = " SELECT DISTINCT BioTMPAttendance.AdmissionId, Students.Name, Students.DivisionID, Students.GMobileno " +
@@ -373,7 +374,7 @@ namespace ReadService.Class.SMS
                             long newAttId = clsReadConnection.getNewId("AttendanceId", "BioStudentAttendance", clsReadConnection.conSchool, tranObj);
 
                             new SqlCommand("INSERT INTO BioStudentAttendance VALUES(" +
-                                           newAttId.ToString() + ", " + dsStudents.Tables[0].Rows[i]["DivisionID"].ToString() + ",'" + Convert.ToDateTime(clsReadConnection.getServerDate(tranObj)).ToString("dd/MMM/yyyy") + "')",
+                                           newAttId.ToString() + ", " + dsStudents.Tables[0].Rows[i]["DivisionID"].ToString() + ",'" + Convert.ToDateTime(clsReadConnection.getServerDate(tranObj)).ToString("dd/MMM/yyyy", CultureInfo.InvariantCulture) + "')",
                                            clsReadConnection.conSchool, tranObj).ExecuteNonQuery();
 
 
@@ -459,7 +460,7 @@ namespace ReadService.Class.SMS
             // This runs outside any transaction, passing null to getServerDate. AttDate comes back
             // in dd/MMM/yyyy form to match the slash-dated headers.
             SqlDataAdapter daAtt = new SqlDataAdapter("SELECT AttendanceId,DivisionId,REPLACE(CONVERT(VARCHAR(11),AttDate,106),' ','/') AttDate" +
-                " FROM BioStudentAttendance WHERE AttDate='" + Convert.ToDateTime(clsReadConnection.getServerDate(null)).ToString("dd/MMM/yyyy")
+                " FROM BioStudentAttendance WHERE AttDate='" + Convert.ToDateTime(clsReadConnection.getServerDate(null)).ToString("dd/MMM/yyyy", CultureInfo.InvariantCulture)
                 + "'", clsReadConnection.conSchool);
             daAtt.Fill(dtStudents);
 
