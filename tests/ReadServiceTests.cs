@@ -2,8 +2,10 @@ extern alias ReadService;
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using Xunit;
 using static Biometric.Tests.ServiceRun;
 using Read = ReadService::ReadService.Class.clsReadConnection;
@@ -68,6 +70,40 @@ namespace Biometric.Tests
             Call(service, update);
 
             Assert.Equal(forNoon + afterNoon, Marks(Read.conSchool, "Student", DateTime.Today)[101]);
+        }
+
+        [Fact]
+        public void AnAfternoonPunchStaysInTheAfternoonUnderGermanWindowsCulture()
+        {
+            Read.GetRegistry();
+            Read.initConnection();
+            Ready(Read.conReg, Read.conSchool);
+            Sessions(Read.conSchool, "BioSchoolSessionSetting", "8:30 AM", "9:15 AM", "12:45 PM", "12:30 PM", "1:00 PM", "1:45 PM", "4:30 PM", "4:00 PM", 10);
+            Clear(Read.conSchool, "Student", DateTime.Today);
+            Exec(Read.conSchool, "DELETE FROM BioTMPAttendance");
+            DataRow machine = Machines(Read.conSchool, "MemberType <> 'E'")[0];
+            Devices(new Dictionary<string, string[]> { { Folder(machine), new[] { Punch(101, DateTime.Today.AddHours(13.5)) } } });
+            var device = new ReadService::BioMetrixCore.ZkemClient((sender, action) => { });
+            device.Connect_Net(machine["MachineIP"].ToString(), Convert.ToInt32(machine["MachinePort"]));
+            var service = new ReadService::ReadService.Service1();
+            // de-DE as Windows has it: month names of its own, no AM/PM designators
+            var culture = (CultureInfo)CultureInfo.GetCultureInfo("de-DE").Clone();
+            culture.DateTimeFormat.AMDesignator = culture.DateTimeFormat.PMDesignator = "";
+            CultureInfo before = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = culture;
+            try
+            {
+                Call(service, "save");
+                service.GetLogData(device, 1, Convert.ToInt32(machine["MachineId"]), "Y");
+                Call(service, "FNUpdate");
+                Call(service, "ANUpdate");
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = before;
+            }
+
+            Assert.Equal("AP", Marks(Read.conSchool, "Student", DateTime.Today)[101]);
         }
 
         [Theory]

@@ -294,7 +294,7 @@ namespace ReadService
                 {
                     // Only hh:mm AM/PM is stored, so seconds are dropped and min/max work at
                     // minute resolution.
-                    string atndTimeStr = logDate.ToString("hh:mm tt");
+                    string atndTimeStr = logDate.ToString("hh:mm tt", CultureInfo.InvariantCulture);
                     // The enroll number must be numeric, otherwise Convert throws and the whole
                     // pass stops.
                     int admNo = Convert.ToInt32(sdwEnrollNumber);

@@ -20,10 +20,10 @@ namespace ReadService.Class
         public string DateTimeRecord { get; set; }
         public DateTime DateOnlyRecord { get { return DateTime.Parse(DateTime.Parse(DateTimeRecord).ToString("yyyy-MM-dd")); } }
         /// <summary>
-        /// A record at 14:30:15 becomes "02:30:15 PM". Parsing that back gives today's date at
+        /// A record at 14:30:15 becomes "14:30:15". Parsing that back gives today's date at
         /// 14:30:15, not the record's date.
         /// </summary>
-        public DateTime TimeOnlyRecord { get { return DateTime.Parse(DateTime.Parse(DateTimeRecord).ToString("hh:mm:ss tt")); } }
+        public DateTime TimeOnlyRecord { get { return DateTime.Parse(DateTime.Parse(DateTimeRecord).ToString("HH:mm:ss")); } }
 
     }
 
