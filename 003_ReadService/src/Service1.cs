@@ -75,6 +75,7 @@ namespace ReadService
                         if (objZkeeper.Connect_Net(dsMachine.Tables[0].Rows[i]["MachineIP"].ToString(), Convert.ToInt32(dsMachine.Tables[0].Rows[i]["MachinePort"])))
                         {
                             GetLogData(objZkeeper, Convert.ToInt32(dsMachine.Tables[0].Rows[i]["MachineNo"]), Convert.ToInt32(dsMachine.Tables[0].Rows[i]["MachineId"]), dsMachine.Tables[0].Rows[i]["MemberType"].ToString());
+                            objZkeeper.Disconnect();
                             // MachineStatus records whether this run reached the device: 'Y' after
                             // reading, 'N' when the connect failed.
                             new SqlCommand("UPDATE BioAttendanceMachineConfig SET MachineStatus = 'Y' WHERE MachineId = " + Convert.ToInt32(dsMachine.Tables[0].Rows[i]["MachineId"]).ToString() + "", clsReadConnection.conSchool).ExecuteNonQuery();
@@ -467,6 +468,7 @@ namespace ReadService
                         if (objZkeeper.Connect_Net(dsMachine.Tables[0].Rows[i]["MachineIP"].ToString(), Convert.ToInt32(dsMachine.Tables[0].Rows[i]["MachinePort"])))
                         {
                             GetLogData(objZkeeper, Convert.ToInt32(dsMachine.Tables[0].Rows[i]["MachineNo"]), Convert.ToInt32(dsMachine.Tables[0].Rows[i]["MachineId"]), dsMachine.Tables[0].Rows[i]["MemberType"].ToString());
+                            objZkeeper.Disconnect();
                             new SqlCommand("UPDATE BioAttendanceMachineConfig SET MachineStatus = 'Y' WHERE MachineId = " + Convert.ToInt32(dsMachine.Tables[0].Rows[i]["MachineId"]).ToString() + "", clsReadConnection.conSchool).ExecuteNonQuery();
 
                             AppendLine("AttendanceMachine Machine Status updated");
