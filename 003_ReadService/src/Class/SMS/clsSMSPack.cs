@@ -208,8 +208,9 @@ namespace ReadService.Class.SMS
 
             strURL = @"http://www.businesssms.co.in/sms.aspx?ID=" + setuserName + "&Pwd=" + setPwd + "&PhNo=" + strPhoneNos + "&Text=" + strMsg;
 
-            WebClient client = new WebClient();
-            string strResonse = client.DownloadString(strURL);
+            string strResonse;
+            using (WebClient client = new WebClient())
+                strResonse = client.DownloadString(strURL);
 
 
             return smsResult(strResonse);
@@ -220,8 +221,9 @@ namespace ReadService.Class.SMS
             string strURL = null;
             strMsg = replaceSpecialCharater(strMsg);
             strURL = @"http://user.smsgateway.example/api/v1/sms/single.json?token=" + Strings.Trim(setPwd) + "&msisdn=" + strPhoneNos + "&text=" + strMsg + "&sender_id=" + setSenderId + "&route=TRANS";
-            WebClient client = new WebClient();
-            string strResonse = client.DownloadString(strURL);
+            string strResonse;
+            using (WebClient client = new WebClient())
+                strResonse = client.DownloadString(strURL);
 
             return smsResult(strResonse);
         }
@@ -236,8 +238,9 @@ namespace ReadService.Class.SMS
             strURL = "http://www.full2ads.com/app/smsapi/index.php?key=" + Strings.Trim(setPwd)
                      + "&campaign=0&routeid=" + Strings.Trim(setuserName) + "&type=text&contacts=" + strPhoneNos + "&senderid=" + setSenderId + "&msg=" + strMsg;
 
-            WebClient client = new WebClient();
-            string strResonse = client.DownloadString(strURL);
+            string strResonse;
+            using (WebClient client = new WebClient())
+                strResonse = client.DownloadString(strURL);
 
 
             return smsResult(strResonse);
@@ -249,8 +252,9 @@ namespace ReadService.Class.SMS
             strMsg = replaceSpecialCharater(strMsg);
             strURL = "http://alerts.smsportal.example/api/v4/?method=sms&api_key=" + Strings.Trim(setPwd) + "&to=" + strPhoneNos + "&sender=" + setSenderId + "&message=" + strMsg;
 
-            WebClient client = new WebClient();
-            string strResonse = client.DownloadString(strURL);
+            string strResonse;
+            using (WebClient client = new WebClient())
+                strResonse = client.DownloadString(strURL);
 
 
             return smsResult(strResonse);
@@ -404,8 +408,8 @@ namespace ReadService.Class.SMS
             Replace(":", "%3A").
             Replace(";", "%3B").
             Replace("@", "%40").
-            Replace("\n", "%0a").
-            Replace("\r\n", "%0a");
+            Replace("\r\n", "%0a").
+            Replace("\n", "%0a");
         }
 
         #endregion
