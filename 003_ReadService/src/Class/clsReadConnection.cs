@@ -87,11 +87,15 @@ namespace ReadService.Class
         {
             RegistryKey rkey;
             string installationName;
-            rkey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("Software", true);
+            rkey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("Software");
+            rkey.Close();
             rkey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@"Software\Biometric\BioSupport");
             installationName = ConfigurationManager.AppSettings["InstallationName"];
             if (installationName != null)
+            {
+                rkey.Close();
                 rkey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@"Software\Biometric\BioSupport\" + installationName);
+            }
             clsReadGenaral.gConnetedSoftwareType = Convert.ToInt32(rkey.GetValue("Softwaretype"));
             clsReadGenaral.gServerName = rkey.GetValue("ServerName").ToString();
             clsReadGenaral.gSQLServerName = rkey.GetValue("sqlSeverName").ToString();
@@ -199,7 +203,7 @@ namespace ReadService.Class
             {
                 cmd.Transaction = (SqlTransaction)tranOb;
             }
-            return Convert.ToInt32(cmd.ExecuteScalar());
+            return Convert.ToInt64(cmd.ExecuteScalar());
         }
         /// <summary>
         /// The result is formatted in the current culture. Callers read it back with
