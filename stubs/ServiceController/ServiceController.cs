@@ -26,6 +26,7 @@ namespace System.ServiceProcess
         private ServiceControllerStatus? status;
         private bool startRequested;
         private bool stopRequested;
+        private Process launcher;
 
         public ServiceController()
         {
@@ -72,9 +73,7 @@ namespace System.ServiceProcess
             var info = new ProcessStartInfo("mono-service",
                 "-l:\"" + LockFile + "\" -d:\"" + Environment.CurrentDirectory + "\" \"" + program + "\"");
             info.UseShellExecute = false;
-            using (Process.Start(info))
-            {
-            }
+            launcher = Process.Start(info);
             startRequested = true;
             stopRequested = false;
             status = null;
@@ -111,7 +110,7 @@ namespace System.ServiceProcess
                 return stopRequested ? ServiceControllerStatus.StopPending
                     : HandlesStop(pid) ? ServiceControllerStatus.Running : ServiceControllerStatus.StartPending;
             }
-            if (startRequested && StartRunning())
+            if (startRequested && (!launcher.HasExited || StartRunning()))
             {
                 return ServiceControllerStatus.StartPending;
             }
@@ -120,8 +119,9 @@ namespace System.ServiceProcess
             return ServiceControllerStatus.Stopped;
         }
 
-        // mono-service forks and writes the service's process id to the lock file once it runs; until
-        // then a mono-service process for this lock file is still starting.
+        // mono-service (the script that Start runs, then the mono process it sends to the background) writes
+        // the service's process id to the lock file once it runs; until then the script or a mono-service
+        // process for this lock file is still starting.
         private bool StartRunning()
         {
             foreach (string dir in Directory.GetDirectories("/proc"))
