@@ -89,7 +89,10 @@ namespace MainService.Class
             string myInstallationName = ConfigurationManager.AppSettings["InstallationName"];
             // A missing installation subkey leaves key null, so the next GetValue throws.
             if (myInstallationName != null)
+            {
+                key.Close();
                 key = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@"Software\Biometric\BioSupport" + @"\" + myInstallationName);
+            }
 
             // Any missing value makes ToString throw on null.
             clsMainGenaeral.gServerName = key.GetValue("ServerName").ToString();
