@@ -25,13 +25,13 @@ namespace ReadService.Class
         /// </summary>
         public static bool initConnection()
         {
-            string regConversionString;
-            string schoolConversionString;
+            string regConnectionString;
+            string schoolConnectionString;
             SqlDataReader dr;
             string regYear;
             try
             {
-                regConversionString = "Persist Security Info=True; Password=" + clsReadGenaral.decrypt("Ž€…‹j|‰") +
+                regConnectionString = "Persist Security Info=True; Password=" + clsReadGenaral.decrypt("Ž€…‹j|‰") +
                                       "; User ID=SA; Initial Catalog = REGISTER; Data SOURCE = " +
                                       clsReadGenaral.gSQLServerName;
                 // An open connection is closed before the field is replaced. Otherwise the old one
@@ -43,7 +43,7 @@ namespace ReadService.Class
                         conReg.Close();
                     }
                 }
-                conReg = new SqlConnection(regConversionString);
+                conReg = new SqlConnection(regConnectionString);
                 conReg.Open();
                 // The highest AcademicYearID counts as the current year. Its Description picks the
                 // SCHOOL catalog through getConShort.
@@ -52,7 +52,7 @@ namespace ReadService.Class
                 if (dr.Read())
                 {
                     regYear = (string)dr.GetValue(0);
-                    schoolConversionString = "Persist Security Info=True; Password=" + clsReadGenaral.decrypt("Ž€…‹j|‰") +
+                    schoolConnectionString = "Persist Security Info=True; Password=" + clsReadGenaral.decrypt("Ž€…‹j|‰") +
                                               "; User ID=SA; Initial Catalog = SCHOOL" + clsReadGenaral.getConShort(regYear) + "; Data SOURCE = " +
                                               clsReadGenaral.gSQLServerName;
                     if ((conSchool != null))
@@ -62,7 +62,7 @@ namespace ReadService.Class
                             conSchool.Close();
                         }
                     }
-                    conSchool = new SqlConnection(schoolConversionString);
+                    conSchool = new SqlConnection(schoolConnectionString);
                     conSchool.Open();
                     // The reader is closed only after conSchool opens, so conReg stays busy until
                     // then.
@@ -149,8 +149,8 @@ namespace ReadService.Class
         }
         public static DateTime getANStartlimit()
         {
-            string strSNStartLimit = "SELECT ANStartLimit FROM BioSchoolSessionSetting";
-            DateTime ANStartLimit = Convert.ToDateTime(new SqlCommand(strSNStartLimit, conSchool).ExecuteScalar().ToString());
+            string strANStartLimit = "SELECT ANStartLimit FROM BioSchoolSessionSetting";
+            DateTime ANStartLimit = Convert.ToDateTime(new SqlCommand(strANStartLimit, conSchool).ExecuteScalar().ToString());
             return ANStartLimit;
         }
         public static DateTime getANEndtime()
@@ -161,8 +161,8 @@ namespace ReadService.Class
         }
         public static DateTime getANEndlimit()
         {
-            string strSNEndLimit = "SELECT ANEndLimit FROM BioSchoolSessionSetting";
-            DateTime ANEndLimit = Convert.ToDateTime(new SqlCommand(strSNEndLimit, conSchool).ExecuteScalar().ToString());
+            string strANEndLimit = "SELECT ANEndLimit FROM BioSchoolSessionSetting";
+            DateTime ANEndLimit = Convert.ToDateTime(new SqlCommand(strANEndLimit, conSchool).ExecuteScalar().ToString());
             return ANEndLimit;
         }
         /// <summary>
