@@ -92,11 +92,11 @@ namespace ReadService.Class.SMS
 
             double minGap;
 
-            string checkOutTime = "";
+            string checkInTime = "";
             char scheckInSMS = 'N';
             string CheckOutSMStime = "";
             char scheckOutSMS = 'N';
-            string gMobileNAo = "";
+            string gMobileNo = "";
 
             // The server date is formatted as dd-MMM-yyyy so it compares as text against AttDate,
             // which the attendance query turns into the same dashed form through style 106 and
@@ -238,7 +238,7 @@ namespace ReadService.Class.SMS
 
                                     if (drStud.Length != 0)
                                     {
-                                        gMobileNAo = drStud[0]["GMobileno"].ToString();
+                                        gMobileNo = drStud[0]["GMobileno"].ToString();
                                     }
 
 
@@ -250,10 +250,9 @@ namespace ReadService.Class.SMS
                                             {
                                                 CheckOutSMStime = drStud[0]["CheckoutTime"].ToString();
 
-                                                // checkOutTime is used here as the check-in time
-                                                // text for the "I" message, taken from the
-                                                // earliest-punch subquery.
-                                                checkOutTime = drStud[0]["CheckinTime"].ToString();
+                                                // The check-in time text for the "I" message is
+                                                // taken from the earliest-punch subquery.
+                                                checkInTime = drStud[0]["CheckinTime"].ToString();
                                             }
                                         }
                                         else
@@ -276,11 +275,11 @@ namespace ReadService.Class.SMS
                                             // one that went out.
                                             if (clsReadGenaral.gAutoInSMS && Convert.ToChar(drStudAttDet[0]["CheckInSMS"]) == 'N')
                                             {
-                                                sendSMS(admissionNo, strstdName, "I", gMobileNAo, checkOutTime, Date, lngAttendanceId, tranObj);
+                                                sendSMS(admissionNo, strstdName, "I", gMobileNo, checkInTime, Date, lngAttendanceId, tranObj);
                                             }
                                             if (clsReadGenaral.gAutoOutSMS && Convert.ToChar(drStudAttDet[0]["CheckOutSMS"]) == 'N')
                                             {
-                                                sendSMS(admissionNo, strstdName, "O", gMobileNAo, CheckOutSMStime, Date, lngAttendanceId, tranObj);
+                                                sendSMS(admissionNo, strstdName, "O", gMobileNo, CheckOutSMStime, Date, lngAttendanceId, tranObj);
                                             }
 
                                         }
@@ -292,9 +291,9 @@ namespace ReadService.Class.SMS
                                         // already stored on the detail row.
                                         if (clsReadGenaral.gAutoSMS && clsReadGenaral.gAutoInSMS && Convert.ToChar(drStudAttDet[0]["CheckInSMS"]) == 'N')
                                         {
-                                            checkOutTime = drStudAttDet[0]["CheckInTime"].ToString();
+                                            checkInTime = drStudAttDet[0]["CheckInTime"].ToString();
 
-                                            sendSMS(admissionNo, strstdName, "I", gMobileNAo, checkOutTime, Date, lngAttendanceId, tranObj);
+                                            sendSMS(admissionNo, strstdName, "I", gMobileNo, checkInTime, Date, lngAttendanceId, tranObj);
                                         }
                                     }
 
@@ -307,20 +306,20 @@ namespace ReadService.Class.SMS
 
                                     if (drStud.Length != 0)
                                     {
-                                        gMobileNAo = drStud[0]["GMobileno"].ToString();
+                                        gMobileNo = drStud[0]["GMobileno"].ToString();
 
-                                        if (gMobileNAo == null || gMobileNAo == "")
+                                        if (gMobileNo == null || gMobileNo == "")
                                         {
                                             // DBNull.Value.ToString() is an empty string, so an
                                             // empty mobile number is stored as empty text, not SQL
                                             // NULL.
-                                            gMobileNAo = DBNull.Value.ToString();
+                                            gMobileNo = DBNull.Value.ToString();
                                         }
                                     }
 
                                     if (checkin && drStud.Length != 0)
                                     {
-                                        checkOutTime = drStud[0]["CheckinTime"].ToString();
+                                        checkInTime = drStud[0]["CheckinTime"].ToString();
                                     }
 
                                     if (checkout)
@@ -344,9 +343,9 @@ namespace ReadService.Class.SMS
                                             lngAttendanceId.ToString() + ", " + admissionNo.ToString() + ", @CheckInTime,'" + scheckInSMS +
                                             "',@CheckOutTime,'" + scheckOutSMS + "',@GMobileno," + drStud[0]["CheckinMachineId"].ToString() + ",Null)",
                                             clsReadConnection.conSchool, tranObj);
-                                    cmdInsertDet.Parameters.AddWithValue("@CheckInTime", checkOutTime);
+                                    cmdInsertDet.Parameters.AddWithValue("@CheckInTime", checkInTime);
                                     cmdInsertDet.Parameters.AddWithValue("@CheckOutTime", CheckOutSMStime);
-                                    cmdInsertDet.Parameters.AddWithValue("@GMobileno", gMobileNAo);
+                                    cmdInsertDet.Parameters.AddWithValue("@GMobileno", gMobileNo);
                                     cmdInsertDet.ExecuteNonQuery();
 
                                     //Send SMS 
@@ -355,7 +354,7 @@ namespace ReadService.Class.SMS
                                         // A first-time student gets only the check-in message on
                                         // this path, even when a check-out time was stored with
                                         // the same row.
-                                        sendSMS(admissionNo, strstdName, "I", gMobileNAo, checkOutTime, Date, lngAttendanceId, tranObj);
+                                        sendSMS(admissionNo, strstdName, "I", gMobileNo, checkInTime, Date, lngAttendanceId, tranObj);
                                     }
                                 }
                             }
@@ -383,17 +382,17 @@ namespace ReadService.Class.SMS
 
                             if (drStud.Length != 0)
                             {
-                                gMobileNAo = drStud[0]["GMobileno"].ToString();
+                                gMobileNo = drStud[0]["GMobileno"].ToString();
 
-                                if (gMobileNAo == null || gMobileNAo == "")
+                                if (gMobileNo == null || gMobileNo == "")
                                 {
-                                    gMobileNAo = DBNull.Value.ToString();
+                                    gMobileNo = DBNull.Value.ToString();
                                 }
                             }
 
                             if (checkin && drStud.Length != 0)
                             {
-                                checkOutTime = drStud[0]["CheckinTime"].ToString();
+                                checkInTime = drStud[0]["CheckinTime"].ToString();
                             }
 
                             if (checkout)
@@ -414,9 +413,9 @@ namespace ReadService.Class.SMS
                                         newAttId.ToString() + ", " + admissionNo.ToString() + ", @CheckInTime,'" + scheckInSMS +
                                         "',@CheckOutTime,'" + scheckOutSMS + "',@GMobileno," + drStud[0]["CheckinMachineId"].ToString() + ",Null)",
                                         clsReadConnection.conSchool, tranObj);
-                            cmdNewAttDet.Parameters.AddWithValue("@CheckInTime", checkOutTime);
+                            cmdNewAttDet.Parameters.AddWithValue("@CheckInTime", checkInTime);
                             cmdNewAttDet.Parameters.AddWithValue("@CheckOutTime", CheckOutSMStime);
-                            cmdNewAttDet.Parameters.AddWithValue("@GMobileno", gMobileNAo);
+                            cmdNewAttDet.Parameters.AddWithValue("@GMobileno", gMobileNo);
                             cmdNewAttDet.ExecuteNonQuery();
 
                             if (clsReadGenaral.gAutoSMS)
@@ -428,16 +427,16 @@ namespace ReadService.Class.SMS
                                 {
                                     if (clsReadGenaral.gAutoInSMS)
                                     {
-                                        sendSMS(admissionNo, strstdName, "I", gMobileNAo, checkOutTime, Date, newAttId, tranObj);
+                                        sendSMS(admissionNo, strstdName, "I", gMobileNo, checkInTime, Date, newAttId, tranObj);
                                     }
                                     else if (clsReadGenaral.gAutoOutSMS)
                                     {
-                                        sendSMS(admissionNo, strstdName, "O", gMobileNAo, CheckOutSMStime, Date, newAttId, tranObj);
+                                        sendSMS(admissionNo, strstdName, "O", gMobileNo, CheckOutSMStime, Date, newAttId, tranObj);
                                     }
                                 }
                                 else if (checkin && clsReadGenaral.gAutoInSMS)
                                 {
-                                    sendSMS(admissionNo, strstdName, "I", gMobileNAo, checkOutTime, Date, newAttId, tranObj);
+                                    sendSMS(admissionNo, strstdName, "I", gMobileNo, checkInTime, Date, newAttId, tranObj);
                                 }
                             }
                         }
