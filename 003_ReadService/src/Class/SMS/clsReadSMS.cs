@@ -453,46 +453,46 @@ namespace ReadService.Class.SMS
             string strStdName;
             long admissionNo;
             string GMobileno, AttDate;
-            DataTable dtStudents = new DataTable();
-            DataTable dtStudPresent = new DataTable();
+            DataTable dtAttendance = new DataTable();
+            DataTable dtStudNotPresent = new DataTable();
 
             // This runs outside any transaction, passing null to getServerDate. AttDate comes back
             // in dd/MMM/yyyy form to match the slash-dated headers.
             SqlDataAdapter daAtt = new SqlDataAdapter("SELECT AttendanceId,DivisionId,REPLACE(CONVERT(VARCHAR(11),AttDate,106),' ','/') AttDate" +
                 " FROM BioStudentAttendance WHERE AttDate='" + Convert.ToDateTime(clsReadConnection.getServerDate(null)).ToString("dd/MMM/yyyy", CultureInfo.InvariantCulture)
                 + "'", clsReadConnection.conSchool);
-            daAtt.Fill(dtStudents);
+            daAtt.Fill(dtAttendance);
 
-            for (int i = 0; i <= dtStudents.Rows.Count - 1; i++)
+            for (int i = 0; i <= dtAttendance.Rows.Count - 1; i++)
             {
                 // The same DataTable is refilled for each division, so its rows are cleared first.
                 // Without this, students from earlier divisions would pile up in it.
-                dtStudPresent.Rows.Clear();
+                dtStudNotPresent.Rows.Clear();
 
-                AttendanceId = Convert.ToInt64(dtStudents.Rows[i]["AttendanceId"]);
-                DivisionId = Convert.ToInt64(dtStudents.Rows[i]["DivisionId"]);
-                AttDate = dtStudents.Rows[i]["AttDate"].ToString();
+                AttendanceId = Convert.ToInt64(dtAttendance.Rows[i]["AttendanceId"]);
+                DivisionId = Convert.ToInt64(dtAttendance.Rows[i]["DivisionId"]);
+                AttDate = dtAttendance.Rows[i]["AttDate"].ToString();
 
                 // Students in the division who have no detail row under today's header are treated
-                // as absent. The table is named dtStudPresent, but it holds the absent students.
+                // as absent.
                 SqlDataAdapter da = new SqlDataAdapter(" SELECT AdmissionNo,Name,GMobileno FROM Students WHERE DivisionID = " + DivisionId.ToString() +
                     " AND AdmissionNo NOT IN(SELECT AdmissionNo FROM BioStudentAttendanceDet WHERE AttendanceId = " + AttendanceId.ToString() + ")", clsReadConnection.conSchool);
 
-                da.Fill(dtStudPresent);
+                da.Fill(dtStudNotPresent);
 
-                if (dtStudPresent.Rows.Count > 0)
+                if (dtStudNotPresent.Rows.Count > 0)
                 {
                     DataTable dtStudAbsent = new DataTable();
 
                     SqlDataAdapter daAbsent = new SqlDataAdapter(" SELECT AttendanceId,AdmissionNo,AbsentSMS,GMobileno FROM BioStudentAbsentDet WHERE AttendanceId=" + AttendanceId.ToString(), clsReadConnection.conSchool);
                     daAbsent.Fill(dtStudAbsent);
 
-                    for (int j = 0; j <= dtStudPresent.Rows.Count - 1; j++)
+                    for (int j = 0; j <= dtStudNotPresent.Rows.Count - 1; j++)
                     {
                         //Check whether absent SMS sent, if not repeat else insert
-                        admissionNo = Convert.ToInt64(dtStudPresent.Rows[j]["AdmissionNo"]);
-                        strStdName = dtStudPresent.Rows[j]["Name"].ToString();
-                        GMobileno = dtStudPresent.Rows[j]["GMobileno"].ToString();
+                        admissionNo = Convert.ToInt64(dtStudNotPresent.Rows[j]["AdmissionNo"]);
+                        strStdName = dtStudNotPresent.Rows[j]["Name"].ToString();
+                        GMobileno = dtStudNotPresent.Rows[j]["GMobileno"].ToString();
 
                         bool flag = false;
 
@@ -502,7 +502,7 @@ namespace ReadService.Class.SMS
 
                             // Check whether Present student record exist in Absent table, if exist, check sms sent or not
                             drAbsent = dtStudAbsent.Select("AttendanceId=" + AttendanceId.ToString() + " AND AdmissionNo=" +
-                                dtStudPresent.Rows[j]["AdmissionNo"].ToString());
+                                dtStudNotPresent.Rows[j]["AdmissionNo"].ToString());
 
                             // An absence row already exists from an earlier pass. The SMS is sent
                             // again only while AbsentSMS is still 'N', so each guardian gets at
@@ -527,9 +527,9 @@ namespace ReadService.Class.SMS
                         {
                             //insert new data
                             SqlCommand cmdAbsent = new SqlCommand(" INSERT INTO BioStudentAbsentDet VALUES(" + AttendanceId.ToString() + ", " +
-                                dtStudPresent.Rows[j]["AdmissionNo"].ToString()
+                                dtStudNotPresent.Rows[j]["AdmissionNo"].ToString()
                                 + ", 'N',@GMobileno) ", clsReadConnection.conSchool);
-                            cmdAbsent.Parameters.AddWithValue("@GMobileno", dtStudPresent.Rows[j]["GMobileno"].ToString());
+                            cmdAbsent.Parameters.AddWithValue("@GMobileno", dtStudNotPresent.Rows[j]["GMobileno"].ToString());
                             cmdAbsent.ExecuteNonQuery();
 
 
