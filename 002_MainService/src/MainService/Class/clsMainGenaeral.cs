@@ -60,14 +60,14 @@ namespace MainService.Class
         }
 
         /// <summary>
-        /// Expects "xxxx-yyyy"; e.g. "2023-2024" gives "2324". With no hyphen, num1[1] throws.
+        /// Expects "xxxx-yyyy"; e.g. "2023-2024" gives "2324". With no hyphen, yearParts[1] throws.
         /// </summary>
         public static string getConShort(string Desc)
         {
-            string[] num1 = new string[1];
-            num1 = Strings.Split(Desc, "-");
+            string[] yearParts = new string[1];
+            yearParts = Strings.Split(Desc, "-");
 
-            return Strings.Right(num1[0], 2) + Strings.Right(num1[1], 2);
+            return Strings.Right(yearParts[0], 2) + Strings.Right(yearParts[1], 2);
         }
 
         public static double getReadInterval()
