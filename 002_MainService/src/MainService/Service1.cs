@@ -122,16 +122,16 @@ namespace MainService
                     AppendLine("Attempting to Stop!");
 
                     ReadBioMachineServiceController.Stop();
-                    string ss = "";
+                    string previousStatus = "";
 
                     // Polls without sleeping until the status reads Stopped; this spins for as
                     // long as the stop takes.
                     while (ServiceStatus != "Stopped")
                     {
-                        if (ServiceStatus != ss)
+                        if (ServiceStatus != previousStatus)
                             AppendLine("Status: " + ServiceStatus);
 
-                        ss = ServiceStatus;
+                        previousStatus = ServiceStatus;
                         ReadBioMachineServiceController.Refresh();
                         ServiceStatus = ReadBioMachineServiceController.Status.ToString();
                     }
@@ -145,14 +145,14 @@ namespace MainService
 
                     ReadBioMachineServiceController.Start();
 
-                    string ss = "";
+                    string previousStatus = "";
                     // A service that fails to start goes back to Stopped, which also ends the wait.
                     do
                     {
-                        if (ServiceStatus != ss)
+                        if (ServiceStatus != previousStatus)
                             AppendLine("Status: " + ServiceStatus);
 
-                        ss = ServiceStatus;
+                        previousStatus = ServiceStatus;
                         ReadBioMachineServiceController.Refresh();
                         ServiceStatus = ReadBioMachineServiceController.Status.ToString();
                     } while (ServiceStatus != "Running" && ServiceStatus != "Stopped");
@@ -206,14 +206,14 @@ namespace MainService
                     AppendLine("Attempting to Stop Staff Read Service!");
 
                     ReadBioMachineServiceController.Stop();
-                    string ss = "";
+                    string previousStatus = "";
 
                     while (ServiceStatus != "Stopped")
                     {
-                        if (ServiceStatus != ss)
+                        if (ServiceStatus != previousStatus)
                             AppendLine("Status: " + ServiceStatus);
 
-                        ss = ServiceStatus;
+                        previousStatus = ServiceStatus;
                         ReadBioMachineServiceController.Refresh();
                         ServiceStatus = ReadBioMachineServiceController.Status.ToString();
                     }
@@ -225,14 +225,14 @@ namespace MainService
 
                     ReadBioMachineServiceController.Start();
 
-                    string ss = "";
+                    string previousStatus = "";
                     // A service that fails to start goes back to Stopped, which also ends the wait.
                     do
                     {
-                        if (ServiceStatus != ss)
+                        if (ServiceStatus != previousStatus)
                             AppendLine("Status: " + ServiceStatus);
 
-                        ss = ServiceStatus;
+                        previousStatus = ServiceStatus;
                         ReadBioMachineServiceController.Refresh();
                         ServiceStatus = ReadBioMachineServiceController.Status.ToString();
                     } while (ServiceStatus != "Running" && ServiceStatus != "Stopped");
