@@ -406,8 +406,8 @@ namespace Biometric.Class
 
         public static bool IsWeekend(DateTime dateToCheck)
         {
-            int dayVal = (int)dateToCheck.DayOfWeek;
-            if (dayVal == (int)DayOfWeek.Saturday || dayVal == (int)DayOfWeek.Sunday)
+            DayOfWeek dayVal = dateToCheck.DayOfWeek;
+            if (dayVal == DayOfWeek.Saturday || dayVal == DayOfWeek.Sunday)
             {
                 return true;
             }

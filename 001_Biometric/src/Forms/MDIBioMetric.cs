@@ -141,7 +141,7 @@ namespace Biometric.Forms
         void SchoolinFo()
         {
             var cmdComp = new System.Data.SqlClient.SqlCommand("Select FirstName, SecondName, Place from School", Biometric.Class.ClsConnection.conReg);
-            System.Data.SqlClient.SqlDataReader rsComp = (System.Data.SqlClient.SqlDataReader)cmdComp.ExecuteReader();
+            System.Data.SqlClient.SqlDataReader rsComp = cmdComp.ExecuteReader();
             if (rsComp.Read())
             {
                Class.ClsGeneral.gCompanyFirstName = ClsGeneral.decrypt(rsComp.GetValue(0).ToString());
@@ -378,7 +378,7 @@ namespace Biometric.Forms
         {
             System.Data.SqlClient.SqlCommand cmdParent = new System.Data.SqlClient.SqlCommand("SELECT 1 FROM SMSPackUserDetails WHERE IsActive = 1 ", Biometric.Class.ClsConnection.conReg);
 
-            System.Data.SqlClient.SqlDataReader rsParent = (System.Data.SqlClient.SqlDataReader)cmdParent.ExecuteReader();
+            System.Data.SqlClient.SqlDataReader rsParent = cmdParent.ExecuteReader();
             if (rsParent.Read())
             {
                 rsParent.Close();
@@ -698,7 +698,7 @@ namespace Biometric.Forms
             SqlCmd.Parameters.AddWithValue("@UserPowerId", Biometric.Class.ClsGeneral.gUserPowerId);
             SqlCmd.Parameters.AddWithValue("@ObjectName", MenuName);
 
-            System.Data.SqlClient.SqlDataReader RSSql = (System.Data.SqlClient.SqlDataReader)SqlCmd.ExecuteReader();
+            System.Data.SqlClient.SqlDataReader RSSql = SqlCmd.ExecuteReader();
             if (RSSql.Read())
             {
                 RSSql.Close();
@@ -722,7 +722,7 @@ namespace Biometric.Forms
                 "WHERE Users.UserId = @UserId AND " +
                 " UserPowerId <> 1", Biometric.Class.ClsConnection.conReg);
             SqlCmd.Parameters.AddWithValue("@UserId", gUserId);
-            System.Data.SqlClient.SqlDataReader RSSql = (System.Data.SqlClient.SqlDataReader)SqlCmd.ExecuteReader();
+            System.Data.SqlClient.SqlDataReader RSSql = SqlCmd.ExecuteReader();
             if (RSSql.Read())
             {
                 RSSql.Close();
