@@ -55,7 +55,7 @@ namespace Biometric.Forms
         {
             // Nothing runs unless the connected software type is 1. For any other value no step
             // executes, and the caller still shows the success message.
-            if (ClsGeneral.gConnetedSoftwareType == 1)
+            if (ClsGeneral.gConnetedSoftwareType == (int)BioMetrixCore.gEnumSoftware.gSchool)
             {
                 // Each step catches and shows its own exceptions, so a failure in one step does
                 // not stop the steps after it.
