@@ -243,7 +243,7 @@ namespace Biometric.Class
             System.Windows.Forms.KeyPressEventArgs e, int decimalPlace = 2, bool NetgativeSign = false)
         {
 
-            string a = e.KeyChar.ToString();
+            string keyText = e.KeyChar.ToString();
             System.Globalization.NumberFormatInfo currentCInfo = System.Globalization.CultureInfo.CurrentCulture.NumberFormat;
             string numericSeparator = currentCInfo.NumberDecimalSeparator;
             string thousandSeparator = currentCInfo.NumberGroupSeparator;
@@ -259,7 +259,7 @@ namespace Biometric.Class
                     return;
                 }
             }
-            else if (a.Equals(numericSeparator)) // allow only single .
+            else if (keyText.Equals(numericSeparator)) // allow only single .
             {
                 if (txt.Text.Contains("."))
                 {
@@ -274,7 +274,7 @@ namespace Biometric.Class
 
 
             }
-            else if (a.Equals(netgativeSign))
+            else if (keyText.Equals(netgativeSign))
             {
                 if (NetgativeSign == true)
                 {
@@ -295,7 +295,7 @@ namespace Biometric.Class
                     }
                 }
             }
-            else if (a.Equals(thousandSeparator)) // for thousand
+            else if (keyText.Equals(thousandSeparator)) // for thousand
             {
 
             }

@@ -106,18 +106,18 @@ namespace Biometric.Forms
 
             // With no InstallationName setting, the title has no installation part and only the
             // base folder is created.
-            string data = ConfigurationManager.AppSettings["InstallationName"];
+            string installationName = ConfigurationManager.AppSettings["InstallationName"];
 
-            if (data != null)
+            if (installationName != null)
             {
                 // Example: base text "BIO METRIC" with installation "A" gives "BIO METRIC   - A
                 // [First Middle Place]". Each load appends to the existing Text.
-                this.Text = this.Text+"   - " + data + "   [" + Class.ClsGeneral.gCompanyFirstName + " " + Class.ClsGeneral.gCompanyMiddleName + " " + Class.ClsGeneral.gPlace + "]"; ;
+                this.Text = this.Text+"   - " + installationName + "   [" + Class.ClsGeneral.gCompanyFirstName + " " + Class.ClsGeneral.gCompanyMiddleName + " " + Class.ClsGeneral.gPlace + "]"; ;
 
                 // Creates a folder for each installation under the base path. CreateDirectory also
                 // creates any missing parent folders.
-                if (!Directory.Exists("C:\\LORRATRA\\BioMetric\\" + data))
-                    Directory.CreateDirectory("C:\\LORRATRA\\BioMetric\\" + data);
+                if (!Directory.Exists("C:\\LORRATRA\\BioMetric\\" + installationName))
+                    Directory.CreateDirectory("C:\\LORRATRA\\BioMetric\\" + installationName);
             }
             else
             {
@@ -716,12 +716,12 @@ namespace Biometric.Forms
         /// Runs on the connection that ClsConnection.conReg holds, which must be open. The reader
         /// is closed on both paths so the connection can run the next command.
         /// </summary>
-        private bool isNotAdministratorPowerId(long gUserId)
+        private bool isNotAdministratorPowerId(long userId)
         {
             var SqlCmd = new System.Data.SqlClient.SqlCommand("SELECT UserPowerId FROM Users " +
                 "WHERE Users.UserId = @UserId AND " +
                 " UserPowerId <> 1", Biometric.Class.ClsConnection.conReg);
-            SqlCmd.Parameters.AddWithValue("@UserId", gUserId);
+            SqlCmd.Parameters.AddWithValue("@UserId", userId);
             System.Data.SqlClient.SqlDataReader RSSql = SqlCmd.ExecuteReader();
             if (RSSql.Read())
             {
