@@ -342,8 +342,8 @@ namespace StaffReadService.Class {
         /// DayOfWeek numbers Sunday as 0 and Saturday as 6, so the weekend is Saturday and Sunday.
         /// </summary>
         public static bool IsWeekend(DateTime dateToCheck) {
-            int e = (int)dateToCheck.DayOfWeek;
-            if (e == 6 || e == 0) {
+            int dayOfWeek = (int)dateToCheck.DayOfWeek;
+            if (dayOfWeek == 6 || dayOfWeek == 0) {
                 return true;
             } else {
                 return false;
