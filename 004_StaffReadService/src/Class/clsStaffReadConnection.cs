@@ -343,7 +343,7 @@ namespace StaffReadService.Class {
         /// </summary>
         public static bool IsWeekend(DateTime dateToCheck) {
             int dayOfWeek = (int)dateToCheck.DayOfWeek;
-            if (dayOfWeek == 6 || dayOfWeek == 0) {
+            if (dayOfWeek == (int)DayOfWeek.Saturday || dayOfWeek == (int)DayOfWeek.Sunday) {
                 return true;
             } else {
                 return false;
