@@ -181,8 +181,8 @@ namespace StaffReadService
                             drd.Close();
                             attId = Class.clsStaffReadConnection.getNewId("AttendanceId", "StaffAttendanceMaster", Class.clsStaffReadConnection.conSchool, transaction);
 
-                            SqlCommand cmdUpdate = new SqlCommand("INSERT INTO StaffAttendanceMaster VALUES(" + attId.ToString() + ",'" + Convert.ToDateTime(clsStaffReadConnection.getServerDate(transaction)).ToString("dd/MMM/yyyy", CultureInfo.InvariantCulture) + "')", clsStaffReadConnection.conSchool, transaction);
-                            cmdUpdate.ExecuteNonQuery();
+                            SqlCommand cmdInsert = new SqlCommand("INSERT INTO StaffAttendanceMaster VALUES(" + attId.ToString() + ",'" + Convert.ToDateTime(clsStaffReadConnection.getServerDate(transaction)).ToString("dd/MMM/yyyy", CultureInfo.InvariantCulture) + "')", clsStaffReadConnection.conSchool, transaction);
+                            cmdInsert.ExecuteNonQuery();
                         }
                         else
                         {
@@ -198,8 +198,8 @@ namespace StaffReadService
                         if (!sdr.Read())
                         {
                             sdr.Close();
-                            SqlCommand cmdUpdate = new SqlCommand("INSERT INTO StaffAttendanceDetails VALUES(" + attId.ToString() + "," + dsStaffs.Tables[0].Rows[i]["StaffID"]?.ToString() + ", 'A', 'A')", Class.clsStaffReadConnection.conSchool, transaction);
-                            cmdUpdate.ExecuteNonQuery();
+                            SqlCommand cmdInsert = new SqlCommand("INSERT INTO StaffAttendanceDetails VALUES(" + attId.ToString() + "," + dsStaffs.Tables[0].Rows[i]["StaffID"]?.ToString() + ", 'A', 'A')", Class.clsStaffReadConnection.conSchool, transaction);
+                            cmdInsert.ExecuteNonQuery();
                         }
                         sdr.Close();
                     }
@@ -598,8 +598,8 @@ namespace StaffReadService
                             drd.Close();
                             attId = Class.clsStaffReadConnection.getNewId("AttendanceId", "StaffAttendanceMaster", Class.clsStaffReadConnection.conSchool, transaction);
 
-                            SqlCommand cmdUpdate = new SqlCommand("INSERT INTO StaffAttendanceMaster VALUES(" + attId.ToString() + ",'" + Convert.ToDateTime(clsStaffReadConnection.getServerDate(transaction)).ToString("dd/MMM/yyyy", CultureInfo.InvariantCulture) + "')", clsStaffReadConnection.conSchool, transaction);
-                            cmdUpdate.ExecuteNonQuery();
+                            SqlCommand cmdInsert = new SqlCommand("INSERT INTO StaffAttendanceMaster VALUES(" + attId.ToString() + ",'" + Convert.ToDateTime(clsStaffReadConnection.getServerDate(transaction)).ToString("dd/MMM/yyyy", CultureInfo.InvariantCulture) + "')", clsStaffReadConnection.conSchool, transaction);
+                            cmdInsert.ExecuteNonQuery();
                         }
                         else
                         {
@@ -614,8 +614,8 @@ namespace StaffReadService
                         if (!sdr.Read())
                         {
                             sdr.Close();
-                            SqlCommand cmdUpdate = new SqlCommand("INSERT INTO StaffAttendanceDetails VALUES(" + attId.ToString() + "," + dsStaffs.Tables[0].Rows[i]["StaffID"]?.ToString() + ", 'A', 'A')", Class.clsStaffReadConnection.conSchool, transaction);
-                            cmdUpdate.ExecuteNonQuery();
+                            SqlCommand cmdInsert = new SqlCommand("INSERT INTO StaffAttendanceDetails VALUES(" + attId.ToString() + "," + dsStaffs.Tables[0].Rows[i]["StaffID"]?.ToString() + ", 'A', 'A')", Class.clsStaffReadConnection.conSchool, transaction);
+                            cmdInsert.ExecuteNonQuery();
                         }
                         sdr.Close();
 
@@ -628,8 +628,8 @@ namespace StaffReadService
                             drdbio.Close();
                             bioAttId = Class.clsStaffReadConnection.getNewId("AttendanceId", "BioStaffAttendanceMaster", Class.clsStaffReadConnection.conSchool, transaction);
 
-                            SqlCommand cmdbioUpdate = new SqlCommand("INSERT INTO BioStaffAttendanceMaster VALUES(" + bioAttId.ToString() + ",'" + Convert.ToDateTime(clsStaffReadConnection.getServerDate(transaction)).ToString("dd/MMM/yyyy", CultureInfo.InvariantCulture) + "')", clsStaffReadConnection.conSchool, transaction);
-                            cmdbioUpdate.ExecuteNonQuery();
+                            SqlCommand cmdbioInsert = new SqlCommand("INSERT INTO BioStaffAttendanceMaster VALUES(" + bioAttId.ToString() + ",'" + Convert.ToDateTime(clsStaffReadConnection.getServerDate(transaction)).ToString("dd/MMM/yyyy", CultureInfo.InvariantCulture) + "')", clsStaffReadConnection.conSchool, transaction);
+                            cmdbioInsert.ExecuteNonQuery();
                         }
                         else
                         {
@@ -686,9 +686,9 @@ namespace StaffReadService
 
                                 // Times are stored in the "9:05AM" text form produced by CONVERT
                                 // style 100.
-                                SqlCommand cmdUpdate = new SqlCommand(
+                                SqlCommand cmdInsert = new SqlCommand(
                                         " INSERT INTO BioStaffAttendanceDet VALUES(" + bioAttId.ToString() + ", " + dsStaffs.Tables[0].Rows[i]["StaffID"]?.ToString() + ",'" + dsIO.Tables[0].Rows[idx]["CheckinTime"]?.ToString() + "','" + dsIO.Tables[0].Rows[idx]["CheckoutTime"]?.ToString() + "'," + dsIO.Tables[0].Rows[idx]["CheckinMachineId"]?.ToString() + "," + dsIO.Tables[0].Rows[idx]["CheckoutMachineId"]?.ToString() + ")", clsStaffReadConnection.conSchool,transaction);
-                                cmdUpdate.ExecuteNonQuery();
+                                cmdInsert.ExecuteNonQuery();
                             }
                         }
                     }
