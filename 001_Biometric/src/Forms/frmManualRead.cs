@@ -184,13 +184,13 @@ namespace Biometric.Forms
                 {
                     SqlCommand cmd;
                     long attendanceId;
-                    cmd = new SqlCommand(" SELECT AttendanceId FROM StudentAttendanceMaster WHERE DivisionId = " + ds.Tables[0].Rows[count]["DivisionID"].ToString() + " AND AttDate = '" + Convert.ToDateTime(readDate).ToString("dd/MMM/yyyy") + "'", ClsConnection.conSchool, tranObj);
+                    cmd = new SqlCommand(" SELECT AttendanceId FROM StudentAttendanceMaster WHERE DivisionId = " + ds.Tables[0].Rows[count]["DivisionID"].ToString() + " AND AttDate = '" + readDate.ToString("dd/MMM/yyyy") + "'", ClsConnection.conSchool, tranObj);
                     SqlDataReader sqlReader = cmd.ExecuteReader();
                     if (sqlReader.Read() == false)
                     {
                         sqlReader.Close();
                         attendanceId = Biometric.Class.ClsProject.getNewId("AttendanceId", "StudentAttendanceMaster", ClsConnection.conSchool, tranObj);
-                        new SqlCommand("INSERT INTO StudentAttendanceMaster VALUES(" + attendanceId.ToString() + "," + ds.Tables[0].Rows[count]["DivisionID"].ToString() + ",'" + Convert.ToDateTime(readDate).ToString("dd/MMM/yyyy") + "')", ClsConnection.conSchool, tranObj).ExecuteNonQuery();
+                        new SqlCommand("INSERT INTO StudentAttendanceMaster VALUES(" + attendanceId.ToString() + "," + ds.Tables[0].Rows[count]["DivisionID"].ToString() + ",'" + readDate.ToString("dd/MMM/yyyy") + "')", ClsConnection.conSchool, tranObj).ExecuteNonQuery();
                     }
                     else
                     {
@@ -258,13 +258,13 @@ namespace Biometric.Forms
                                 // The BioStudentAttendance header is looked up once per student
                                 // row, but every row here is from the same division and date, so
                                 // only the first pass inserts and later passes reuse that id.
-                                cmd = new SqlCommand(" SELECT AttendanceId FROM BioStudentAttendance WHERE DivisionId = " + dsBio.Tables[0].Rows[j]["DivisionID"].ToString() + " AND AttDate = '" + Convert.ToDateTime(readDate).ToString("dd/MMM/yyyy") + "'", ClsConnection.conSchool, tranObj);
+                                cmd = new SqlCommand(" SELECT AttendanceId FROM BioStudentAttendance WHERE DivisionId = " + dsBio.Tables[0].Rows[j]["DivisionID"].ToString() + " AND AttDate = '" + readDate.ToString("dd/MMM/yyyy") + "'", ClsConnection.conSchool, tranObj);
                                 sqlReader = cmd.ExecuteReader();
                                 if (sqlReader.Read() == false)
                                 {
                                     sqlReader.Close();
                                     BioAttendanceDetailId = Biometric.Class.ClsProject.getNewId("AttendanceId", "BioStudentAttendance", ClsConnection.conSchool, tranObj);
-                                    new SqlCommand("INSERT INTO BioStudentAttendance VALUES(" + BioAttendanceDetailId.ToString() + "," + ds.Tables[0].Rows[count]["DivisionID"].ToString() + ",'" + Convert.ToDateTime(readDate).ToString("dd/MMM/yyyy") + "')", ClsConnection.conSchool, tranObj).ExecuteNonQuery();
+                                    new SqlCommand("INSERT INTO BioStudentAttendance VALUES(" + BioAttendanceDetailId.ToString() + "," + ds.Tables[0].Rows[count]["DivisionID"].ToString() + ",'" + readDate.ToString("dd/MMM/yyyy") + "')", ClsConnection.conSchool, tranObj).ExecuteNonQuery();
                                 }
                                 else
                                 {
@@ -301,14 +301,14 @@ namespace Biometric.Forms
 
             // ReadAllGLogData loads the device's whole log into its buffer; SSR_GetGeneralLogData
             // then returns one record per call until it returns false.
-            objZkeeper.ReadAllGLogData((int)machineNumber);
+            objZkeeper.ReadAllGLogData(machineNumber);
 
-            while (objZkeeper.SSR_GetGeneralLogData((int)machineNumber, out dwEnrollNumber, out dwVerifyMode,
+            while (objZkeeper.SSR_GetGeneralLogData(machineNumber, out dwEnrollNumber, out dwVerifyMode,
                                    out dwInOutMode, out dwYear, out dwMonth, out dwDay, out dwHour, out dwMinute, out dwSecond, ref dwWorkCode))
             {
                 // Only records whose calendar day equals readDate are kept; comparing the
                 // formatted dates ignores the time of day.
-                if (new DateTime(dwYear, dwMonth, dwDay, dwHour, dwMinute, dwSecond).ToString("dd/MMM/yyyy") == Convert.ToDateTime(readDate).ToString("dd/MMM/yyyy"))
+                if (new DateTime(dwYear, dwMonth, dwDay, dwHour, dwMinute, dwSecond).ToString("dd/MMM/yyyy") == readDate.ToString("dd/MMM/yyyy"))
                 {
                     // Only the time of day is stored, in 12-hour form such as "08:05 AM"; the date
                     // is not stored, so BioTMPAttendance must never hold punches from two dates.
@@ -368,7 +368,7 @@ namespace Biometric.Forms
                         " SET ForNoon = 'P' " +
                         " FROM  StudentAttendanceDetails INNER JOIN  StudentAttendanceMaster  " +
                         " ON StudentAttendanceDetails.AttendanceId = StudentAttendanceMaster.AttendanceId " +
-                        " WHERE AttDate = '" + Convert.ToDateTime(readDate).ToString("dd/MMM/yyyy") + "' AND StudentAttendanceDetails.AdmissionNo = " + Convert.ToInt32(ds.Tables[0].Rows[i]["AdmissionId"]).ToString(), ClsConnection.conSchool, tranObj).ExecuteNonQuery();
+                        " WHERE AttDate = '" + readDate.ToString("dd/MMM/yyyy") + "' AND StudentAttendanceDetails.AdmissionNo = " + Convert.ToInt32(ds.Tables[0].Rows[i]["AdmissionId"]).ToString(), ClsConnection.conSchool, tranObj).ExecuteNonQuery();
                 }
                 // A longer spread whose last punch is before FNEndLimit is read as leaving early,
                 // so the forenoon is set to absent.
@@ -378,7 +378,7 @@ namespace Biometric.Forms
                         " SET ForNoon = 'A' " +
                         " FROM  StudentAttendanceDetails INNER JOIN  StudentAttendanceMaster " +
                         " ON StudentAttendanceDetails.AttendanceId = StudentAttendanceMaster.AttendanceId " +
-                        " WHERE AttDate = '" + Convert.ToDateTime(readDate).ToString("dd/MMM/yyyy") + "' AND StudentAttendanceDetails.AdmissionNo = " + Convert.ToInt32(ds.Tables[0].Rows[i]["AdmissionId"]).ToString(), ClsConnection.conSchool, tranObj).ExecuteNonQuery();
+                        " WHERE AttDate = '" + readDate.ToString("dd/MMM/yyyy") + "' AND StudentAttendanceDetails.AdmissionNo = " + Convert.ToInt32(ds.Tables[0].Rows[i]["AdmissionId"]).ToString(), ClsConnection.conSchool, tranObj).ExecuteNonQuery();
                 }
 
                 // A longer spread counts as present only when the student arrived by the start
@@ -390,7 +390,7 @@ namespace Biometric.Forms
                        " SET ForNoon = 'P' " +
                         " FROM  StudentAttendanceDetails INNER JOIN  StudentAttendanceMaster  " +
                         " ON StudentAttendanceDetails.AttendanceId = StudentAttendanceMaster.AttendanceId " +
-                        " WHERE AttDate = '" + Convert.ToDateTime(readDate).ToString("dd/MMM/yyyy") + "' AND StudentAttendanceDetails.AdmissionNo = " + Convert.ToInt32(ds.Tables[0].Rows[i]["AdmissionId"]).ToString(), ClsConnection.conSchool, tranObj).ExecuteNonQuery();
+                        " WHERE AttDate = '" + readDate.ToString("dd/MMM/yyyy") + "' AND StudentAttendanceDetails.AdmissionNo = " + Convert.ToInt32(ds.Tables[0].Rows[i]["AdmissionId"]).ToString(), ClsConnection.conSchool, tranObj).ExecuteNonQuery();
 
                 }
 
@@ -402,7 +402,7 @@ namespace Biometric.Forms
                      " SET AfterNoon = 'P' " +
                     " FROM  StudentAttendanceDetails INNER JOIN  StudentAttendanceMaster " +
                     " ON StudentAttendanceDetails.AttendanceId = StudentAttendanceMaster.AttendanceId " +
-                    " WHERE AttDate = '" + Convert.ToDateTime(readDate).ToString("dd/MMM/yyyy") + "' AND StudentAttendanceDetails.AdmissionNo = " + Convert.ToInt32(ds.Tables[0].Rows[i]["AdmissionId"]).ToString(), ClsConnection.conSchool, tranObj).ExecuteNonQuery();
+                    " WHERE AttDate = '" + readDate.ToString("dd/MMM/yyyy") + "' AND StudentAttendanceDetails.AdmissionNo = " + Convert.ToInt32(ds.Tables[0].Rows[i]["AdmissionId"]).ToString(), ClsConnection.conSchool, tranObj).ExecuteNonQuery();
                 }
 
                 if (mins > getMinGap(tranObj) && maxtime < getANEndlimit(tranObj))
@@ -411,7 +411,7 @@ namespace Biometric.Forms
                         " SET AfterNoon = 'A' " +
                     " FROM  StudentAttendanceDetails INNER JOIN  StudentAttendanceMaster " +
                     " ON StudentAttendanceDetails.AttendanceId = StudentAttendanceMaster.AttendanceId " +
-                    " WHERE AttDate = '" + Convert.ToDateTime(readDate).ToString("dd/MMM/yyyy") + "' AND StudentAttendanceDetails.AdmissionNo = " + Convert.ToInt32(ds.Tables[0].Rows[i]["AdmissionId"]).ToString(), ClsConnection.conSchool, tranObj).ExecuteNonQuery();
+                    " WHERE AttDate = '" + readDate.ToString("dd/MMM/yyyy") + "' AND StudentAttendanceDetails.AdmissionNo = " + Convert.ToInt32(ds.Tables[0].Rows[i]["AdmissionId"]).ToString(), ClsConnection.conSchool, tranObj).ExecuteNonQuery();
                 }
             }
         }
@@ -440,7 +440,7 @@ namespace Biometric.Forms
                    " SET AfterNoon = 'P' " +
                   " FROM  StudentAttendanceDetails INNER JOIN  StudentAttendanceMaster " +
                   " ON StudentAttendanceDetails.AttendanceId = StudentAttendanceMaster.AttendanceId " +
-                  " WHERE AttDate = '" + Convert.ToDateTime(readDate).ToString("dd/MMM/yyyy") + "' AND StudentAttendanceDetails.AdmissionNo = " + Convert.ToInt32(ds.Tables[0].Rows[i]["AdmissionId"]).ToString(), ClsConnection.conSchool, tranObj).ExecuteNonQuery();
+                  " WHERE AttDate = '" + readDate.ToString("dd/MMM/yyyy") + "' AND StudentAttendanceDetails.AdmissionNo = " + Convert.ToInt32(ds.Tables[0].Rows[i]["AdmissionId"]).ToString(), ClsConnection.conSchool, tranObj).ExecuteNonQuery();
                 }
                 if (mins > getMinGap(tranObj) && maxtime < getANEndlimit(tranObj))
                 {
@@ -448,7 +448,7 @@ namespace Biometric.Forms
                         " SET AfterNoon = 'A' " +
                       " FROM  StudentAttendanceDetails INNER JOIN  StudentAttendanceMaster " +
                       " ON StudentAttendanceDetails.AttendanceId = StudentAttendanceMaster.AttendanceId " +
-                      " WHERE AttDate = '" + Convert.ToDateTime(readDate).ToString("dd/MMM/yyyy") + "' AND StudentAttendanceDetails.AdmissionNo = " + Convert.ToInt32(ds.Tables[0].Rows[i]["AdmissionId"]).ToString(), ClsConnection.conSchool, tranObj).ExecuteNonQuery();
+                      " WHERE AttDate = '" + readDate.ToString("dd/MMM/yyyy") + "' AND StudentAttendanceDetails.AdmissionNo = " + Convert.ToInt32(ds.Tables[0].Rows[i]["AdmissionId"]).ToString(), ClsConnection.conSchool, tranObj).ExecuteNonQuery();
                 }
                 // Present for a long stay only when the student arrived by the start limit and
                 // left at or after the end limit; otherwise the absent rule above stands.
@@ -458,7 +458,7 @@ namespace Biometric.Forms
                      " SET AfterNoon = 'P' " +
                    " FROM  StudentAttendanceDetails INNER JOIN  StudentAttendanceMaster " +
                    " ON StudentAttendanceDetails.AttendanceId = StudentAttendanceMaster.AttendanceId " +
-                   " WHERE AttDate = '" + Convert.ToDateTime(readDate).ToString("dd/MMM/yyyy") + "' AND StudentAttendanceDetails.AdmissionNo = " + Convert.ToInt32(ds.Tables[0].Rows[i]["AdmissionId"]).ToString(), ClsConnection.conSchool, tranObj).ExecuteNonQuery();
+                   " WHERE AttDate = '" + readDate.ToString("dd/MMM/yyyy") + "' AND StudentAttendanceDetails.AdmissionNo = " + Convert.ToInt32(ds.Tables[0].Rows[i]["AdmissionId"]).ToString(), ClsConnection.conSchool, tranObj).ExecuteNonQuery();
 
                 }
 
@@ -531,16 +531,16 @@ namespace Biometric.Forms
         {
             SqlDataAdapter da = new SqlDataAdapter(
                     new SqlCommand(" SELECT StudentCalendarDetails.Holiday FROM Divisions INNER JOIN " +
-                        " StudentCalendarDetails ON Divisions.CourseID =  StudentCalendarDetails.CourseId Where Divisions.divisionID = " + divisionId.ToString() + " And StudentCalendarDetails.Calendardate = '" + Convert.ToDateTime(readDate).ToString("dd/MMM/yyyy") + "'", ClsConnection.conSchool, tranObj));
+                        " StudentCalendarDetails ON Divisions.CourseID =  StudentCalendarDetails.CourseId Where Divisions.divisionID = " + divisionId.ToString() + " And StudentCalendarDetails.Calendardate = '" + readDate.ToString("dd/MMM/yyyy") + "'", ClsConnection.conSchool, tranObj));
             DataSet ds = new DataSet();
             da.Fill(ds);
             ds.Dispose();
-            if ((IsWeekend(Convert.ToDateTime(readDate)) && ds.Tables[0].Rows.Count > 0))
+            if ((IsWeekend(readDate) && ds.Tables[0].Rows.Count > 0))
             {
                 return true;
             }
 
-            if ((IsWeekend(Convert.ToDateTime(readDate)) == false && ds.Tables[0].Rows.Count == 0))
+            if ((IsWeekend(readDate) == false && ds.Tables[0].Rows.Count == 0))
             {
                 return true;
             }
@@ -743,7 +743,7 @@ namespace Biometric.Forms
                 new SqlCommand("DELETE FROM BioTMPAttendance", ClsConnection.conSchool).ExecuteNonQuery();
                 // The selected machine id is passed both as the device machine number and as the
                 // MachineId stored with each punch.
-                this.GetLogData(this.objZkeeper, Convert.ToInt32(this.cboMachine.SelectedValue), Convert.ToInt32(this.cboMachine.SelectedValue), Convert.ToDateTime(this.dtpFromDate.Value));
+                this.GetLogData(this.objZkeeper, Convert.ToInt32(this.cboMachine.SelectedValue), Convert.ToInt32(this.cboMachine.SelectedValue), this.dtpFromDate.Value);
                 isRead = true;
                 lblReading.Visible = false;
                 MessageBox.Show("Reading Completed", cnstFormCaption, MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -809,11 +809,11 @@ namespace Biometric.Forms
 
                     if (rdbForeNoon.Checked)
                     {
-                        FNUpdate(Convert.ToDateTime(dtpFromDate.Value), tranObj);
+                        FNUpdate(dtpFromDate.Value, tranObj);
                     }
                     else
                     {
-                        ANUpdate(Convert.ToDateTime(dtpFromDate.Value), tranObj);
+                        ANUpdate(dtpFromDate.Value, tranObj);
                     }
 
                     // isTrans is always true at this point, so the commit branch is the one that

@@ -242,7 +242,7 @@ namespace Biometric.Forms
            
                 // Compares calendar days only. The time of day plays no part, so any punch from
                 // 00:00:00 to 23:59:59 on readDate is kept.
-                if (new DateTime(dwYear, dwMonth, dwDay, dwHour, dwMinute, dwSecond).ToString("dd/MMM/yyyy") == Convert.ToDateTime(readDate).ToString("dd/MMM/yyyy"))
+                if (new DateTime(dwYear, dwMonth, dwDay, dwHour, dwMinute, dwSecond).ToString("dd/MMM/yyyy") == readDate.ToString("dd/MMM/yyyy"))
                 {
 
                     // Seconds are set to zero and the time is stored as text such as "09:05 AM".
@@ -313,13 +313,13 @@ namespace Biometric.Forms
                         // Only one StaffAttendanceMaster row is kept per date. It is created on
                         // first use, and each later staff member in the loop reuses its
                         // AttendanceId.
-                        SqlCommand cmdAttendanceMaster = new SqlCommand(" SELECT AttendanceId FROM StaffAttendanceMaster WHERE AttDate = '" + Convert.ToDateTime(readDate).ToString("dd/MMM/yyyy") + "'", ClsConnection.conSchool, transaction);
+                        SqlCommand cmdAttendanceMaster = new SqlCommand(" SELECT AttendanceId FROM StaffAttendanceMaster WHERE AttDate = '" + readDate.ToString("dd/MMM/yyyy") + "'", ClsConnection.conSchool, transaction);
                         fRs = cmdAttendanceMaster.ExecuteReader();
                         if (!fRs.Read())
                         {
                             fRs.Close();
                             AttendanceId = getNewId("AttendanceId", "StaffAttendanceMaster", ClsConnection.conSchool, transaction);
-                            new SqlCommand("INSERT INTO StaffAttendanceMaster VALUES(" + AttendanceId.ToString() + ",'"+ Convert.ToDateTime(readDate).ToString("dd/MMM/yyyy") + "')", ClsConnection.conSchool, transaction).ExecuteNonQuery();
+                            new SqlCommand("INSERT INTO StaffAttendanceMaster VALUES(" + AttendanceId.ToString() + ",'"+ readDate.ToString("dd/MMM/yyyy") + "')", ClsConnection.conSchool, transaction).ExecuteNonQuery();
                         }
                         else
                         {
@@ -329,7 +329,7 @@ namespace Biometric.Forms
 
                         cmdAttendanceMaster = new SqlCommand(" SELECT StaffID FROM StaffAttendanceMaster LEFT JOIN "+
                             " StaffAttendanceDetails ON StaffAttendanceMaster.AttendanceId = StaffAttendanceDetails.AttendanceId "+
-                            " WHERE StaffID = " + ds.Tables[0].Rows[k]["StaffID"].ToString() + " AND StaffAttendanceMaster.AttDate = '" + Convert.ToDateTime(readDate).ToString("dd/MMM/yyyy") + "'",
+                            " WHERE StaffID = " + ds.Tables[0].Rows[k]["StaffID"].ToString() + " AND StaffAttendanceMaster.AttDate = '" + readDate.ToString("dd/MMM/yyyy") + "'",
                         ClsConnection.conSchool,transaction);
                         fSXRs = cmdAttendanceMaster.ExecuteReader();
                         // A new detail row starts as absent for both sessions ('A', 'A'). The
@@ -347,13 +347,13 @@ namespace Biometric.Forms
                         // BioStaffAttendanceMaster keeps its own per-date id, separate from
                         // StaffAttendanceMaster. Both master rows are made or found in the same
                         // way.
-                        SqlCommand cmdCalAttendanceMaster = new SqlCommand(" SELECT AttendanceId FROM BioStaffAttendanceMaster WHERE AttDate = '" + Convert.ToDateTime(readDate).ToString("dd/MMM/yyyy") + "'", ClsConnection.conSchool, transaction);
+                        SqlCommand cmdCalAttendanceMaster = new SqlCommand(" SELECT AttendanceId FROM BioStaffAttendanceMaster WHERE AttDate = '" + readDate.ToString("dd/MMM/yyyy") + "'", ClsConnection.conSchool, transaction);
                         ms = cmdCalAttendanceMaster.ExecuteReader();
                         if (!ms.Read())
                         {
                             ms.Close();
                             CalendarAttendanceId = getNewId("AttendanceId", "BioStaffAttendanceMaster", ClsConnection.conSchool, transaction);
-                            new SqlCommand("INSERT INTO BioStaffAttendanceMaster VALUES(" + CalendarAttendanceId.ToString() + ",'" + Convert.ToDateTime(readDate).ToString("dd/MMM/yyyy") + "')", ClsConnection.conSchool, transaction).ExecuteNonQuery();
+                            new SqlCommand("INSERT INTO BioStaffAttendanceMaster VALUES(" + CalendarAttendanceId.ToString() + ",'" + readDate.ToString("dd/MMM/yyyy") + "')", ClsConnection.conSchool, transaction).ExecuteNonQuery();
                         }
                         else
                         {
@@ -409,7 +409,7 @@ namespace Biometric.Forms
                 new SqlCommand(" DELETE FROM StaffAttendanceDetails " +
             " FROM StaffAttendanceDetails " +
             " INNER JOIN  StaffAttendanceMaster ON StaffAttendanceDetails.AttendanceId = StaffAttendanceMaster.AttendanceId " +
-            " WHERE ForNoon = 'P' AND AfterNoon = 'P' AND AttDate = '" + Convert.ToDateTime(readDate).AddDays(-1).ToString("dd/MMM/yyyy") + "'", ClsConnection.conSchool,transaction).ExecuteNonQuery();
+            " WHERE ForNoon = 'P' AND AfterNoon = 'P' AND AttDate = '" + readDate.AddDays(-1).ToString("dd/MMM/yyyy") + "'", ClsConnection.conSchool,transaction).ExecuteNonQuery();
                 
             }
 
@@ -442,7 +442,7 @@ namespace Biometric.Forms
                             " SET ForNoon = 'P' " +
                             " FROM  StaffAttendanceDetails " +
                             " INNER JOIN  StaffAttendanceMaster ON StaffAttendanceDetails.AttendanceId = StaffAttendanceMaster.AttendanceId " +
-                            " WHERE AttDate = '" + Convert.ToDateTime(readDateFN).ToString("dd/MMM/yyyy") + "' AND StaffAttendanceDetails.StaffID = " + Convert.ToInt32(ds.Tables[0].Rows[k]["StaffId"]).ToString(), ClsConnection.conSchool,tranObj).ExecuteNonQuery();
+                            " WHERE AttDate = '" + readDateFN.ToString("dd/MMM/yyyy") + "' AND StaffAttendanceDetails.StaffID = " + Convert.ToInt32(ds.Tables[0].Rows[k]["StaffId"]).ToString(), ClsConnection.conSchool,tranObj).ExecuteNonQuery();
                     }
 
                     SqlDataAdapter da2 = new SqlDataAdapter(new SqlCommand("  SELECT 1 FROM BioTMPStaffAttendance WHERE StaffId = " + Convert.ToInt32(ds.Tables[0].Rows[k]["StaffId"]).ToString() + "  AND CAST(PunchTime AS time) >= CAST('" + getFNEndtime(Convert.ToInt32(ds.Tables[0].Rows[k]["StaffId"]), tranObj).ToString("HH:mm:ss") + "' AS time)", ClsConnection.conSchool, tranObj));
@@ -455,7 +455,7 @@ namespace Biometric.Forms
                             " SET AfterNoon = 'P' " +
                             " FROM  StaffAttendanceDetails " +
                             " INNER JOIN  StaffAttendanceMaster ON StaffAttendanceDetails.AttendanceId = StaffAttendanceMaster.AttendanceId " +
-                            " WHERE AttDate = '" + Convert.ToDateTime(readDateFN).ToString("dd/MMM/yyyy") + "' AND StaffAttendanceDetails.StaffID = " + Convert.ToInt32(ds.Tables[0].Rows[k]["StaffId"]).ToString(), ClsConnection.conSchool,tranObj).ExecuteNonQuery();
+                            " WHERE AttDate = '" + readDateFN.ToString("dd/MMM/yyyy") + "' AND StaffAttendanceDetails.StaffID = " + Convert.ToInt32(ds.Tables[0].Rows[k]["StaffId"]).ToString(), ClsConnection.conSchool,tranObj).ExecuteNonQuery();
                     }
                 }
             }
@@ -526,12 +526,12 @@ namespace Biometric.Forms
             SqlDataReader calRs = cmdExitStaff.ExecuteReader();
             if (calRs.Read())
             {
-                if ((calRs.GetValue(0) != DBNull.Value) && Convert.ToDateTime(calRs.GetValue(0).ToString()) > Convert.ToDateTime(readDate))
+                if ((calRs.GetValue(0) != DBNull.Value) && Convert.ToDateTime(calRs.GetValue(0).ToString()) > readDate)
                 {
                     calRs.Close();
                     return false;
                 }
-                if ((calRs.GetValue(1) != DBNull.Value) && Convert.ToDateTime(calRs.GetValue(1).ToString()) < Convert.ToDateTime(readDate))
+                if ((calRs.GetValue(1) != DBNull.Value) && Convert.ToDateTime(calRs.GetValue(1).ToString()) < readDate)
                 {
                     calRs.Close();
                     return false;
@@ -541,18 +541,18 @@ namespace Biometric.Forms
 
             SqlDataAdapter da = new SqlDataAdapter(new SqlCommand("SELECT Holiday FROM StaffCalendarDetails " +
             " WHERE StaffId = " + staffId.ToString() + "" +
-            " AND Calendardate = '" + Convert.ToDateTime(readDate).ToString("dd/MMM/yyyy") + "'",ClsConnection.conSchool,tranObj));
+            " AND Calendardate = '" + readDate.ToString("dd/MMM/yyyy") + "'",ClsConnection.conSchool,tranObj));
             ds = new DataSet();
             da.Fill(ds);
             da.Dispose();
             // Any StaffCalendarDetails row for the date reverses the default: a weekend with a row
             // counts as working, and a weekday with a row does not. The Holiday value itself is
             // not read, only whether a row exists.
-            if ((IsWeekend(Convert.ToDateTime(readDate))) && (ds.Tables[0].Rows.Count > 0))
+            if ((IsWeekend(readDate)) && (ds.Tables[0].Rows.Count > 0))
             {
                 return true;
             }
-            if ((!IsWeekend(Convert.ToDateTime(readDate))) && (ds.Tables[0].Rows.Count == 0))
+            if ((!IsWeekend(readDate)) && (ds.Tables[0].Rows.Count == 0))
             {
                 return true;
             }
@@ -882,7 +882,7 @@ namespace Biometric.Forms
                 new SqlCommand("DELETE FROM BioTMPStaffAttendance", ClsConnection.conSchool).ExecuteNonQuery();
                 // The machine id from the combo box is passed both as the clock's machine number
                 // and as the MachineId that is stored.
-                GetLogData(objZkeeper, Convert.ToInt32(cboMachine.SelectedValue), Convert.ToInt32(cboMachine.SelectedValue), Convert.ToDateTime(dtpFromDate.Value));
+                GetLogData(objZkeeper, Convert.ToInt32(cboMachine.SelectedValue), Convert.ToInt32(cboMachine.SelectedValue), dtpFromDate.Value);
                 isRead = true;
 
                 lblReading.Visible = false;
@@ -952,18 +952,18 @@ namespace Biometric.Forms
                     // rolled back a second time.
                     fGotData = true;
 
-                    save(Convert.ToDateTime(dtpFromDate.Value),fTransaction);
+                    save(dtpFromDate.Value,fTransaction);
 
                     
                     // Only one session is processed per Update. The selected radio button decides
                     // which.
                     if (rdbForeNoon.Checked)
                     {
-                        FNUpdate(Convert.ToDateTime(dtpFromDate.Value),fTransaction);
+                        FNUpdate(dtpFromDate.Value,fTransaction);
                     }
                     else
                     {
-                            ANUpdate(Convert.ToDateTime(dtpFromDate.Value),fTransaction);
+                            ANUpdate(dtpFromDate.Value,fTransaction);
                     }
 
                     if (fGotData)
@@ -1064,7 +1064,7 @@ namespace Biometric.Forms
                                 " SET ForNoon = 'P' " +
                                 " FROM  StaffAttendanceDetails " +
                                 " INNER JOIN  StaffAttendanceMaster ON StaffAttendanceDetails.AttendanceId = StaffAttendanceMaster.AttendanceId " +
-                                " WHERE AttDate = '" + Convert.ToDateTime(readDate).ToString("dd/MMM/yyyy") + "' AND StaffAttendanceDetails.StaffID = " + Convert.ToInt32(ds.Tables[0].Rows[i]["StaffId"]).ToString(), ClsConnection.conSchool, tranObj).ExecuteNonQuery();
+                                " WHERE AttDate = '" + readDate.ToString("dd/MMM/yyyy") + "' AND StaffAttendanceDetails.StaffID = " + Convert.ToInt32(ds.Tables[0].Rows[i]["StaffId"]).ToString(), ClsConnection.conSchool, tranObj).ExecuteNonQuery();
 
                         }
                     }
@@ -1078,7 +1078,7 @@ namespace Biometric.Forms
                                 " SET ForNoon = 'A' " +
                                 " FROM  StaffAttendanceDetails " +
                                 " INNER JOIN  StaffAttendanceMaster ON StaffAttendanceDetails.AttendanceId = StaffAttendanceMaster.AttendanceId " +
-                                " WHERE AttDate = '" + Convert.ToDateTime(readDate).ToString("dd/MMM/yyyy") + "' AND StaffAttendanceDetails.StaffID = " + Convert.ToInt32(ds.Tables[0].Rows[i]["StaffId"]).ToString(), ClsConnection.conSchool, tranObj).ExecuteNonQuery();
+                                " WHERE AttDate = '" + readDate.ToString("dd/MMM/yyyy") + "' AND StaffAttendanceDetails.StaffID = " + Convert.ToInt32(ds.Tables[0].Rows[i]["StaffId"]).ToString(), ClsConnection.conSchool, tranObj).ExecuteNonQuery();
 
                         }
                         // 'P' needs both an arrival at or before the FN start limit and a
@@ -1090,7 +1090,7 @@ namespace Biometric.Forms
                                 " SET ForNoon = 'P' " +
                                 " FROM  StaffAttendanceDetails " +
                                 " INNER JOIN  StaffAttendanceMaster ON StaffAttendanceDetails.AttendanceId = StaffAttendanceMaster.AttendanceId " +
-                                " WHERE AttDate = '" + Convert.ToDateTime(readDate).ToString("dd/MMM/yyyy") + "' AND StaffAttendanceDetails.StaffID = " + Convert.ToInt32(ds.Tables[0].Rows[i]["StaffId"]).ToString(), ClsConnection.conSchool, tranObj).ExecuteNonQuery();
+                                " WHERE AttDate = '" + readDate.ToString("dd/MMM/yyyy") + "' AND StaffAttendanceDetails.StaffID = " + Convert.ToInt32(ds.Tables[0].Rows[i]["StaffId"]).ToString(), ClsConnection.conSchool, tranObj).ExecuteNonQuery();
 
                         }
                     }
@@ -1099,11 +1099,11 @@ namespace Biometric.Forms
                     // A morning read can also mark the afternoon. Arriving by the AN start limit
                     // sets AfterNoon to 'P'.
                     if (stime <= getANStartlimit(Convert.ToInt32(ds.Tables[0].Rows[i]["StaffId"]),tranObj))
-                    { new SqlCommand(" UPDATE    StaffAttendanceDetails SET AfterNoon = 'P' FROM  StaffAttendanceDetails INNER JOIN  StaffAttendanceMaster ON StaffAttendanceDetails.AttendanceId = StaffAttendanceMaster.AttendanceId WHERE AttDate = '" + Convert.ToDateTime(readDate).ToString("dd/MMM/yyyy") + "' AND StaffAttendanceDetails.StaffID = " + Convert.ToInt32(ds.Tables[0].Rows[i]["StaffId"]).ToString(), ClsConnection.conSchool,tranObj).ExecuteNonQuery(); }
+                    { new SqlCommand(" UPDATE    StaffAttendanceDetails SET AfterNoon = 'P' FROM  StaffAttendanceDetails INNER JOIN  StaffAttendanceMaster ON StaffAttendanceDetails.AttendanceId = StaffAttendanceMaster.AttendanceId WHERE AttDate = '" + readDate.ToString("dd/MMM/yyyy") + "' AND StaffAttendanceDetails.StaffID = " + Convert.ToInt32(ds.Tables[0].Rows[i]["StaffId"]).ToString(), ClsConnection.conSchool,tranObj).ExecuteNonQuery(); }
                     // Runs after the line above, so with a real check-out before the AN end limit,
                     // 'A' wins over that 'P'.
                     if ((tp.TotalMinutes > Convert.ToInt32(getParams("BIOMETRIC-STAFF-MIN-GAP-CONSECUTIVE", ClsConnection.conReg, tranObj))) && (etime < getANEndlimit(Convert.ToInt32(ds.Tables[0].Rows[i]["StaffId"]),tranObj)))
-                    { new SqlCommand(" UPDATE    StaffAttendanceDetails SET AfterNoon = 'A' FROM  StaffAttendanceDetails INNER JOIN  StaffAttendanceMaster ON StaffAttendanceDetails.AttendanceId = StaffAttendanceMaster.AttendanceId WHERE AttDate = '" + Convert.ToDateTime(readDate).ToString("dd/MMM/yyyy") + "' AND StaffAttendanceDetails.StaffID = " + Convert.ToInt32(ds.Tables[0].Rows[i]["StaffId"]).ToString(), ClsConnection.conSchool,tranObj).ExecuteNonQuery(); }
+                    { new SqlCommand(" UPDATE    StaffAttendanceDetails SET AfterNoon = 'A' FROM  StaffAttendanceDetails INNER JOIN  StaffAttendanceMaster ON StaffAttendanceDetails.AttendanceId = StaffAttendanceMaster.AttendanceId WHERE AttDate = '" + readDate.ToString("dd/MMM/yyyy") + "' AND StaffAttendanceDetails.StaffID = " + Convert.ToInt32(ds.Tables[0].Rows[i]["StaffId"]).ToString(), ClsConnection.conSchool,tranObj).ExecuteNonQuery(); }
                 }
             }           
         }
@@ -1160,7 +1160,7 @@ namespace Biometric.Forms
                                 " SET AfterNoon = 'P' " +
                                 " FROM  StaffAttendanceDetails " +
                                 " INNER JOIN  StaffAttendanceMaster ON StaffAttendanceDetails.AttendanceId = StaffAttendanceMaster.AttendanceId " +
-                                " WHERE AttDate = '" + Convert.ToDateTime(readDate).ToString("dd/MMM/yyyy") + "' AND StaffAttendanceDetails.StaffID = " + Convert.ToInt32(ds.Tables[0].Rows[i]["StaffId"]).ToString(), ClsConnection.conSchool, tranObj).ExecuteNonQuery();
+                                " WHERE AttDate = '" + readDate.ToString("dd/MMM/yyyy") + "' AND StaffAttendanceDetails.StaffID = " + Convert.ToInt32(ds.Tables[0].Rows[i]["StaffId"]).ToString(), ClsConnection.conSchool, tranObj).ExecuteNonQuery();
 
                         }
                     }
@@ -1172,7 +1172,7 @@ namespace Biometric.Forms
                                    " SET AfterNoon = 'A' " +
                                    " FROM  StaffAttendanceDetails " +
                                    " INNER JOIN  StaffAttendanceMaster ON StaffAttendanceDetails.AttendanceId = StaffAttendanceMaster.AttendanceId " +
-                                   " WHERE AttDate = '" + Convert.ToDateTime(readDate).ToString("dd/MMM/yyyy") + "' AND StaffAttendanceDetails.StaffID = " + Convert.ToInt32(ds.Tables[0].Rows[i]["StaffId"]).ToString(), ClsConnection.conSchool, tranObj).ExecuteNonQuery();
+                                   " WHERE AttDate = '" + readDate.ToString("dd/MMM/yyyy") + "' AND StaffAttendanceDetails.StaffID = " + Convert.ToInt32(ds.Tables[0].Rows[i]["StaffId"]).ToString(), ClsConnection.conSchool, tranObj).ExecuteNonQuery();
 
                         }
                         if ((stime <= getANStartlimit(Convert.ToInt32(ds.Tables[0].Rows[i]["StaffId"]),tranObj)) && (etime >= getANEndlimit(Convert.ToInt32(ds.Tables[0].Rows[i]["StaffId"]),tranObj)))
@@ -1181,7 +1181,7 @@ namespace Biometric.Forms
                                    " SET AfterNoon = 'P' " +
                                    " FROM  StaffAttendanceDetails " +
                                    " INNER JOIN  StaffAttendanceMaster ON StaffAttendanceDetails.AttendanceId = StaffAttendanceMaster.AttendanceId " +
-                                   " WHERE AttDate = '" + Convert.ToDateTime(readDate).ToString("dd/MMM/yyyy") + "' AND StaffAttendanceDetails.StaffID = " + Convert.ToInt32(ds.Tables[0].Rows[i]["StaffId"]).ToString(), ClsConnection.conSchool, tranObj).ExecuteNonQuery();
+                                   " WHERE AttDate = '" + readDate.ToString("dd/MMM/yyyy") + "' AND StaffAttendanceDetails.StaffID = " + Convert.ToInt32(ds.Tables[0].Rows[i]["StaffId"]).ToString(), ClsConnection.conSchool, tranObj).ExecuteNonQuery();
 
                         }
                     }
