@@ -221,32 +221,32 @@ namespace Biometric.Forms
                         }
                     }
 
-                    string strSQLqry1, strSQLqry2, strSQLqry3, strSQLqry4, strSQLqry5;
-                    long BioAttendanceDetailId;
+                    string strStudentQry, strCheckinQry, strCheckoutQry, strStudentCheckinQry, strStudentCheckinCheckoutQry;
+                    long BioAttendanceId;
                     // BioTMPAttendance holds punches for one read date only, so these subqueries
                     // carry no date filter; the date comes from the clearing and filtering done in
                     // btnRead_Click and GetLogData.
-                    strSQLqry1 = "  SELECT DISTINCT BioTMPAttendance.AdmissionId, Students.Name, Students.DivisionID, Students.GMobileno  FROM Students INNER JOIN BioTMPAttendance ON Students.AdmissionNo = BioTMPAttendance.AdmissionId  WHERE(Students.DivisionID IS NOT NULL) ";
+                    strStudentQry = "  SELECT DISTINCT BioTMPAttendance.AdmissionId, Students.Name, Students.DivisionID, Students.GMobileno  FROM Students INNER JOIN BioTMPAttendance ON Students.AdmissionNo = BioTMPAttendance.AdmissionId  WHERE(Students.DivisionID IS NOT NULL) ";
                     // Check-in is the earliest punch time per student across machines; ROW_NUMBER
                     // keeps one machine per student, the one whose own earliest punch is lowest,
                     // so CheckinMachineId matches CheckinTime.
-                    strSQLqry2 = " SELECT * FROM (SELECT     Students.AdmissionNo, BioTMPAttendance.MachineId, CONVERT(varchar(10), MIN(CAST(BioTMPAttendance.PunchTime AS time)), 100) AS MinTime, " +
+                    strCheckinQry = " SELECT * FROM (SELECT     Students.AdmissionNo, BioTMPAttendance.MachineId, CONVERT(varchar(10), MIN(CAST(BioTMPAttendance.PunchTime AS time)), 100) AS MinTime, " +
                         " ROW_NUMBER() OVER(Partition by AdmissionNo ORDER BY  MIN(CAST(BioTMPAttendance.PunchTime AS time))) AS Row_Number " +
                         " FROM   Students INNER JOIN BioTMPAttendance ON Students.AdmissionNo = BioTMPAttendance.AdmissionId  GROUP BY Students.AdmissionNo, BioTMPAttendance.MachineId) AS Q1 WHERE Row_Number = 1";
                     // Check-out mirrors check-in with MAX and a descending order, so a student
                     // with a single punch gets the same time and machine for both check-in and
                     // check-out.
-                    strSQLqry3 = " SELECT * FROM (SELECT     Students.AdmissionNo, BioTMPAttendance.MachineId, CONVERT(varchar(10), MAX(CAST(BioTMPAttendance.PunchTime AS time)), 100) AS MaxTime, " +
+                    strCheckoutQry = " SELECT * FROM (SELECT     Students.AdmissionNo, BioTMPAttendance.MachineId, CONVERT(varchar(10), MAX(CAST(BioTMPAttendance.PunchTime AS time)), 100) AS MaxTime, " +
                         " ROW_NUMBER() OVER(Partition by AdmissionNo ORDER BY  max(CAST(BioTMPAttendance.PunchTime AS time)) desc) AS Row_Number " +
                         " FROM Students INNER JOIN BioTMPAttendance ON Students.AdmissionNo = BioTMPAttendance.AdmissionId  GROUP BY Students.AdmissionNo, BioTMPAttendance.MachineId) AS Q1 WHERE Row_Number = 1";
-                    strSQLqry4 = " SELECT StudentQry.AdmissionId,StudentQry.Name,StudentQry.DivisionID,StudentQry.GMobileno,CheckinQry.MachineId AS CheckinMachineId,CheckinQry.MinTime AS CheckinTime " +
-                        " FROM ( " + strSQLqry1 + " )  AS StudentQry  " +
-                        " LEFT JOIN  ( " + strSQLqry2 + " ) AS CheckinQry ON StudentQry.AdmissionId=CheckinQry.AdmissionNo ";
-                    strSQLqry5 = " SELECT StudentCheckinQry.AdmissionId,StudentCheckinQry.Name,StudentCheckinQry.DivisionID,StudentCheckinQry.GMobileno,StudentCheckinQry.CheckinMachineId,StudentCheckinQry.CheckinTime " +
+                    strStudentCheckinQry = " SELECT StudentQry.AdmissionId,StudentQry.Name,StudentQry.DivisionID,StudentQry.GMobileno,CheckinQry.MachineId AS CheckinMachineId,CheckinQry.MinTime AS CheckinTime " +
+                        " FROM ( " + strStudentQry + " )  AS StudentQry  " +
+                        " LEFT JOIN  ( " + strCheckinQry + " ) AS CheckinQry ON StudentQry.AdmissionId=CheckinQry.AdmissionNo ";
+                    strStudentCheckinCheckoutQry = " SELECT StudentCheckinQry.AdmissionId,StudentCheckinQry.Name,StudentCheckinQry.DivisionID,StudentCheckinQry.GMobileno,StudentCheckinQry.CheckinMachineId,StudentCheckinQry.CheckinTime " +
                       " ,CheckoutQry.MachineId AS CheckoutMachineId,CheckoutQry.MaxTime AS CheckoutTime " +
-                        " FROM ( " + strSQLqry4 + " ) AS StudentCheckinQry LEFT JOIN " +
-                         " (" + strSQLqry3 + " ) AS CheckoutQry ON  StudentCheckinQry.AdmissionId = CheckoutQry.AdmissionNo WHERE DivisionID = " + ds.Tables[0].Rows[count]["DivisionID"].ToString(); ;
-                    SqlDataAdapter daBio = new SqlDataAdapter(new SqlCommand(strSQLqry5, ClsConnection.conSchool, tranObj));
+                        " FROM ( " + strStudentCheckinQry + " ) AS StudentCheckinQry LEFT JOIN " +
+                         " (" + strCheckoutQry + " ) AS CheckoutQry ON  StudentCheckinQry.AdmissionId = CheckoutQry.AdmissionNo WHERE DivisionID = " + ds.Tables[0].Rows[count]["DivisionID"].ToString(); ;
+                    SqlDataAdapter daBio = new SqlDataAdapter(new SqlCommand(strStudentCheckinCheckoutQry, ClsConnection.conSchool, tranObj));
                     DataSet dsBio = new DataSet();
                     daBio.Fill(dsBio);
                     if (dsBio.Tables.Count > 0)
@@ -263,20 +263,20 @@ namespace Biometric.Forms
                                 if (sqlReader.Read() == false)
                                 {
                                     sqlReader.Close();
-                                    BioAttendanceDetailId = Biometric.Class.ClsProject.getNewId("AttendanceId", "BioStudentAttendance", ClsConnection.conSchool, tranObj);
-                                    new SqlCommand("INSERT INTO BioStudentAttendance VALUES(" + BioAttendanceDetailId.ToString() + "," + ds.Tables[0].Rows[count]["DivisionID"].ToString() + ",'" + readDate.ToString("dd/MMM/yyyy") + "')", ClsConnection.conSchool, tranObj).ExecuteNonQuery();
+                                    BioAttendanceId = Biometric.Class.ClsProject.getNewId("AttendanceId", "BioStudentAttendance", ClsConnection.conSchool, tranObj);
+                                    new SqlCommand("INSERT INTO BioStudentAttendance VALUES(" + BioAttendanceId.ToString() + "," + ds.Tables[0].Rows[count]["DivisionID"].ToString() + ",'" + readDate.ToString("dd/MMM/yyyy") + "')", ClsConnection.conSchool, tranObj).ExecuteNonQuery();
                                 }
                                 else
                                 {
-                                    BioAttendanceDetailId = Convert.ToInt32(sqlReader.GetValue(0));
+                                    BioAttendanceId = Convert.ToInt32(sqlReader.GetValue(0));
                                     sqlReader.Close();
                                 }
                                 // The detail row for this student is deleted before inserting, so
                                 // running Update again for the same date replaces the times
                                 // instead of adding a second row.
-                                new SqlCommand("DELETE FROM BioStudentAttendanceDet WHERE AttendanceId = " + BioAttendanceDetailId.ToString() + " AND  AdmissionNo = " + dsBio.Tables[0].Rows[j]["AdmissionId"].ToString(), ClsConnection.conSchool, tranObj).ExecuteNonQuery();
+                                new SqlCommand("DELETE FROM BioStudentAttendanceDet WHERE AttendanceId = " + BioAttendanceId.ToString() + " AND  AdmissionNo = " + dsBio.Tables[0].Rows[j]["AdmissionId"].ToString(), ClsConnection.conSchool, tranObj).ExecuteNonQuery();
                                 new SqlCommand("INSERT INTO BioStudentAttendanceDet(AttendanceId,AdmissionNo,CheckInTime,CheckInSMS,CheckOutTime,CheckOutSMS,CheckinMachineId,CheckoutMachineId) " +
-                                    " VALUES(" + BioAttendanceDetailId.ToString() + ", " + dsBio.Tables[0].Rows[j]["AdmissionId"].ToString() + ",'" + dsBio.Tables[0].Rows[j]["CheckinTime"].ToString() + "','Y','" + dsBio.Tables[0].Rows[j]["CheckoutTime"].ToString() + "','Y'," + dsBio.Tables[0].Rows[j]["CheckinMachineId"].ToString() +
+                                    " VALUES(" + BioAttendanceId.ToString() + ", " + dsBio.Tables[0].Rows[j]["AdmissionId"].ToString() + ",'" + dsBio.Tables[0].Rows[j]["CheckinTime"].ToString() + "','Y','" + dsBio.Tables[0].Rows[j]["CheckoutTime"].ToString() + "','Y'," + dsBio.Tables[0].Rows[j]["CheckinMachineId"].ToString() +
                                     "," + dsBio.Tables[0].Rows[j]["CheckoutMachineId"].ToString() + ")", ClsConnection.conSchool, tranObj).ExecuteNonQuery();
                             }
                         }

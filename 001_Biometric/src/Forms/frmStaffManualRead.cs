@@ -230,14 +230,14 @@ namespace Biometric.Forms
             // one date and one clock.
             new SqlCommand("DELETE FROM BioTMPStaffAttendance", ClsConnection.conSchool).ExecuteNonQuery();
 
-            string dwEnrollNumber1 = "";
+            string dwEnrollNumber = "";
             int dwVerifyMode, dwInOutMode, dwYear, dwMonth, dwDay, dwHour, dwMinute, dwSecond, dwWorkCode = 0;
 
             objZkeeper.ReadAllGLogData(machineNumber);
 
             // The clock's log is walked one record at a time until it reports no more records.
             // Every record is read, and those for other days are dropped by the date test below.
-            while (objZkeeper.SSR_GetGeneralLogData(machineNumber, out dwEnrollNumber1, out dwVerifyMode, out dwInOutMode, out dwYear, out dwMonth, out dwDay, out dwHour, out dwMinute, out dwSecond, ref dwWorkCode))
+            while (objZkeeper.SSR_GetGeneralLogData(machineNumber, out dwEnrollNumber, out dwVerifyMode, out dwInOutMode, out dwYear, out dwMonth, out dwDay, out dwHour, out dwMinute, out dwSecond, ref dwWorkCode))
             {
            
                 // Compares calendar days only. The time of day plays no part, so any punch from
@@ -248,7 +248,7 @@ namespace Biometric.Forms
                     // Seconds are set to zero and the time is stored as text such as "09:05 AM".
                     // Two punches in the same minute therefore give equal times.
                     string fPunchTime = new DateTime(dwYear, dwMonth, dwDay, dwHour, dwMinute, 0).ToString("hh:mm tt");
-                    int dwEnrollNumber = Convert.ToInt32(dwEnrollNumber1);
+                    int intEnrollNumber = Convert.ToInt32(dwEnrollNumber);
 
                     // A "B" clock is shared with students. Staff on it are enrolled 50000 above
                     // their StaffId, so 50012 becomes StaffId 12. A number of 50000 or less leaves
@@ -256,10 +256,10 @@ namespace Biometric.Forms
                     // staff table.
                     if (memberType == "B")
                     {
-                        dwEnrollNumber = dwEnrollNumber - 50000;
-                        if (dwEnrollNumber > 0)
+                        intEnrollNumber = intEnrollNumber - 50000;
+                        if (intEnrollNumber > 0)
                         {
-                            new SqlCommand("INSERT INTO BioTMPStaffAttendance (StaffId,PunchTime,MachineId) VALUES (" + dwEnrollNumber.ToString() + ",'" + fPunchTime + "'," + machineId.ToString() + ")", ClsConnection.conSchool).ExecuteNonQuery();
+                            new SqlCommand("INSERT INTO BioTMPStaffAttendance (StaffId,PunchTime,MachineId) VALUES (" + intEnrollNumber.ToString() + ",'" + fPunchTime + "'," + machineId.ToString() + ")", ClsConnection.conSchool).ExecuteNonQuery();
 
 
                         }
@@ -268,7 +268,7 @@ namespace Biometric.Forms
                     {
                         // On a staff-only clock the enrolment number is used as the StaffId as it
                         // stands.
-                        new SqlCommand("INSERT INTO BioTMPStaffAttendance (StaffId,PunchTime,MachineId) VALUES (" + dwEnrollNumber.ToString() + ",'" + fPunchTime + "'," + machineId.ToString() + ")", ClsConnection.conSchool).ExecuteNonQuery();
+                        new SqlCommand("INSERT INTO BioTMPStaffAttendance (StaffId,PunchTime,MachineId) VALUES (" + intEnrollNumber.ToString() + ",'" + fPunchTime + "'," + machineId.ToString() + ")", ClsConnection.conSchool).ExecuteNonQuery();
 
                     }
 
@@ -291,9 +291,9 @@ namespace Biometric.Forms
                 " FROM StaffAttendanceGroup "+
                 " INNER JOIN  StaffAttendanceGroupDetails ON StaffAttendanceGroup.StaffAttendanceGroupId = StaffAttendanceGroupDetails.StaffAttendanceGroupId "+
                 " ORDER BY StaffAttendanceGroup.GroupOrder, StaffAttendanceGroupDetails.StaffOrder ", ClsConnection.conSchool,transaction));
-            long AttendanceId, CalendarAttendanceId;
-            string staffConfList;
-            string fHrsMethod;
+            long AttendanceId, BioAttendanceId;
+            string strCheckinQry;
+            string strCheckoutQry;
          
             SqlDataReader fRs;
             SqlDataReader fSXRs;
@@ -347,17 +347,17 @@ namespace Biometric.Forms
                         // BioStaffAttendanceMaster keeps its own per-date id, separate from
                         // StaffAttendanceMaster. Both master rows are made or found in the same
                         // way.
-                        SqlCommand cmdCalAttendanceMaster = new SqlCommand(" SELECT AttendanceId FROM BioStaffAttendanceMaster WHERE AttDate = '" + readDate.ToString("dd/MMM/yyyy") + "'", ClsConnection.conSchool, transaction);
-                        ms = cmdCalAttendanceMaster.ExecuteReader();
+                        SqlCommand cmdBioAttendanceMaster = new SqlCommand(" SELECT AttendanceId FROM BioStaffAttendanceMaster WHERE AttDate = '" + readDate.ToString("dd/MMM/yyyy") + "'", ClsConnection.conSchool, transaction);
+                        ms = cmdBioAttendanceMaster.ExecuteReader();
                         if (!ms.Read())
                         {
                             ms.Close();
-                            CalendarAttendanceId = getNewId("AttendanceId", "BioStaffAttendanceMaster", ClsConnection.conSchool, transaction);
-                            new SqlCommand("INSERT INTO BioStaffAttendanceMaster VALUES(" + CalendarAttendanceId.ToString() + ",'" + readDate.ToString("dd/MMM/yyyy") + "')", ClsConnection.conSchool, transaction).ExecuteNonQuery();
+                            BioAttendanceId = getNewId("AttendanceId", "BioStaffAttendanceMaster", ClsConnection.conSchool, transaction);
+                            new SqlCommand("INSERT INTO BioStaffAttendanceMaster VALUES(" + BioAttendanceId.ToString() + ",'" + readDate.ToString("dd/MMM/yyyy") + "')", ClsConnection.conSchool, transaction).ExecuteNonQuery();
                         }
                         else
                         {
-                            CalendarAttendanceId = Convert.ToInt32(ms.GetValue(0));
+                            BioAttendanceId = Convert.ToInt32(ms.GetValue(0));
                             ms.Close();
                         }
 
@@ -365,7 +365,7 @@ namespace Biometric.Forms
                             // Check-in is the earliest punch of the day for this staff member,
                             // together with the clock it came from. ROW_NUMBER picks the clock
                             // whose own earliest punch is first.
-                            staffConfList = " SELECT * FROM (SELECT   Staffs.StaffID, BioTMPStaffAttendance.MachineId, CONVERT(varchar(10), MIN(CAST(BioTMPStaffAttendance.PunchTime AS time)), 100) AS MinTime, " +
+                            strCheckinQry = " SELECT * FROM (SELECT   Staffs.StaffID, BioTMPStaffAttendance.MachineId, CONVERT(varchar(10), MIN(CAST(BioTMPStaffAttendance.PunchTime AS time)), 100) AS MinTime, " +
                             " ROW_NUMBER() OVER(Partition by  Staffs.StaffID ORDER BY  MIN(CAST(BioTMPStaffAttendance.PunchTime AS time))) AS Row_Number " +
                             " FROM   Staffs " +
                             " INNER JOIN BioTMPStaffAttendance ON Staffs.StaffID = BioTMPStaffAttendance.StaffId " +
@@ -374,7 +374,7 @@ namespace Biometric.Forms
                             // Check-out is the latest punch of the day, together with the clock
                             // that recorded it. It is ordered descending so that row 1 is the
                             // latest.
-                            fHrsMethod = " SELECT * FROM (SELECT  Staffs.StaffID, BioTMPStaffAttendance.MachineId, CONVERT(varchar(10), MAX(CAST(BioTMPStaffAttendance.PunchTime AS time)), 100) AS MaxTime, " +
+                            strCheckoutQry = " SELECT * FROM (SELECT  Staffs.StaffID, BioTMPStaffAttendance.MachineId, CONVERT(varchar(10), MAX(CAST(BioTMPStaffAttendance.PunchTime AS time)), 100) AS MaxTime, " +
                             " ROW_NUMBER() OVER(Partition by  Staffs.StaffID ORDER BY  max(CAST(BioTMPStaffAttendance.PunchTime AS time)) desc) AS Row_Number " +
                             " FROM Staffs " +
                             " INNER JOIN BioTMPStaffAttendance ON Staffs.StaffID = BioTMPStaffAttendance.StaffId " +
@@ -382,21 +382,21 @@ namespace Biometric.Forms
 
                             // The LEFT JOIN always keeps the check-in side. A staff member with no
                             // punches gets no row here and no BioStaffAttendanceDet row.
-                            SqlDataAdapter ds1 = new SqlDataAdapter(new SqlCommand(" SELECT CheckinQry.StaffID,CheckinQry.MachineId AS CheckinMachineId,CheckinQry.MinTime AS CheckinTime,CheckoutQry.StaffID,CheckoutQry.MachineId AS CheckoutMachineId,CheckoutQry.MaxTime AS CheckoutTime " +
-                            "FROM ( " + staffConfList + " )  AS CheckinQry LEFT JOIN  ( " + fHrsMethod + " ) AS CheckoutQry  ON CheckinQry.StaffID=CheckoutQry.StaffID", ClsConnection.conSchool, transaction));
-                            DataSet ds11 = new DataSet();
-                            ds1.Fill(ds11);
-                            if ((ds11.Tables.Count > 0) && (ds11.Tables[0].Rows.Count > 0))
+                            SqlDataAdapter daBio = new SqlDataAdapter(new SqlCommand(" SELECT CheckinQry.StaffID,CheckinQry.MachineId AS CheckinMachineId,CheckinQry.MinTime AS CheckinTime,CheckoutQry.StaffID,CheckoutQry.MachineId AS CheckoutMachineId,CheckoutQry.MaxTime AS CheckoutTime " +
+                            "FROM ( " + strCheckinQry + " )  AS CheckinQry LEFT JOIN  ( " + strCheckoutQry + " ) AS CheckoutQry  ON CheckinQry.StaffID=CheckoutQry.StaffID", ClsConnection.conSchool, transaction));
+                            DataSet dsBio = new DataSet();
+                            daBio.Fill(dsBio);
+                            if ((dsBio.Tables.Count > 0) && (dsBio.Tables[0].Rows.Count > 0))
                             {
-                                for (int j = 0; j <= ds11.Tables[0].Rows.Count - 1; j++)
+                                for (int j = 0; j <= dsBio.Tables[0].Rows.Count - 1; j++)
                                 {
                                     // The delete comes before the insert, so there is only one
                                     // punch-summary row per staff member per date, however many
                                     // times Update is run.
-                                    new SqlCommand("DELETE FROM BioStaffAttendanceDet WHERE AttendanceId = " + CalendarAttendanceId.ToString() + " AND  StaffId = " + ds.Tables[0].Rows[k]["StaffID"].ToString(), ClsConnection.conSchool,transaction).ExecuteNonQuery();
+                                    new SqlCommand("DELETE FROM BioStaffAttendanceDet WHERE AttendanceId = " + BioAttendanceId.ToString() + " AND  StaffId = " + ds.Tables[0].Rows[k]["StaffID"].ToString(), ClsConnection.conSchool,transaction).ExecuteNonQuery();
                                     new SqlCommand("INSERT INTO BioStaffAttendanceDet " +
-                                               " VALUES(" + CalendarAttendanceId.ToString() + ", " + ds.Tables[0].Rows[k]["StaffID"].ToString() + ",'" + ds11.Tables[0].Rows[j]["CheckinTime"].ToString() + "',"
-                                               + "'" + ds11.Tables[0].Rows[j]["CheckoutTime"].ToString() + "'," + ds11.Tables[0].Rows[j]["CheckinMachineId"].ToString() + "," + ds11.Tables[0].Rows[j]["CheckoutMachineId"].ToString() + ")", ClsConnection.conSchool, transaction).ExecuteNonQuery();
+                                               " VALUES(" + BioAttendanceId.ToString() + ", " + ds.Tables[0].Rows[k]["StaffID"].ToString() + ",'" + dsBio.Tables[0].Rows[j]["CheckinTime"].ToString() + "',"
+                                               + "'" + dsBio.Tables[0].Rows[j]["CheckoutTime"].ToString() + "'," + dsBio.Tables[0].Rows[j]["CheckinMachineId"].ToString() + "," + dsBio.Tables[0].Rows[j]["CheckoutMachineId"].ToString() + ")", ClsConnection.conSchool, transaction).ExecuteNonQuery();
 
                                 }
                             }
@@ -420,7 +420,7 @@ namespace Biometric.Forms
         /// FNEndTime, and the afternoon session present for any punch at or after it. A punch at
         /// exactly FNEndTime counts only for the afternoon.
         /// </summary>
-        private void AttendanceUpdate(DateTime readDateFN, SqlTransaction tranObj)
+        private void AttendanceUpdate(DateTime readDate, SqlTransaction tranObj)
         {
 
             SqlDataAdapter da = new SqlDataAdapter(new SqlCommand("SELECT DISTINCT StaffId FROM BioTMPStaffAttendance WHERE StaffId IN (SELECT StaffAttendanceGroupDetails.StaffID FROM BioStaffSessionSetting INNER JOIN StaffAttendanceGroupDetails ON BioStaffSessionSetting.StaffAttendanceGroupId = StaffAttendanceGroupDetails.StaffAttendanceGroupId)", ClsConnection.conSchool, tranObj));
@@ -442,7 +442,7 @@ namespace Biometric.Forms
                             " SET ForNoon = 'P' " +
                             " FROM  StaffAttendanceDetails " +
                             " INNER JOIN  StaffAttendanceMaster ON StaffAttendanceDetails.AttendanceId = StaffAttendanceMaster.AttendanceId " +
-                            " WHERE AttDate = '" + readDateFN.ToString("dd/MMM/yyyy") + "' AND StaffAttendanceDetails.StaffID = " + Convert.ToInt32(ds.Tables[0].Rows[k]["StaffId"]).ToString(), ClsConnection.conSchool,tranObj).ExecuteNonQuery();
+                            " WHERE AttDate = '" + readDate.ToString("dd/MMM/yyyy") + "' AND StaffAttendanceDetails.StaffID = " + Convert.ToInt32(ds.Tables[0].Rows[k]["StaffId"]).ToString(), ClsConnection.conSchool,tranObj).ExecuteNonQuery();
                     }
 
                     SqlDataAdapter da2 = new SqlDataAdapter(new SqlCommand("  SELECT 1 FROM BioTMPStaffAttendance WHERE StaffId = " + Convert.ToInt32(ds.Tables[0].Rows[k]["StaffId"]).ToString() + "  AND CAST(PunchTime AS time) >= CAST('" + getFNEndtime(Convert.ToInt32(ds.Tables[0].Rows[k]["StaffId"]), tranObj).ToString("HH:mm:ss") + "' AS time)", ClsConnection.conSchool, tranObj));
@@ -455,7 +455,7 @@ namespace Biometric.Forms
                             " SET AfterNoon = 'P' " +
                             " FROM  StaffAttendanceDetails " +
                             " INNER JOIN  StaffAttendanceMaster ON StaffAttendanceDetails.AttendanceId = StaffAttendanceMaster.AttendanceId " +
-                            " WHERE AttDate = '" + readDateFN.ToString("dd/MMM/yyyy") + "' AND StaffAttendanceDetails.StaffID = " + Convert.ToInt32(ds.Tables[0].Rows[k]["StaffId"]).ToString(), ClsConnection.conSchool,tranObj).ExecuteNonQuery();
+                            " WHERE AttDate = '" + readDate.ToString("dd/MMM/yyyy") + "' AND StaffAttendanceDetails.StaffID = " + Convert.ToInt32(ds.Tables[0].Rows[k]["StaffId"]).ToString(), ClsConnection.conSchool,tranObj).ExecuteNonQuery();
                     }
                 }
             }
@@ -930,7 +930,7 @@ namespace Biometric.Forms
         {
 
             SqlTransaction fTransaction = null;
-            Boolean fGotData = false;
+            Boolean isTrans = false;
 
             try
             {
@@ -950,7 +950,7 @@ namespace Biometric.Forms
                     // Set as soon as the transaction exists, so the catch block knows there is
                     // something to roll back. It is cleared after commit so the transaction is not
                     // rolled back a second time.
-                    fGotData = true;
+                    isTrans = true;
 
                     save(dtpFromDate.Value,fTransaction);
 
@@ -966,10 +966,10 @@ namespace Biometric.Forms
                             ANUpdate(dtpFromDate.Value,fTransaction);
                     }
 
-                    if (fGotData)
+                    if (isTrans)
                     {
                         fTransaction.Commit();
-                        fGotData = false;
+                        isTrans = false;
                     }
                     else
                         fTransaction.Rollback();
@@ -985,7 +985,7 @@ namespace Biometric.Forms
             }
             catch (Exception ex)
             {
-                if (fGotData)
+                if (isTrans)
                     fTransaction.Rollback();
 
                 Cursor = Cursors.Default;
