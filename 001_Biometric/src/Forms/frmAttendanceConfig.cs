@@ -93,16 +93,16 @@ namespace Biometric.Forms
             // The query turns the stored codes into display text. AutoConnect 'Y' becomes "True"
             // and any other value "False". MemberType 'Y' becomes "Student", 'B' becomes "Both",
             // and anything else, including the 'E' that Save writes, becomes "Staff".
-            string strUnion = " SELECT MachineId, MachineNo, MachineIP, MachinePort,  CASE WHEN AutoConnect = 'Y' THEN 'True' ELSE 'False' END AS AutoConnect, CASE WHEN MemberType = 'Y' THEN 'Student' WHEN MemberType = 'B' THEN 'Both' ELSE 'Staff' END AS MemberType  FROM BioAttendanceMachineConfig";
+            string strSql = " SELECT MachineId, MachineNo, MachineIP, MachinePort,  CASE WHEN AutoConnect = 'Y' THEN 'True' ELSE 'False' END AS AutoConnect, CASE WHEN MemberType = 'Y' THEN 'Student' WHEN MemberType = 'B' THEN 'Both' ELSE 'Staff' END AS MemberType  FROM BioAttendanceMachineConfig";
             // When the "Both" option is hidden, machines stored with MemberType 'B' are left out
             // of the grid. Otherwise the grid would list entries that this form cannot show or
             // set.
             if (!rbnBoth.Visible)
             {
-                strUnion += " WHERE MemberType <> 'B' ";
+                strSql += " WHERE MemberType <> 'B' ";
             }
 
-            SqlDataAdapter da = new SqlDataAdapter(new SqlCommand(strUnion, ClsConnection.conSchool));
+            SqlDataAdapter da = new SqlDataAdapter(new SqlCommand(strSql, ClsConnection.conSchool));
             DataSet ds = new DataSet();
             da.Fill(ds);
 
@@ -228,16 +228,16 @@ namespace Biometric.Forms
         private void Save()
         {
             string strSql;
-            string st;
+            string strAutoConnect;
             string strMemberType;
 
             if (chkAutoConnect.Checked)
             {
-                st = "Y";
+                strAutoConnect = "Y";
             }
             else
             {
-                st = "N";
+                strAutoConnect = "N";
             }
 
             // These codes must stay in step with fillGrid and loadmachine. 'B' means both, 'Y'
@@ -272,7 +272,7 @@ namespace Biometric.Forms
             cmd.Parameters.AddWithValue("@MachineNo", txtMachineno.Text);
             cmd.Parameters.AddWithValue("@MachineIP", txtIP.Text);
             cmd.Parameters.AddWithValue("@MachinePort", txtPort.Text);
-            cmd.Parameters.AddWithValue("@AutoConnect", st);
+            cmd.Parameters.AddWithValue("@AutoConnect", strAutoConnect);
             cmd.Parameters.AddWithValue("@MemberType", strMemberType);
             cmd.ExecuteNonQuery();
         }
