@@ -36,7 +36,7 @@ namespace Biometric.Forms
             {
                 // Name parts are joined with single spaces, so an empty middle name gives two
                 // spaces in the heading.
-                var gCompanyName = ClsGeneral.gCompanyFirstName + " " + ClsGeneral.gCompanyMiddleName + " " + ClsGeneral.gCompanyLastName;
+                var companyName = ClsGeneral.gCompanyFirstName + " " + ClsGeneral.gCompanyMiddleName + " " + ClsGeneral.gCompanyLastName;
                 rvImportStudents.Visible = true;
                 rptdataSource.Name = "dsImportStaffPrint";
                 rptdataSource.Value = dtPrint;
@@ -44,13 +44,13 @@ namespace Biometric.Forms
                 // dataset expects.
                 rvImportStudents.LocalReport.DataSources.Clear();
                 rvImportStudents.LocalReport.ReportPath = reportPath + "rdlcImportStaffPrint.rdlc"; // Path of our Report
-                var CompanyName = new ReportParameter("StrCompany", gCompanyName);
-                var Section = new ReportParameter("StrSection", section);
-                var StaffGroups = new ReportParameter("StrStaffGroup", StaffGroup);
-                var Designations = new ReportParameter("StrDesignation", Designation);
+                var paramCompany = new ReportParameter("StrCompany", companyName);
+                var paramSection = new ReportParameter("StrSection", section);
+                var paramStaffGroup = new ReportParameter("StrStaffGroup", StaffGroup);
+                var paramDesignation = new ReportParameter("StrDesignation", Designation);
                 // Parameters are set after ReportPath, because the loaded report defines these
                 // parameter names.
-                rvImportStudents.LocalReport.SetParameters(new ReportParameter[] { CompanyName, Section, StaffGroups, Designations });
+                rvImportStudents.LocalReport.SetParameters(new ReportParameter[] { paramCompany, paramSection, paramStaffGroup, paramDesignation });
                 rvImportStudents.LocalReport.DataSources.Add(rptdataSource);
                 rvImportStudents.RefreshReport();
             }

@@ -44,7 +44,7 @@ namespace Biometric.Forms
                 // this report's definition.
                 rvImportStudents.LocalReport.ReportPath = reportPath + "rdlcImportStudentPrint.rdlc";
 
-                Microsoft.Reporting.WinForms.ReportParameter paramAddress = new Microsoft.Reporting.WinForms.ReportParameter("StrCompany", Company);
+                Microsoft.Reporting.WinForms.ReportParameter paramCompany = new Microsoft.Reporting.WinForms.ReportParameter("StrCompany", Company);
 
                 Microsoft.Reporting.WinForms.ReportParameter paramSection = new Microsoft.Reporting.WinForms.ReportParameter("StrSection", section);
 
@@ -52,7 +52,7 @@ namespace Biometric.Forms
 
                 Microsoft.Reporting.WinForms.ReportParameter paramDivision = new Microsoft.Reporting.WinForms.ReportParameter("StrDivision", division);
 
-                rvImportStudents.LocalReport.SetParameters(new Microsoft.Reporting.WinForms.ReportParameter[] { paramAddress, paramSection, paramCourse, paramDivision });
+                rvImportStudents.LocalReport.SetParameters(new Microsoft.Reporting.WinForms.ReportParameter[] { paramCompany, paramSection, paramCourse, paramDivision });
                 rvImportStudents.LocalReport.DataSources.Add(datasource);
                 // Refreshing again renders the report with the new path, parameters and data.
                 rvImportStudents.RefreshReport();
