@@ -202,9 +202,9 @@ namespace Biometric.Tests
                 {
                     Get<CheckBox>(form, "chkbSendSms").Checked = false;
                     Get<CheckBox>(form, "chkbSendSms").Checked = true;
-                    Assert.Equal(new[] { "Select any SMS Option" }, Click(form, "s"));
+                    Assert.Equal(new[] { "Select any SMS Option" }, Click(form, "btn_Save"));
                     Get<CheckBox>(form, "chkbCheckIn").Checked = true;
-                    Assert.Equal(new[] { "SMS Settings Saved" }, Click(form, "s"));
+                    Assert.Equal(new[] { "SMS Settings Saved" }, Click(form, "btn_Save"));
                     DataRow row = Table(conReg, "SELECT EnableAutoSMS, EnableAutoInSMS, EnableAutoOutSMS FROM BioSMSSetting").Rows[0];
                     Assert.Equal("YYN", row[0] + "" + row[1] + row[2]);
                 }

@@ -188,7 +188,7 @@ namespace Biometric.Forms {
             com.ExecuteNonQuery();
         }
 
-        private void s_Click(object sender, EventArgs e)
+        private void btn_Save_Click(object sender, EventArgs e)
         {
             try
             {
@@ -294,7 +294,7 @@ namespace Biometric.Forms {
                     chkbCheckOut.Checked = false;
                 }
                 // A stored row means the next save updates it. With no row, EditMode stays false
-                // and s_Click inserts one. EditMode is static, so every instance of this form
+                // and btn_Save_Click inserts one. EditMode is static, so every instance of this form
                 // shares it.
                 EditMode = true;
             }
@@ -361,7 +361,7 @@ namespace Biometric.Forms {
         private System.Windows.Forms.Label lblCheckOut;
         private System.Windows.Forms.Label lblSendTime;
         private System.Windows.Forms.DateTimePicker dtpSendTime;
-        private System.Windows.Forms.Button s;
+        private System.Windows.Forms.Button btn_Save;
         private System.Windows.Forms.Button btnClose;
         private System.Windows.Forms.GroupBox groupBox3;
         private System.Windows.Forms.Label lblSmsSendFor;
@@ -386,7 +386,7 @@ namespace Biometric.Forms {
             this.lblSendSms = new System.Windows.Forms.Label();
             this.groupBox2 = new System.Windows.Forms.GroupBox();
             this.btnClose = new System.Windows.Forms.Button();
-            this.s = new System.Windows.Forms.Button();
+            this.btn_Save = new System.Windows.Forms.Button();
             this.groupBox1.SuspendLayout();
             this.groupBox3.SuspendLayout();
             this.groupBox2.SuspendLayout();
@@ -535,7 +535,7 @@ namespace Biometric.Forms {
             // groupBox2
             // 
             this.groupBox2.Controls.Add(this.btnClose);
-            this.groupBox2.Controls.Add(this.s);
+            this.groupBox2.Controls.Add(this.btn_Save);
             this.groupBox2.Location = new System.Drawing.Point(0, 188);
             this.groupBox2.Name = "groupBox2";
             this.groupBox2.Size = new System.Drawing.Size(406, 53);
@@ -556,15 +556,15 @@ namespace Biometric.Forms {
             // 
             // s
             // 
-            this.s.BackColor = System.Drawing.SystemColors.Control;
-            this.s.Font = new System.Drawing.Font("Microsoft Sans Serif", 9.75F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.s.Location = new System.Drawing.Point(112, 13);
-            this.s.Name = "s";
-            this.s.Size = new System.Drawing.Size(87, 32);
-            this.s.TabIndex = 5;
-            this.s.Text = "&Save";
-            this.s.UseVisualStyleBackColor = false;
-            this.s.Click += new System.EventHandler(this.s_Click);
+            this.btn_Save.BackColor = System.Drawing.SystemColors.Control;
+            this.btn_Save.Font = new System.Drawing.Font("Microsoft Sans Serif", 9.75F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.btn_Save.Location = new System.Drawing.Point(112, 13);
+            this.btn_Save.Name = "btn_Save";
+            this.btn_Save.Size = new System.Drawing.Size(87, 32);
+            this.btn_Save.TabIndex = 5;
+            this.btn_Save.Text = "&Save";
+            this.btn_Save.UseVisualStyleBackColor = false;
+            this.btn_Save.Click += new System.EventHandler(this.btn_Save_Click);
             // 
             // frmSMSSettings
             // 
