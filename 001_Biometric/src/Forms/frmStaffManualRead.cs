@@ -18,6 +18,9 @@ namespace Biometric.Forms
 {
     public partial class frmStaffManualRead : Form
     {
+        // The staff whose punches AttendanceUpdate, FNUpdate and ANUpdate take: those in a group
+        // with session times, where the limits come from.
+        const string strStaffInSessionGroupQry = "SELECT DISTINCT StaffId FROM BioTMPStaffAttendance WHERE StaffId IN (SELECT StaffAttendanceGroupDetails.StaffID FROM BioStaffSessionSetting INNER JOIN StaffAttendanceGroupDetails ON BioStaffSessionSetting.StaffAttendanceGroupId = StaffAttendanceGroupDetails.StaffAttendanceGroupId)";
 
         public frmStaffManualRead()
         {
@@ -423,7 +426,7 @@ namespace Biometric.Forms
         private void AttendanceUpdate(DateTime readDate, SqlTransaction tranObj)
         {
 
-            SqlDataAdapter da = new SqlDataAdapter(new SqlCommand("SELECT DISTINCT StaffId FROM BioTMPStaffAttendance WHERE StaffId IN (SELECT StaffAttendanceGroupDetails.StaffID FROM BioStaffSessionSetting INNER JOIN StaffAttendanceGroupDetails ON BioStaffSessionSetting.StaffAttendanceGroupId = StaffAttendanceGroupDetails.StaffAttendanceGroupId)", ClsConnection.conSchool, tranObj));
+            SqlDataAdapter da = new SqlDataAdapter(new SqlCommand(strStaffInSessionGroupQry, ClsConnection.conSchool, tranObj));
             DataSet ds = new DataSet();
             da.Fill(ds);
             da.Dispose();
@@ -1036,7 +1039,7 @@ namespace Biometric.Forms
         /// </summary>
         private void FNUpdate(DateTime readDate,SqlTransaction tranObj)
         {
-            SqlDataAdapter da = new SqlDataAdapter(new SqlCommand("SELECT DISTINCT StaffId FROM BioTMPStaffAttendance WHERE StaffId IN (SELECT StaffAttendanceGroupDetails.StaffID FROM BioStaffSessionSetting INNER JOIN StaffAttendanceGroupDetails ON BioStaffSessionSetting.StaffAttendanceGroupId = StaffAttendanceGroupDetails.StaffAttendanceGroupId)",ClsConnection.conSchool,tranObj));
+            SqlDataAdapter da = new SqlDataAdapter(new SqlCommand(strStaffInSessionGroupQry,ClsConnection.conSchool,tranObj));
             DataSet ds = new DataSet();
             da.Fill(ds);
             da.Dispose();
@@ -1137,7 +1140,7 @@ namespace Biometric.Forms
         /// </summary>
         private void ANUpdate(DateTime readDate,SqlTransaction tranObj)
         {
-            SqlDataAdapter da = new SqlDataAdapter(new SqlCommand("SELECT DISTINCT StaffId FROM BioTMPStaffAttendance WHERE StaffId IN (SELECT StaffAttendanceGroupDetails.StaffID FROM BioStaffSessionSetting INNER JOIN StaffAttendanceGroupDetails ON BioStaffSessionSetting.StaffAttendanceGroupId = StaffAttendanceGroupDetails.StaffAttendanceGroupId)",ClsConnection.conSchool,tranObj));
+            SqlDataAdapter da = new SqlDataAdapter(new SqlCommand(strStaffInSessionGroupQry,ClsConnection.conSchool,tranObj));
             DataSet ds = new DataSet();
             da.Fill(ds);
             da.Dispose();
